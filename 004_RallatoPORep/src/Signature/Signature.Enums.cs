@@ -1,0 +1,12 @@
+namespace Rallato.PORep.Signature
+{
+    /// <summary>
+    /// Tells how the stored signature bytes are to be read, either as ink strokes or as a bitmap.
+    /// </summary>
+    public enum ESignatureDataType
+    {
+        Undefined = 0,
+        InkStrokes = 1,
+        Bitmap = 2
+    }
+}
