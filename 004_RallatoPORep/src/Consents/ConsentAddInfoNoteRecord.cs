@@ -65,7 +65,7 @@ namespace Rallato.PORep.Consents
         {
             Manager mgr = new Manager();
             Connection conn = mgr.CreateConnection();
-            return conn.GetEntities(typeof(SigConNoteRecord));
+            return conn.GetEntities(typeof(ConsentAddInfoNoteRecord));
         }
     }//class
 }//namespace

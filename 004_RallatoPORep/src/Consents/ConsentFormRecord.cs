@@ -15,7 +15,7 @@ namespace Rallato.PORep.Consents
     /// Summary description for ConsentFormRecord.
     /// </summary>
     [TableMapping("Consent_dat"), DefineFilter("LoadByNameAndVersion", "Name =  ? AND Version = ?", "@eConsentName", "@ConsentVersion"),
-     DefineFilter("LoadByActive", "Active =  ", "@Active"), DefineFilter("LoadByName", "Name =  ", "@ConsentName")]
+     DefineFilter("LoadByActive", "Active = ?", "@Active"), DefineFilter("LoadByName", "Name = ?", "@ConsentName")]
     public class ConsentFormRecord : Persistent
     {
         private System.Int32 m_consentFormId;

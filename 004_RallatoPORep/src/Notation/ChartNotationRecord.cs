@@ -1,7 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using Rallato.PORep.Tables;
-using Rallato.PORep.Resources;
 using Rallato.Persist;
 using Rallato.Persist.Core;
 

@@ -1,6 +1,4 @@
 using System.Collections;
-using Rallato.PORep.Tables;
-using Rallato.PORep.Resources;
 using Rallato.Persist;
 using Rallato.Persist.Core;
 

@@ -1,4 +1,3 @@
-using Rallato.PORep.Tables;
 using Rallato.Persist;
 
 namespace Rallato.PORep.Practice

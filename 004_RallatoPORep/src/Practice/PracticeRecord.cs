@@ -1,5 +1,3 @@
-using Rallato.PORep.Tables;
-using Rallato.PORep.Resources;
 using Rallato.Persist;
 
 namespace Rallato.PORep.Practice

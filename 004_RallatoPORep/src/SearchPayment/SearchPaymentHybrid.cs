@@ -10,7 +10,6 @@ using System;
 using System.Runtime.Serialization;
 
 using Rallato.Persist;
-using DaldaLix.Common;
 
 namespace Rallato.PORep.SearchPayment
 {

@@ -13,7 +13,6 @@ namespace Rallato.PORep.SearchPayment
 	using System;
 	using Rallato.Persist;
 	using Rallato.Persist.Core;
-	using DaldaLix.Common;
 
 	// Defining this object as a persisted table allow for automatic management of the database
 	// connectivity, query structures, stored procs, insert, updates, deletes and much much more.
