@@ -511,7 +511,7 @@ CREATE TABLE `PaintX_dat` (
 	PRIMARY KEY (`ToothImageId`, `PaintId`, `SurfacesBitMask`)
 );
 
--- SelectPatientRecord
+-- SelectPatientRecord, PatRecord (Guestimate)
 DROP TABLE IF EXISTS `PAT_DAT`;
 CREATE TABLE `PAT_DAT` (
 	`PatId` INT NOT NULL AUTO_INCREMENT,
@@ -527,6 +527,8 @@ CREATE TABLE `PAT_DAT` (
 	`SSN` VARCHAR(255),
 	`ProvID1` VARCHAR(255),
 	`IsHeadOfHouse` TINYINT(1),
+	`PrimInsuredId` INT,
+	`SecInsuredId` INT,
 	PRIMARY KEY (`PatId`)
 );
 
