@@ -511,7 +511,7 @@ CREATE TABLE `PaintX_dat` (
 	PRIMARY KEY (`ToothImageId`, `PaintId`, `SurfacesBitMask`)
 );
 
--- SelectPatientRecord, PatRecord (Guestimate)
+-- PatientRecord, SmallPatientRecord, SelectPatientRecord, PatRecord (Guestimate)
 DROP TABLE IF EXISTS `PAT_DAT`;
 CREATE TABLE `PAT_DAT` (
 	`PatId` INT NOT NULL AUTO_INCREMENT,
@@ -529,6 +529,15 @@ CREATE TABLE `PAT_DAT` (
 	`IsHeadOfHouse` TINYINT(1),
 	`PrimInsuredId` INT,
 	`SecInsuredId` INT,
+	`Title` VARCHAR(255),
+	`ProvID2` VARCHAR(255),
+	`PrimMedInsuredId` INT,
+	`SecMedInsuredId` INT,
+	`PrivacyFlags` SMALLINT,
+	`FeeSchedule` INT,
+	`MedAlertMask` BIGINT,
+	`PatientAlert` SMALLINT,
+	`ClaimInfoId` INT,
 	PRIMARY KEY (`PatId`)
 );
 
@@ -621,14 +630,29 @@ CREATE TABLE `Procedure_dat` (
 	`DonotBillIns` TINYINT(1),
 	`TxCaseId` INT,
 	`TxCaseVistNumber` SMALLINT,
+	`ProviderId` VARCHAR(255),
+	`RangeEnd` SMALLINT,
+	`Surface` VARCHAR(255),
+	`SurfaceFlags` INT,
+	`Invalidated` TINYINT(1),
+	`TpDate` DATETIME,
 	PRIMARY KEY (`ProcedureId`)
 );
 
--- read by GuesProcedureRecord
+-- ProcedureCodeRecord; read by GuesProcedureRecord
 DROP TABLE IF EXISTS `PROC_CO2_DAT`;
 CREATE TABLE `PROC_CO2_DAT` (
 	`CodeId` INT NOT NULL,
 	`ADACode` VARCHAR(255),
+	`Description` VARCHAR(255),
+	`LaymanDesc` VARCHAR(255),
+	`DoNotBill` TINYINT(1),
+	`Category` INT,
+	`DiagnosisCode` SMALLINT,
+	`RemoveTooth` SMALLINT,
+	`PaintId` INT,
+	`TreatmentArea` SMALLINT,
+	`AdditionalCodesFlag` SMALLINT,
 	PRIMARY KEY (`CodeId`)
 );
 
@@ -767,4 +791,47 @@ CREATE TABLE `TxCase_dat` (
 	`Position` SMALLINT,
 	`IsDefault` TINYINT(1),
 	PRIMARY KEY (`TxCaseId`)
+);
+
+-- AdjustmentRecord
+DROP TABLE IF EXISTS `Adjustment_dat`;
+CREATE TABLE `Adjustment_dat` (
+	`AdjustmentId` INT NOT NULL AUTO_INCREMENT,
+	`PatId` INT,
+	`GuarId` INT,
+	`Date` DATETIME,
+	`PayAdjustPatId` INT,
+	`Amount` DECIMAL(19,4),
+	PRIMARY KEY (`AdjustmentId`)
+);
+
+-- ProcCodeCatRecord
+DROP TABLE IF EXISTS `DefProcCat_dat`;
+CREATE TABLE `DefProcCat_dat` (
+	`DefId` SMALLINT NOT NULL,
+	`Description` VARCHAR(255),
+	PRIMARY KEY (`DefId`)
+);
+
+-- ProviderRecord
+DROP TABLE IF EXISTS `PROV_DAT`;
+CREATE TABLE `PROV_DAT` (
+	`ProvId` VARCHAR(255) NOT NULL,
+	`Type` TINYINT UNSIGNED,
+	`First` VARCHAR(255),
+	`Initial` VARCHAR(255),
+	`Last` VARCHAR(255),
+	`Title` VARCHAR(255),
+	`Phone` VARCHAR(255),
+	`Ext` VARCHAR(255),
+	`Street` VARCHAR(255),
+	`Street2` VARCHAR(255),
+	`City` VARCHAR(255),
+	`State` VARCHAR(255),
+	`Zip` VARCHAR(255),
+	`SSN` VARCHAR(255),
+	`FeeSchedule` SMALLINT,
+	`Inactive` TINYINT(1),
+	`NonPerson` TINYINT(1),
+	PRIMARY KEY (`ProvId`)
 );

@@ -53,7 +53,11 @@ namespace Rallato.POAssist
 		/// <summary> The US </summary>
 		US,
 		/// <summary> International</summary>
-		International					
+		International,
+		/// <summary> Numbers 1-32 and letters A-T, as the US system</summary>
+		Canada = US,
+		/// <summary> The US system</summary>
+		Universal = US
 	}
 
 	/// <summary>

@@ -35,8 +35,8 @@ namespace Rallato.POAssist
 		private M.Misc.Guestimate.InsuredRecord m_secInsured = null;
 
 		private Estimator m_insEstimator = null;
-		private InsCarrierRecord m_primInsCarrier = null;
-		private InsCarrierRecord m_secInsCarrier = null;
+		private M.InsCarrierRecord m_primInsCarrier = null;
+		private M.InsCarrierRecord m_secInsCarrier = null;
 		private ClminfRecord m_claimInfoRec = null;
 
 		/// <summary>
@@ -255,6 +255,8 @@ namespace Rallato.POAssist
 
                 if( m_family != null)
                     m_family.Clear( FireClearEvent );
+                // The next FamilyMembers read loads the family again.
+                m_family = null;
 
                 if( m_progress != null)
                     m_progress.Clear( FireClearEvent );
@@ -321,9 +323,11 @@ namespace Rallato.POAssist
                 // data.
                 m_patient = rec;
 
-				// clear any member objects that may have been created
+				// clear any member objects that may have been created; the family loads again on
+				// next use
 				if( m_family != null)
 					m_family.Clear( false );
+				m_family = null;
 
 				// All sub-objects are cleared before any is refreshed, so none refreshes against
 				// another's stale state.
@@ -441,9 +445,11 @@ namespace Rallato.POAssist
 					return 0;
 					
 				DateTime now = DateTime.Today;
-				// Only the calendar years are subtracted, so the birthday within the year is
-				// ignored. Someone born in December counts a year older from January.
-				return now.Year - bday.Year;
+				// A year counts only once this year's birthday is reached.
+				int age = now.Year - bday.Year;
+				if (bday.AddYears(age) > now)
+					age--;
+				return age;
 			}
 		}
 
@@ -878,7 +884,7 @@ namespace Rallato.POAssist
 			}
 		}
 
-		public InsCarrierRecord PrimaryInsuranceCarrier
+		public M.InsCarrierRecord PrimaryInsuranceCarrier
 		{
 			get
 			{
@@ -886,19 +892,19 @@ namespace Rallato.POAssist
 				{
 					// The carrier comes from the insured's plan id, so this loads PrimInsured
 					// first when needed.
-					m_primInsCarrier = new InsCarrierRecord( this.PrimInsured.InsPlanId );
+					m_primInsCarrier = new M.InsCarrierRecord( this.PrimInsured.InsPlanId );
 				}
 				return m_primInsCarrier;
 			}
 		}
 		
-		public InsCarrierRecord SecondaryInsuranceCarrier
+		public M.InsCarrierRecord SecondaryInsuranceCarrier
 		{
 			get
 			{
 				if( m_secInsCarrier == null)
 				{
-					m_secInsCarrier = new InsCarrierRecord( this.SecInsured.InsPlanId );
+					m_secInsCarrier = new M.InsCarrierRecord( this.SecInsured.InsPlanId );
 				}
 				return m_secInsCarrier;
 			}
@@ -1133,7 +1139,7 @@ namespace Rallato.POAssist
 					Patient[] members = this.FamilyMembers;
 					foreach( Patient p in members)
 					{
-						if( p.GuarantorId == this.GuarantorId)
+						if( p.PatientId == this.GuarantorId)
 							return p;
 					}
 				}

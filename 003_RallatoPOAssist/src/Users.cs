@@ -158,19 +158,19 @@ namespace Rallato.POAssist
 					{
 						// A provider whose Type is none of the three checked types passes every
 						// test and is always included.
-						if (provider.Type == EProviderType.Primary 
+						if (provider.Type == Rallato.PORep.EProviderType.PrimaryProvider 
 							&& !MaskIsSet(eFilterArgs, EUserFilter.Primary))
 						{
 							continue;
 						}
 
-						if (provider.Type== EProviderType.Secondary
+						if (provider.Type== Rallato.PORep.EProviderType.SecondaryProvider
 							&& !MaskIsSet(eFilterArgs, EUserFilter.Secondary))
 						{
 							continue;
 						}
 
-						if (provider.Type == EProviderType.Staff
+						if (provider.Type == Rallato.PORep.EProviderType.Staff
 							&& !MaskIsSet(eFilterArgs, EUserFilter.Staff))
 						{
 							continue;

@@ -57,7 +57,16 @@ namespace Rallato.PORep
         SuperNumerary29, SuperNumerary30, SuperNumerary31, SuperNumerary32,
         SuperNumeraryA, SuperNumeraryB, SuperNumeraryC, SuperNumeraryD, SuperNumeraryE, SuperNumeraryF, SuperNumeraryG,
         SuperNumeraryH, SuperNumeraryI, SuperNumeraryJ, SuperNumeraryK, SuperNumeraryL, SuperNumeraryM, SuperNumeraryN,
-        SuperNumeraryO, SuperNumeraryP, SuperNumeraryQ, SuperNumeraryR, SuperNumeraryS, SuperNumeraryT
+        SuperNumeraryO, SuperNumeraryP, SuperNumeraryQ, SuperNumeraryR, SuperNumeraryS, SuperNumeraryT,
+
+        /// <summary>
+        /// The names POAssist uses for the same values; Deciduous1New is a supernumerary number of
+        /// its own.
+        /// </summary>
+        NotSet = Mouth, Primary1 = PrimaryA, Primary10 = PrimaryJ, Primary20 = PrimaryT,
+        Permanent1SN = SuperNumerary1, Permanent32SN = SuperNumerary32,
+        Primary1SN = SuperNumeraryA, Primary10SN = SuperNumeraryJ, Primary20SN = SuperNumeraryT,
+        Deciduous1New = 113
     };
     #endregion
 
@@ -121,7 +130,17 @@ namespace Rallato.PORep
         Abrasion,
         Inlay_Dotted,
         Inlay_Hatched,
-        Inlay_Solid
+        Inlay_Solid,
+
+        /// <summary>
+        /// The names POAssist paints by: aliases where the meaning is the same, new values after
+        /// the ones above where none fits.
+        /// </summary>
+        NoPaint = Undefined, ByText = SurfaceRestoration, Extradite = Extraction,
+        ImpactedMesial = Impacted_Mesial, ImpactedDistal = Impacted_Distal,
+        ByTextAmalgam = 47, ByTextComposite, ByTextMAverage,
+        ImpCon, ImpColor, ImpPorc, DeCon, DeColor, DePorc, RootCanCon, RootCanColor, RootCanPorc,
+        BridgeCon, BridgeColor, BridgePorc, AbutCon, AbutColor, AbutPorc, ImplantCon, ImplantPorc, Space
     };
 
     /// <summary>
@@ -134,7 +153,8 @@ namespace Rallato.PORep
         UpperLeft,
         LowerLeft,
         LowerRight,
-        Invalid
+        Invalid,
+        NotSet = NoQuadrant, Quad1 = UpperRight, Quad2 = UpperLeft, Quad3 = LowerLeft, Quad4 = LowerRight
     };
 
     /// <summary>
@@ -149,7 +169,8 @@ namespace Rallato.PORep
         Four,
         Five,
         Six,
-        Invalid
+        Invalid,
+        NotSet = NoSextant, Sextant1 = One, Sextant2 = Two, Sextant3 = Three, Sextant4 = Four, Sextant5 = Five, Sextant6 = Six
     };
 
     public enum EProcedureTreatmentArea : short
@@ -160,7 +181,8 @@ namespace Rallato.PORep
         RootFlag,
         Quadrant,
         Sextant,
-        Other
+        Other,
+        Generalized = Mouth
     };
 
     /// <summary>
@@ -193,6 +215,8 @@ namespace Rallato.PORep
     {
         To = 0x0001,
         By = 0x0000,
+        /// <summary>The patient was referred by someone.</summary>
+        Referred = By
     };
 
     public enum EPrintStatus : short
@@ -213,7 +237,8 @@ namespace Rallato.PORep
         NoPrivacyRequest = 0x0000,
         NoPhoneCalls = 0x0001,
         NoCorrespondence = 0x0002,
-        DisclosureRestrictions = 0x0004
+        DisclosureRestrictions = 0x0004,
+        None = NoPrivacyRequest
     };
 
     public enum EProviderType : byte
@@ -229,7 +254,9 @@ namespace Rallato.PORep
     /// </summary>
     public enum EToothPosition : byte
     {
-        Anterior = 0, Posterior, Undefined
+        Anterior = 0, Posterior, Undefined,
+        /// <summary>Neither front nor back: a position outside the sextants.</summary>
+        Center
     }
 
 

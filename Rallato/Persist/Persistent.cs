@@ -94,7 +94,7 @@ namespace Rallato.Persist
 		/// Fills the record from the row with these key values, given in the order the key
 		/// properties are declared. When there is no such row the record is left as it was.
 		/// </summary>
-		protected bool Load(params object[] keyValues)
+		public bool Load(params object[] keyValues)
 		{
 			EntityMap map = EntityMap.For(GetType());
 			return map.KeyWhere != null && Open().Select(map, map.KeyWhere, keyValues, this).Count > 0;

@@ -573,8 +573,8 @@ namespace Rallato.POAssist.CNSupport
                 // The value is trimmed and name-encoded so it fits inside an attribute, e.g. "a&b"
                 // becomes "a_x0026_b".
                 string replaceString = XmlConvert.EncodeNmToken(valueString.Trim());
-                // Spaces are put back as plain spaces after encoding; the parser decodes the whole
-                // XML before reading it.
+                // Spaces are put back as plain spaces after encoding; the parser decodes each
+                // value it reads.
                 replaceString = replaceString.Replace("_x0020_", " ");
                 if (innerXML == null || innerXML.Trim().Length == 0)
                     returnString = String.Format("<{0} {1}=\"{2}\" />", Tag, VALUE_TAG, replaceString.ToString());
@@ -620,9 +620,9 @@ namespace Rallato.POAssist.CNSupport
 
         internal static void ParsePromptXLM(CNPrompt parseSource)
         {
-            // The whole text is decoded first, turning the _xHHHH_ escapes from GenerateXMLTag
-            // back into characters.
-            string xml = XmlConvert.DecodeName(parseSource.PromptXLM);
+            // Each value read is decoded, turning the _xHHHH_ escapes from GenerateXMLTag back
+            // into characters.
+            string xml = parseSource.PromptXLM;
             StringReader reader = new StringReader(xml);
             DataSet ds = new DataSet();
             // DataSet.ReadXml maps each element name to a table and each VALUE attribute to a
@@ -647,7 +647,7 @@ namespace Rallato.POAssist.CNSupport
                     {
                         if (!r.IsNull(VALUE_TAG))
                         {
-                            parseSource.PromptControl.AddValue(r[VALUE_TAG].ToString());
+                            parseSource.PromptControl.AddValue(XmlConvert.DecodeName(r[VALUE_TAG].ToString()));
                         }
                     }
                 }
@@ -659,7 +659,7 @@ namespace Rallato.POAssist.CNSupport
             string returnValue = "";
             if (ds.Tables.Contains(TEXT_TAG) && ds.Tables[TEXT_TAG].Columns.Contains(VALUE_TAG) && ds.Tables[TEXT_TAG].Rows.Count > 0)
             {
-                returnValue = ds.Tables[TEXT_TAG].Rows[0][VALUE_TAG].ToString();
+                returnValue = XmlConvert.DecodeName(ds.Tables[TEXT_TAG].Rows[0][VALUE_TAG].ToString());
             }
             return returnValue;
         }
@@ -670,7 +670,7 @@ namespace Rallato.POAssist.CNSupport
         /// </summary>
         private static void ParseTemplateXLM(CNTemplate parseSource)
         {
-            string xml = XmlConvert.DecodeName(parseSource.TemplateXML);
+            string xml = parseSource.TemplateXML;
             StringReader reader = new StringReader(xml);
             DataSet ds = new DataSet();
             ds.ReadXml(CreateSafeReader(reader));

@@ -710,14 +710,14 @@ namespace Rallato.POAssist.CNSupport
       m_prompts = null;
 
       if(FireClearEvent)
-        InfoChangedEvent(this, new POAEventArgs(EInfoChangedReason.ObjectCleared));
+        OnInfoChanged(new POAEventArgs(EInfoChangedReason.ObjectCleared));
     }
 
     public void Refresh()
     {
       // Clears without the ObjectCleared event, so listeners receive only ObjectRefreshed.
       this.Clear(false);
-      InfoChangedEvent(this, new POAEventArgs(EInfoChangedReason.ObjectRefreshed));
+      OnInfoChanged(new POAEventArgs(EInfoChangedReason.ObjectRefreshed));
     }
 
     #endregion

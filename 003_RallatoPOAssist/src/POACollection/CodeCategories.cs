@@ -105,6 +105,9 @@ namespace Rallato.POAssist.POACollection
                 n = categoryId;
 
             object  o = ListBinarySearcher.FastFind(catalog, new ListBinarySearcher.Comparer(FindByCategoryId), categoryId, n);
+            // An unknown id has no description.
+            if (o == null)
+                return "";
             if (eType == ECategoryType.Procedure)
                 return (o as ProcCodeCatRecord).Description;
             else

@@ -7,7 +7,6 @@ using Rallato.Persist.Core;
 using Rallato.PORep;
 
 using Rallato.PORep.FamilyFile;
-using Rallato.PORep.Operatory;
 
 
 namespace Rallato.POAssist.POACollection
@@ -72,11 +71,11 @@ namespace Rallato.POAssist.POACollection
 		private void LoadFamily(int guarantorId)
 		{
 
-			PatientRecord.LoadFamily(guarantorId);
+			EntityCollection records = PatientRecord.LoadFamily(guarantorId);
 
 			m_familyArray  = new ArrayList();
 
-			foreach (PatientRecord record in m_familyArray)
+			foreach (PatientRecord record in records)
 			{
 				Patient po = new Patient(record);
 
@@ -118,11 +117,11 @@ namespace Rallato.POAssist.POACollection
 		{
 			if (m_loader != null) 
 			{
-				int kGuarantorId = m_loader.GuarantorId;
+				LoadFamily(m_loader.GuarantorId);
 			} 
 			else if (m_familyArray != null && m_familyArray.Count > 0)
 			{
-				int kGuarantorId = ((PatientRecord) (m_familyArray[0])).GuarantorId;
+				LoadFamily(((Patient) (m_familyArray[0])).GuarantorId);
 			}
 
 			// call our own event raiser

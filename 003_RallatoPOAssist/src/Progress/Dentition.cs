@@ -9,7 +9,6 @@ using Rallato.PORep.Progress;
 
 using Rallato.POAssist.Progress.Mouth;
 
-using Patient = Rallato.POAssist.Progress.Patient;
 
 namespace Rallato.POAssist.Progress
 {
@@ -369,14 +368,14 @@ namespace Rallato.POAssist.Progress
                 return m_relatedReffalInfo; 
             }
             // Nothing happens when the new value matches the current one memberwise. Claim info is
-            // updated from the referral held before the assignment, which is the old value.
+            // updated from the new referral when the patient was referred by someone.
             set 
             { 
                 if(m_relatedReffalInfo.CompareMemberwise(value) == false)
                 {
-                    if(m_linkedPatient.Progress.ReferralInfo.ProviderReferralType == EProviderReferralType.Referred)
+                    if(value.ProviderReferralType == EProviderReferralType.Referred)
                     {
-                        m_linkedPatient.UpdateClaimInfoRec(m_linkedPatient.Progress.ReferralInfo.ReferralId, m_linkedPatient.Progress.ReferralInfo.ReferralIdNumber, m_linkedPatient.Progress.ReferralInfo.ReferralType);
+                        m_linkedPatient.UpdateClaimInfoRec(value.ReferralId, value.ReferralIdNumber, value.ReferralType);
                     }
 
                     m_relatedReffalInfo = value;

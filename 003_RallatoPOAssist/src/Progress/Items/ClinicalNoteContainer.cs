@@ -3,7 +3,6 @@ using System;
 using Rallato.POAssist;
 using Rallato.POAssist.POACollection;
 
-using Rallato.PORep.Shared;
 
 using Rallato.PORep.Progress;
 using Rallato.Persist;

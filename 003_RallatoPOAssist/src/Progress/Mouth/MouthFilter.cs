@@ -51,9 +51,9 @@ namespace Rallato.POAssist.Progress.Mouth
 			m_parentFilter = parentFilter;
 
 			//Register for ProgressFilter data changes
-			m_parentFilter.FilterModifiedEvent +=new Rallato.PORep.Progress.FilterModified(FilterModifiedEvent);
+			m_parentFilter.FilterModifiedEvent +=new Rallato.POAssist.Progress.FilterModified(FilterModifiedEvent);
 			//Register for patient dentition changes
-			m_parentFilter.Dentition.InfoChangedEvent += new Rallato.PORep.InfoChanged(Dentition_InfoChangedEvent);
+			m_parentFilter.Dentition.InfoChangedEvent += new Rallato.POAssist.InfoChanged(Dentition_InfoChangedEvent);
 
 			//set up Teeth #1 - #32 in collections organized by quadrants
 			for (short i = 1; i <= 32; i++)
@@ -749,7 +749,7 @@ namespace Rallato.POAssist.Progress.Mouth
 		/// InfoChangedEvent is declared through explicit add and remove accessors so that it can
 		/// share the m_infoChanged field used by OnInfoChanged.
 		/// </summary>
-		public  event Rallato.PORep.InfoChanged InfoChangedEvent
+		public  event Rallato.POAssist.InfoChanged InfoChangedEvent
 		{
 			add
 			{
