@@ -64,6 +64,29 @@ namespace Rallato.POAssist.Progress
 		ToothPos29 = 69,
 		ToothPos30 = 70,
 		ToothPos31 = 71,
-		ToothPos32 = 72
+		ToothPos32 = 72,
+
+		/// <summary>
+		/// Names of the chart's zoom menu (001), aliases of the areas above
+		/// </summary>
+		LowerUpperZoomedIn = UpperArch,
+		LowerUpperZoomedOut = LowerArch,
+		QuadUR = QuadrantUR,
+		QuadUL = QuadrantUL,
+		QuadLL = QuadrantLL,
+		QuadLR = QuadrantLR,
+		TopMaxillaryQuads = UpperArch,
+		LowerMandibularQuads = LowerArch,
+		OnlyGraphicChart = FullMouth,
+		GRAPHIC_CHART = FullMouth,
+
+		/// <summary>
+		/// Layers the planner's chart draws (005), combined as flags over the full mouth
+		/// </summary>
+		ChartViewModel = 0x100,
+		ChartViewRestoration = 0x200,
+		ChartViewSiteValues = 0x400,
+		ChartViewFragments = 0x800,
+		ChartViewGengivalMargin = 0x1000
 	}
 }

@@ -203,7 +203,7 @@ namespace Rallato.POAssist.Progress
 			Modified();
 		}
 
-		private void Modified()
+		protected void Modified()
 		{
 			OnFilterModified(new POAEventArgs(EInfoChangedReason.ObjectRefreshed));
 		}
@@ -219,7 +219,7 @@ namespace Rallato.POAssist.Progress
 			OnFilterModified(e);
 		}
 
-		private bool Passes(IProgressItemContainer item)
+		protected virtual bool Passes(IProgressItemContainer item)
 		{
 			if (item.Date.Date < m_fromDate.Date || (m_toDate != DateTime.MaxValue && item.Date.Date > m_toDate.Date))
 				return false;
