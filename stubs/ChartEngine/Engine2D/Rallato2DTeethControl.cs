@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 
 using Rallato.POAssist;
@@ -277,8 +278,21 @@ namespace Rallato.Chart.Engine2D
 		{
 			string surfaces = (paint.Mesial ? "M" : "") + (paint.Occulsal ? "O" : "") + (paint.Distal ? "D" : "")
 				+ (paint.Lingual ? "L" : "") + (paint.Facial ? "F" : "") + (paint.Classfive ? "5" : "");
-			string text = StatusLetter(paint.ChartStatus) + " " + paint.PaintType.ToString().Replace('_', ' ');
+			string text = StatusLetter(paint.ChartStatus) + " " + PaintName(paint.PaintType).Replace('_', ' ');
 			return surfaces.Length > 0 ? text + " " + surfaces : text;
+		}
+
+		/// <summary>
+		/// The first name declared for the paint, as EPaintType also holds aliases.
+		/// </summary>
+		private static string PaintName(EPaintType paintType)
+		{
+			foreach (FieldInfo field in typeof(EPaintType).GetFields(BindingFlags.Public | BindingFlags.Static))
+			{
+				if ((EPaintType)field.GetValue(null) == paintType)
+					return field.Name;
+			}
+			return paintType.ToString();
 		}
 
 		private static string StatusLetter(EChartStatus status)
