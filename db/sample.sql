@@ -60,3 +60,8 @@ INSERT INTO `CNTemplate_dat` (`Key`, `ImageIndex`, `CategoryId`, `Position`, `De
 
 -- Fee schedule names, listed by the planner's "Select Other Fee" dialog.
 INSERT INTO `FeeSchedNames_dat` (`FeeScheduleId`, `Name`) VALUES (1, 'Standard fees'), (2, 'Senior fees');
+
+-- Fees of schedule 1 ("Standard fees"), the schedule of patients and providers whose FeeSchedule
+-- is 0 (stored zero-based); the chart's procedure adder charts new procedures with them.
+INSERT INTO `Feesched_dat` (`ProcCodeId`, `FeeSchedId`, `Amt`, `Amt2`) VALUES
+	(1, 1, 60, 0), (2, 1, 100, 0), (3, 1, 180, 0), (4, 1, 1200, 0), (5, 1, 150, 0);

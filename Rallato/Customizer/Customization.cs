@@ -50,9 +50,72 @@ namespace Rallato.Customizer
 				new BinaryFormatter().Serialize(stream, setting);
 			}
 		}
+
+		/// <summary>
+		/// Keeps what the customizable gives for a layout (Layout_User) as the user's layout of the
+		/// set under the name.
+		/// </summary>
+		public static void SaveLayout(int userId, ICustomizable item, string layoutSet, string layoutName)
+		{
+			object setting = item.GetSaveSetting(new CustomizationInfo(ECustomizationType.Layout_User));
+			string path = GetLayoutPath(userId, layoutSet, layoutName);
+			Directory.CreateDirectory(Path.GetDirectoryName(path));
+			using (FileStream stream = File.Create(path))
+			{
+				new BinaryFormatter().Serialize(stream, setting);
+			}
+		}
+
+		/// <summary>
+		/// Hands the user's layout of the set to the customizable; false when there is no such layout.
+		/// </summary>
+		public static bool ApplyLayout(int userId, ICustomizable item, string layoutSet, string layoutName, ECustomizationType type)
+		{
+			string path = GetLayoutPath(userId, layoutSet, layoutName);
+			if (!File.Exists(path))
+				return false;
+			object savedSettings;
+			using (FileStream stream = File.OpenRead(path))
+			{
+				savedSettings = new BinaryFormatter().Deserialize(stream);
+			}
+			item.ApplyResourceSetting(new CustomizationInfo(type), savedSettings);
+			return true;
+		}
+
+		/// <summary>
+		/// The names of the user's layouts of the set, sorted.
+		/// </summary>
+		public static string[] GetLayoutNames(int userId, string layoutSet)
+		{
+			string folder = Path.GetDirectoryName(GetLayoutPath(userId, layoutSet, "x"));
+			if (!Directory.Exists(folder))
+				return new string[0];
+			string[] names = Directory.GetFiles(folder, "*.cust");
+			for (int i = 0; i < names.Length; i++)
+				names[i] = Path.GetFileNameWithoutExtension(names[i]);
+			Array.Sort(names, StringComparer.OrdinalIgnoreCase);
+			return names;
+		}
+
+		/// <summary>
+		/// Removes the user's layout of the set.
+		/// </summary>
+		public static void DeleteLayout(int userId, string layoutSet, string layoutName)
+		{
+			string path = GetLayoutPath(userId, layoutSet, layoutName);
+			if (File.Exists(path))
+				File.Delete(path);
+		}
 		#endregion
 
 		#region Private methods
+		private static string GetLayoutPath(int userId, string layoutSet, string layoutName)
+		{
+			return Path.Combine(Path.Combine(Path.Combine(Path.GetDirectoryName(GetPath(userId, "x")), "Layouts"),
+				layoutSet), layoutName + ".cust");
+		}
+
 		private static string GetPath(int userId, string lookupKey)
 		{
 			return Path.Combine(Path.Combine(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Customization"),

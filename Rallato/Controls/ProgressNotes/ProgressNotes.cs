@@ -11,6 +11,7 @@ using Rallato.POAssist.Progress.Items;
 using Rallato.POAssist.Progress.Mouth;
 using Rallato.PORep;
 using Rallato.PORep.Referral;
+using Rallato.Shared.Nondb;
 
 namespace Rallato.Controls.ProgressNotes
 {
@@ -214,6 +215,9 @@ namespace Rallato.Controls.ProgressNotes
 			{
 				document.DocumentName = "Progress Notes";
 				document.PrintPage += new PrintPageEventHandler(Document_PrintPage);
+				int printerIndex = RegFuncs.GetAppSettingsInt("Chart", "PrinterIndex", -1);
+				if (printerIndex >= 0 && printerIndex < PrinterSettings.InstalledPrinters.Count)
+					document.PrinterSettings.PrinterName = PrinterSettings.InstalledPrinters[printerIndex];
 				dialog.Document = document;
 				if (dialog.ShowDialog(this) != DialogResult.OK)
 					return;

@@ -12,6 +12,7 @@ using Rallato.POAssist.Progress;
 using Rallato.POAssist.Progress.Mouth;
 using Rallato.PORep;
 using Rallato.Shared;
+using Rallato.Shared.Nondb;
 
 namespace Rallato.Chart.Engine2D
 {
@@ -310,9 +311,9 @@ namespace Rallato.Chart.Engine2D
 		{
 			switch (StatusLetter(status))
 			{
-				case "T": return Color.Red;
-				case "C": return Color.Blue;
-				case "E": return Color.DarkGreen;
+				case "T": return Color.FromArgb(RegFuncs.GetAppSettingsInt("ChartDisplay", "TreatmentPlanColor", Color.Red.ToArgb()));
+				case "C": return Color.FromArgb(RegFuncs.GetAppSettingsInt("ChartDisplay", "CompletedColor", Color.Blue.ToArgb()));
+				case "E": return Color.FromArgb(RegFuncs.GetAppSettingsInt("ChartDisplay", "ExistingColor", Color.DarkGreen.ToArgb()));
 				default: return SystemColors.WindowText;
 			}
 		}

@@ -173,6 +173,8 @@ namespace Rallato.POAssist.Progress.Items
 				return results;
 			m_procedure.PatId = patient.PatientId;
 			m_procedure.GuarId = patient.GuarantorId;
+			// The progress loads before the row is stored, else its first load would hold it twice.
+			patient.Progress.Items.All.GetType();
 			if (!m_procedure.Save())
 				results.Result = EDBResult.GenericOperationFailure;
 			else

@@ -1,0 +1,130 @@
+/*
+ * The chart's procedure adder, procedure buttons and layouts: procedures charted for Dora
+ * (patient 4, no procedures in the sample, fee schedule 1), a layout saved for a test user and
+ * listed, a procedure button's codes handed on.
+ */
+using System;
+using System.IO;
+using System.Windows.Forms;
+using Rallato.Controls.ProcButtons;
+using Rallato.Customizer;
+using Rallato.POAssist;
+using Rallato.POAssist.Progress.Entries.Procedures;
+using Rallato.POAssist.Progress.Items;
+using Rallato.PORep;
+using Rallato.PORep.Progress;
+using Xunit;
+
+namespace Rallato.Tests
+{
+	public class ChartPartsTests
+	{
+		/// <summary>A form whose layout is one value, as the chart keeps its panes and toolbars.</summary>
+		private class LayoutForm : Form, ICustomizable, ILayoutMananger
+		{
+			public string Arrangement = "factory";
+			public string[] Listed;
+
+			public void ApplyResourceSetting(CustomizationInfo CustInfo, object savedSettings)
+			{
+				Arrangement = (string)savedSettings;
+			}
+
+			public bool SkipSave(CustomizationInfo CustInfo)
+			{
+				return false;
+			}
+
+			public object GetSaveSetting(CustomizationInfo CustInfo)
+			{
+				return Arrangement;
+			}
+
+			public string LookupKey
+			{
+				get { return "LayoutTestForm"; }
+			}
+
+			public void ApplyReservedLayout(string layoutName)
+			{
+				Arrangement = Arrangement + "+" + layoutName;
+			}
+
+			public void ShowCustomLayouts(string[] layoutNames)
+			{
+				Listed = layoutNames;
+			}
+		}
+
+		[Fact]
+		public void ProcedureAdderChartsToothCodesPerToothWithTheirFee()
+		{
+			Patient dora = new Patient(4);
+			ProcedureContainer[] added = ProcedureAdder.CreateNewProcedures(new string[] { "D2391", "D1110", "X9999" }, dora, "HY1",
+				new ERallatoToothNumber[] { ERallatoToothNumber.Permanent3, ERallatoToothNumber.Permanent14 }, EChartStatus.TreatmentPlanned);
+			try
+			{
+				Assert.Equal(3, added.Length);
+				Assert.Equal(3, dora.Progress.Items.Procedures.Length);
+				Assert.Equal(3, ProcedureRecord.LoadByChartStatusForPatient(null, 4, EChartStatus.TreatmentPlanned).Count);
+				ProcedureRecord first = new ProcedureRecord(added[0].ProcedureId);
+				Assert.Equal(180m, first.Amount);
+				Assert.Equal(ERallatoToothNumber.Permanent3, first.RangeStart);
+				Assert.Equal("HY1", first.ProviderId);
+				Assert.Equal(ERallatoToothNumber.Permanent14, added[1].RangeStart);
+				Assert.Equal(ERallatoToothNumber.Mouth, added[2].RangeStart);
+				Assert.Equal(100m, new ProcedureRecord(added[2].ProcedureId).Amount);
+			}
+			finally
+			{
+				foreach (ProcedureContainer procedure in added)
+					procedure.DbDelete(dora);
+			}
+		}
+
+		[Fact]
+		public void SavedLayoutIsListedAndApplied()
+		{
+			using (LayoutForm form = new LayoutForm())
+			{
+				Customization.DeleteLayout(9998, "Test", "Mine");
+				LayoutManager manager = new LayoutManager(form, 9998, "Test", new string[] { "WorkChart" });
+				form.Arrangement = "mine";
+				Customization.SaveLayout(9998, form, "Test", "Mine");
+				form.Arrangement = "other";
+				manager.ApplyStarupLayout();
+				Assert.Equal(new string[] { "Mine" }, form.Listed);
+				manager.ApplyLayout(9998, "Mine", ECustomizationType.Layout_User, false);
+				Assert.Equal("mine", form.Arrangement);
+				manager.ApplyDefaultLayout("WorkChart");
+				Assert.Equal("other+WorkChart", form.Arrangement);
+			}
+		}
+
+		[Fact]
+		public void ProcButtonHandsOnItsCodes()
+		{
+			string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ProcButtons.FILE_NAME);
+			File.WriteAllText(path, "Exam\tD0120,D1110\r\n");
+			try
+			{
+				using (Form form = new Form())
+				{
+					ProcButtons buttons = new ProcButtons();
+					form.Controls.Add(buttons);
+					string[] handed = null;
+					buttons.ProcessProceduresEvent += delegate(object sender, string[] adaCodes) { handed = adaCodes; };
+					form.Show();
+					Button exam = (Button)buttons.Controls[0].Controls[0];
+					Assert.Equal("Exam", exam.Text);
+					exam.PerformClick();
+					Assert.Equal(new string[] { "D0120", "D1110" }, handed);
+				}
+			}
+			finally
+			{
+				File.Delete(path);
+			}
+		}
+	}
+}
