@@ -23,3 +23,20 @@ INSERT INTO `Procedure_dat` (`PatId`, `GuarId`, `ChartStatus`, `CreateDate`, `Pr
 	(1, 1, 105, CURDATE(), 2, 100, 1, 1),
 	(1, 1, 105, CURDATE(), 3, 180, 1, 1),
 	(1, 1, 105, CURDATE(), 4, 1200, 1, 2);
+
+-- The users of the sign-in stand-in (Rallato.ini, Login/UserId). User 1 holds the rights the planner
+-- and the chart ask for; user 2 the same but printing (PrintReport) and chart setup (ChartSetup).
+INSERT INTO `UserRights_dat` (`UserId`, `Permission`) VALUES
+	(1, 'TxPlan'), (1, 'PrintReport'), (1, 'ViewClinicalNotes'), (1, 'MoreInformation'), (1, 'Imaging'),
+	(1, 'ChartSetup'), (1, 'AlwaysViewNotations'), (1, 'EditNotations'), (1, 'ClinicalNotes'),
+	(1, 'PlanTreatmentChart'), (1, 'ExistingChart'), (1, 'CompleteChart'), (1, 'AccessClinicalNotes'),
+	(1, 'SignClinicalNotes'), (1, 'ClinicalNoteEditNotes'),
+	(2, 'TxPlan'), (2, 'ViewClinicalNotes'), (2, 'MoreInformation'), (2, 'Imaging'),
+	(2, 'AlwaysViewNotations'), (2, 'EditNotations'), (2, 'ClinicalNotes'),
+	(2, 'PlanTreatmentChart'), (2, 'ExistingChart'), (2, 'CompleteChart'), (2, 'AccessClinicalNotes'),
+	(2, 'SignClinicalNotes'), (2, 'ClinicalNoteEditNotes');
+
+-- Two appointments of patient 1, listed by the planner's Other Appointments.
+INSERT INTO `Appt_dat` (`PatientId`, `PatientName`, `Date`, `Time`, `ProviderId`)
+	VALUES (1, 'Sample, Anna', CURDATE() + INTERVAL 7 DAY, '09:30:00', 'DR1'),
+	(1, 'Sample, Anna', CURDATE() + INTERVAL 21 DAY, '14:00:00', 'DR1');

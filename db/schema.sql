@@ -768,3 +768,11 @@ CREATE TABLE `TxCase_dat` (
 	`IsDefault` TINYINT(1),
 	PRIMARY KEY (`TxCaseId`)
 );
+
+-- UserRightRecord (Rallato.Shared.Legacy): the rights granted to each user, by Password.EPermission name
+DROP TABLE IF EXISTS `UserRights_dat`;
+CREATE TABLE `UserRights_dat` (
+	`UserId` INT NOT NULL,
+	`Permission` VARCHAR(40) NOT NULL,
+	PRIMARY KEY (`UserId`, `Permission`)
+);

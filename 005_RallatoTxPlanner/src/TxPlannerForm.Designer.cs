@@ -449,7 +449,7 @@ namespace Rallato.TxPlanner
 			this.txExplorerBar1.Dock = System.Windows.Forms.DockStyle.Left;
 			this.txExplorerBar1.Location = new System.Drawing.Point(0, 0);
 			this.txExplorerBar1.Name = "txExplorerBar1";
-			this.txExplorerBar1.ParentModule = Rallato.Common.EPelneroModule.Office;
+			this.txExplorerBar1.ParentModule = Rallato.Shared.Legacy.EPelneroModule.Office;
 			this.txExplorerBar1.SelectedPatient = null;
 			this.txExplorerBar1.Size = new System.Drawing.Size(444, 503);
 			this.txExplorerBar1.TabIndex = 0;

@@ -244,7 +244,7 @@ namespace Rallato.TxPlanner {
             // ExplorerBar1_AfterSelection_ChangedHandler.
             txExplorerBar1.AfterSelection_ChangedHandler += new Rallato.Controls.Tx.AfterSelection_Changed(ExplorerBar1_AfterSelection_ChangedHandler);
 
-            txExplorerBar1.ParentModule = Rallato.Common.EPelneroModule.TreatmentPres;
+            txExplorerBar1.ParentModule = Rallato.Shared.Legacy.EPelneroModule.TreatmentPres;
 
             // Load images from resx
             System.Resources.ResourceManager resmanSmall = new System.Resources.ResourceManager("Rallato.TPPresenter.ToggleImagesSmall", System.Reflection.Assembly.GetExecutingAssembly());
