@@ -60,3 +60,12 @@ INSERT INTO `CNTemplate_dat` (`Key`, `ImageIndex`, `CategoryId`, `Position`, `De
 
 -- Fee schedule names, listed by the planner's "Select Other Fee" dialog.
 INSERT INTO `FeeSchedNames_dat` (`FeeScheduleId`, `Name`) VALUES (1, 'Standard fees'), (2, 'Senior fees');
+-- The fees of both schedules by procedure code (patients and providers keep their schedule
+-- zero-based: FeeSchedule 0 is schedule 1); Carl's planned extraction is below the standard fee.
+INSERT INTO `Feesched_dat` (`ProcCodeId`, `FeeSchedId`, `Amt`, `Amt2`) VALUES
+	(1, 1, 60, 0), (2, 1, 100, 0), (3, 1, 180, 0), (4, 1, 1200, 0), (5, 1, 165, 0),
+	(1, 2, 50, 0), (2, 2, 85, 0), (3, 2, 150, 0), (4, 2, 1000, 0), (5, 2, 140, 0);
+
+-- The notes of the sample carrier (its InsId), shown by the planner's insurance notes.
+INSERT INTO `NotesInsuranceTable_dat` (`NoteId`, `Text`)
+	VALUES (1, 'Two cleanings a year. Crowns need a pre-treatment estimate; send x-rays with the claim.');
