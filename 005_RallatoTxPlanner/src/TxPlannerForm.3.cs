@@ -27,7 +27,6 @@ using Rallato.Controls.TxPresenter;
 using Rallato.Customizer;
 using Rallato.POAssist;
 using Rallato.POAssist.Progress;
-using Rallato.PORep.Insurance_Benefit_Plan_Setup;
 
 namespace Rallato.TxPlanner
 {

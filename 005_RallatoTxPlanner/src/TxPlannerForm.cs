@@ -16,7 +16,6 @@ using System.Windows.Forms;
 using System.Reflection;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinToolbars;
-using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.Misc;
 using System.Diagnostics;
 
@@ -26,40 +25,19 @@ using System.Runtime.InteropServices;
 using Rallato.SmartUpdate;
 using Rallato.Shared.Legacy;
 using Password = Rallato.Shared.Legacy.Password;
-using CustException = Rallato.Shared.Legacy.CustException;
 using Rallato.Shared.Nondb;
 using Rallato.Shared.Forms;
 
-using DLG = Rallato.Shared.Forms.DlgGenericForm;
 using PELNERO_BUILD = Rallato.Shared.Nondb.RegFuncs;
-using DTXDB_BUILD = Rallato.Common.BuildMajor;
 
-using CalcTP = Rallato.POAssist.CalcTP;
 
-using POSRC = Rallato.POAssist.Source;
-using POProgressNote = Rallato.POAssist.Progress.ProgressNote;
-using POCredit = Rallato.Common.Objects.TxCredit;
-using POCharge = Rallato.Common.Objects.TxCharge;
-using POMisc = Rallato.POAssist.Misc;
 
-using CustomReport = Rallato.RptArchitect.CustomReport;
 using CUSREP_ = Rallato.RptArchitect;
 
-using MRU_ = Rallato.POAssist.MRU;
-using POControls = Rallato.POAssist.Controls;
-using TPGRID_ = Rallato.POAssist.Controls.TPGrid;
-using POTPProcedure = Rallato.POAssist.TPProcedure;
-using TxDxAnalysisHelper = Rallato.TPPresenter.DxAnalysis.TxDxAnalysisHelper;
-using TxDxAnalysisProperties = Rallato.TPPresenter.DxAnalysis.TxDxAnalysisProperties;
 
 using Rallato.POAssist;
-using POBrkChartTP = Rallato.POAssist.BrkTP.BreakChartTP;
-using POBrkChart = Rallato.POAssist.BrkTP.BreakChart;
 
-using BTPAccess = Rallato.POAssist.BrkTP.BreakChartTP.BTPAccess;
-using BTPPatientData = Rallato.POAssist.BrkTP.BreakChartTP.BTPPatientData;
 
-using PrefColorKeys = Rallato.Shared.Forms.PrefColorKeys;
 
 using Rallato.Controls;
 
@@ -69,7 +47,6 @@ using Rallato.POAssist.Progress;
 using Rallato.Controls.Tx;
 
 
-using PNGlobals = Rallato.Controls.ProgressNotes.Constants;
 using TPPresenter = Rallato.Controls.TxPresenter;
 
 using System.Net.Mail;
