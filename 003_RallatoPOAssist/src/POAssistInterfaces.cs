@@ -14,7 +14,9 @@ namespace Rallato.POAssist
 		/// <summary> Canadian business rules</summary>
 		Canada, 
 		/// <summary> Australian business rules</summary>
-		Australia
+		Australia,
+		/// <summary> The planner's name of the US business rules</summary>
+		North_America = USA
 	}
 
 	/// <summary> serach range criteria for provider search </summary>
@@ -79,7 +81,13 @@ namespace Rallato.POAssist
 		ObjectRefreshed,
 		ObjectCleared,
 		NewObjectSelected,
-		SpecificDataModified
+		SpecificDataModified,
+		/// <summary> The patient bar let go of the patient </summary>
+		UnlockPatient,
+		/// <summary> A patient was chosen on the patient bar </summary>
+		SelectPatientFromBar,
+		/// <summary> The patient bar holds the patient </summary>
+		LockPatient
 	}
 
 	/// <summary>

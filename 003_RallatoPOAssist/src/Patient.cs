@@ -570,6 +570,25 @@ namespace Rallato.POAssist
 			}
 		}
 
+		/// <summary>
+		/// The patient's icon flags in one mask: 0x1 prescription, 0x2 referral, 0x4 treatment
+		/// plan, 0x8 questionnaire, 0x10 perio. No table here holds document center attachments
+		/// (0x20), so that bit stays clear.
+		/// </summary>
+		public long GetPatientIconsStatus
+		{
+			get
+			{
+				long status = 0;
+				if( HasRx ) status |= 0x1L;
+				if( HasReferral ) status |= 0x2L;
+				if( HasTreatmentPlan ) status |= 0x4L;
+				if( HasQuestionaire ) status |= 0x8L;
+				if( HasPerio ) status |= 0x10L;
+				return status;
+			}
+		}
+
         /// <summary>
         /// The patient alert associated with this patient
         /// </summary>

@@ -185,7 +185,7 @@ namespace Rallato.TxPlanner
 					Cursor.Current = originalCursor;
 					break;
 				case "OtherAppointments":
-					if(m_selectedPatient.IsValid)
+					if(m_selectedPatient.IsValidPatient)
 						LegacyFuncs.ShowOtherAppointmentsList(m_selectedPatient.PatientId);
 					break;
 				case "SwitchToPresenterMenuItem":
@@ -597,22 +597,22 @@ namespace Rallato.TxPlanner
 				}
 				case "SwitchToQuickLettersMenuItem":
 				{
-					// Modules that act on a patient check IsValid first and do nothing without a
+					// Modules that act on a patient check IsValidPatient first and do nothing without a
 					// valid patient.
-					if(m_selectedPatient.IsValid)
+					if(m_selectedPatient.IsValidPatient)
 						SwitchToModule("query.exe");
 					break;
 				}
 				case "SwitchToQuickLabelsMenuItem":
 				{
-					if(!m_selectedPatient.IsValid)
+					if(!m_selectedPatient.IsValidPatient)
 						break;
 					LegacyFuncs.PrintQuickLabel(this.Handle, this.m_selectedPatient.PatientId, EPelneroModule.TreatmentPlanner);
 					break;
 				}
 				case "SwitchToSendMsgMenuItem":
 				{
-					if(!m_selectedPatient.IsValid)
+					if(!m_selectedPatient.IsValidPatient)
 						break;
 					// The email is sent for the patient and their primary provider.
 					EmailFuncs.SendPatientEMail(this.Handle, this.m_selectedPatient.PatientId, m_selectedPatient.PrimaryProvider.ProviderId, EPelneroModule.TreatmentPlanner, EPatientAlertDisplayAreas.EmailMessage);
@@ -620,7 +620,7 @@ namespace Rallato.TxPlanner
 				}
 				case "SwitchToCCMenuItem":
 				{
-					if(!m_selectedPatient.IsValid)
+					if(!m_selectedPatient.IsValidPatient)
 						break;
 					// The recall display is keyed by the guarantor's id, not the patient's.
 					LegacyFuncs.CreateRecallDisplay(this.Handle, this.m_selectedPatient.GuarantorId);
@@ -634,7 +634,7 @@ namespace Rallato.TxPlanner
 				}
 				case "SwitchToRxMenuItem":
 				{
-					if(!m_selectedPatient.IsValid)
+					if(!m_selectedPatient.IsValidPatient)
 						break;
 
 					//9.0 feature
@@ -651,7 +651,7 @@ namespace Rallato.TxPlanner
 					// With valid patient 42 the line becomes "/K=DTXOJ/V=42"; otherwise it stays
 					// "/K=DTXOJ".
 					string cmdLine = "/K=DTXOJ";
-					if(this.m_selectedPatient.IsValid)
+					if(this.m_selectedPatient.IsValidPatient)
 						cmdLine += "/V=" + this.m_selectedPatient.PatientId;
 					RallatoLauncherFuncs.LaunchPelneroApp("Journal.exe", cmdLine);
 					break;

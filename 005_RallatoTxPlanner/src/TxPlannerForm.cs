@@ -230,8 +230,8 @@ namespace Rallato.TxPlanner {
             this.m_ImagesLarge.Load(resmanLarge,Color.Silver);
 
             // See if we have a patient loaded!
-            if (m_selectedPatient.IsValid){
-                // Menu items that need a patient are enabled or disabled according to IsValid on
+            if (m_selectedPatient.IsValidPatient){
+                // Menu items that need a patient are enabled or disabled according to IsValidPatient on
                 // the shared instance at construction time.
                 SetPatientRelatedMenuItemState(true);
             }else{
