@@ -60,3 +60,6 @@ INSERT INTO `CNTemplate_dat` (`Key`, `ImageIndex`, `CategoryId`, `Position`, `De
 
 -- Fee schedule names, listed by the planner's "Select Other Fee" dialog.
 INSERT INTO `FeeSchedNames_dat` (`FeeScheduleId`, `Name`) VALUES (1, 'Standard fees'), (2, 'Senior fees');
+
+-- The fees of "Senior fees" for the codes of Anna's case 1, shown as the other fee in the case detail.
+INSERT INTO `Feesched_dat` (`ProcCodeId`, `FeeSchedId`, `Amt`) VALUES (2, 2, 90), (3, 2, 160), (4, 2, 1100);

@@ -198,7 +198,8 @@ namespace Rallato.PORep
         Accepted = 0x0002,
         Rejected = 0x0003,
         Needed = 0x0004,
-        Required = 0x0008
+        Required = 0x0008,
+        None = Unset
     };
 
     public enum EReferralType : short

@@ -6,7 +6,11 @@ namespace Rallato.PORep
 	/// </summary>
 	public enum ECaseStatus : short
 	{
-		Undefined = 0
+		Undefined = 0,
+		/// <summary>
+		/// Entry 7 of TxCaseStatusRecord.CaseStatusStrLookup.
+		/// </summary>
+		Proposed = 7
 	}
 
 	/// <summary>

@@ -40,6 +40,9 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>The properties of this instance only.</summary>
 		public InstanceProps InstanceProps { get { return m_InstanceProps; } }
 
+		/// <summary>The manager this tool belongs to, null when none.</summary>
+		public UltraToolbarsManager ToolbarsManager { get { return Manager; } }
+
 		#region Internal
 		/// <summary>The root tool of this key in the manager, or this tool when there is none.</summary>
 		internal ToolBase Root

@@ -96,7 +96,7 @@ namespace Rallato.POAssist.Progress.TxCases
 					if (pc.TxCaseId == rec.TxCaseId)
 						caseProcedures.Add(pc);
 				}
-				cases.Add(new TxCase(rec, (ProcedureContainer[])caseProcedures.ToArray(typeof(ProcedureContainer))));
+				cases.Add(new TxCase(rec, (ProcedureContainer[])caseProcedures.ToArray(typeof(ProcedureContainer)), m_patientProgress.Patient));
 			}
 			return (TxCase[])cases.ToArray(typeof(TxCase));
 		}

@@ -13,11 +13,17 @@ namespace Rallato.POAssist.Progress.TxCases
 	{
 		private TxCaseRecord m_case = null;
 		private ProcedureContainer[] m_procedures = null;
+		private Patient m_patient = null;
 
 		public TxCase(TxCaseRecord record, ProcedureContainer[] procedures)
 		{
 			m_case = record;
 			m_procedures = procedures;
+		}
+
+		internal TxCase(TxCaseRecord record, ProcedureContainer[] procedures, Patient patient) : this(record, procedures)
+		{
+			m_patient = patient;
 		}
 
 		#region Public properties
@@ -49,6 +55,14 @@ namespace Rallato.POAssist.Progress.TxCases
 		public ProcedureContainer[] Procedures
 		{
 			get { return m_procedures; }
+		}
+
+		/// <summary>
+		/// The patient whose treatment cases hold this case; null for a case made on its own.
+		/// </summary>
+		public Patient Patient
+		{
+			get { return m_patient; }
 		}
 		#endregion
 	}
