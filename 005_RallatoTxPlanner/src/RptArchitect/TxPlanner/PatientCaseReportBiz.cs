@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 
+using Rallato.Controls.TxPresenter;
 using Rallato.Guestimate;
 using Rallato.POAssist;
 using Rallato.POAssist.Progress.TxCases;
@@ -61,12 +62,11 @@ namespace Rallato.RptArchitect.TxPlanner
 		}
 
 		/// <summary>
-		/// Adds the case with the estimate of its treatment-planned procedures (plan maximums
-		/// used, as the planner's default).
+		/// Adds the case with the estimate of its treatment-planned procedures.
 		/// </summary>
 		internal static void AddCaseRow(DataTable table, Patient patient, TxCase txCase)
 		{
-			ProcGroupEstimator group = new ProcGroupEstimator(new InsuranceEstimator(null, patient.PatientId, txCase.CaseId, GuesEnums.GuestimateOptions.usePlanMaximums));
+			ProcGroupEstimator group = new ProcGroupEstimator(new InsuranceEstimator(null, patient.PatientId, txCase.CaseId, PlanMaximumsOption()));
 			DataRow row = table.NewRow();
 			if (table.Columns.Contains("Patient"))
 				row["Patient"] = patient.Name_LFM;
@@ -79,6 +79,15 @@ namespace Rallato.RptArchitect.TxPlanner
 			row["Insurance"] = group.TotalPrimaryEstimate + group.TotalSecondaryEstimate;
 			row["Patient Portion"] = group.TotalPatientPortion;
 			table.Rows.Add(row);
+		}
+
+		/// <summary>
+		/// Plan maximums used or not, as the planner's "Use Dental Plan Maximums" says.
+		/// </summary>
+		internal static GuesEnums.GuestimateOptions PlanMaximumsOption()
+		{
+			return TxCaseHelper.PaneBSettingOptions.View_UseDentalPlanMaximums_Element.Value
+				? GuesEnums.GuestimateOptions.usePlanMaximums : GuesEnums.GuestimateOptions.noPlanMaximums;
 		}
 
 		/// <summary>

@@ -41,7 +41,7 @@ namespace Rallato.RptArchitect.TxPlanner
 
 		/// <summary>
 		/// One row a planned procedure of the case (all the patient's with a null case), then a
-		/// total row. The estimate uses the plan maximums, as the planner's default.
+		/// total row; plan maximums as the planner's option says.
 		/// </summary>
 		public DataTable GetReportData(Patient patient, TxCase txCase)
 		{
@@ -56,7 +56,7 @@ namespace Rallato.RptArchitect.TxPlanner
 			table.Columns.Add("Secondary Ins.", typeof(decimal));
 			table.Columns.Add("Patient Portion", typeof(decimal));
 
-			InsuranceEstimator estimator = new InsuranceEstimator(null, patient.PatientId, txCase == null ? 0 : txCase.CaseId, GuesEnums.GuestimateOptions.usePlanMaximums);
+			InsuranceEstimator estimator = new InsuranceEstimator(null, patient.PatientId, txCase == null ? 0 : txCase.CaseId, PatientCaseReportBiz.PlanMaximumsOption());
 			ProcGroupEstimator group = new ProcGroupEstimator(estimator);
 			foreach (GuesProcedureRecord procedure in estimator.Procedures)
 			{
