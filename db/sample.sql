@@ -61,7 +61,32 @@ INSERT INTO `CNTemplate_dat` (`Key`, `ImageIndex`, `CategoryId`, `Position`, `De
 -- Fee schedule names, listed by the planner's "Select Other Fee" dialog.
 INSERT INTO `FeeSchedNames_dat` (`FeeScheduleId`, `Name`) VALUES (1, 'Standard fees'), (2, 'Senior fees');
 
--- Fees of schedule 1 ("Standard fees"), the schedule of patients and providers whose FeeSchedule
--- is 0 (stored zero-based); the chart's procedure adder charts new procedures with them.
-INSERT INTO `Feesched_dat` (`ProcCodeId`, `FeeSchedId`, `Amt`, `Amt2`) VALUES
-	(1, 1, 60, 0), (2, 1, 100, 0), (3, 1, 180, 0), (4, 1, 1200, 0), (5, 1, 150, 0);
+-- The users of the sign-in stand-in (Rallato.ini, Login/UserId). User 1 holds the rights the planner
+-- and the chart ask for; user 2 the same but printing (PrintReport) and chart setup (ChartSetup).
+INSERT INTO `UserRights_dat` (`UserId`, `Permission`) VALUES
+	(1, 'TxPlan'), (1, 'PrintReport'), (1, 'ViewClinicalNotes'), (1, 'MoreInformation'), (1, 'Imaging'),
+	(1, 'ChartSetup'), (1, 'AlwaysViewNotations'), (1, 'EditNotations'), (1, 'ClinicalNotes'),
+	(1, 'PlanTreatmentChart'), (1, 'ExistingChart'), (1, 'CompleteChart'), (1, 'AccessClinicalNotes'),
+	(1, 'SignClinicalNotes'), (1, 'ClinicalNoteEditNotes'),
+	(2, 'TxPlan'), (2, 'ViewClinicalNotes'), (2, 'MoreInformation'), (2, 'Imaging'),
+	(2, 'AlwaysViewNotations'), (2, 'EditNotations'), (2, 'ClinicalNotes'),
+	(2, 'PlanTreatmentChart'), (2, 'ExistingChart'), (2, 'CompleteChart'), (2, 'AccessClinicalNotes'),
+	(2, 'SignClinicalNotes'), (2, 'ClinicalNoteEditNotes');
+
+-- Two appointments of patient 1, listed by the planner's Other Appointments.
+INSERT INTO `Appt_dat` (`PatientId`, `PatientName`, `Date`, `Time`, `ProviderId`)
+	VALUES (1, 'Sample, Anna', CURDATE() + INTERVAL 7 DAY, '09:30:00', 'DR1'),
+	(1, 'Sample, Anna', CURDATE() + INTERVAL 21 DAY, '14:00:00', 'DR1');
+
+-- The fees of "Senior fees" for the codes of Anna's case 1, shown as the other fee in the case detail.
+INSERT INTO `Feesched_dat` (`ProcCodeId`, `FeeSchedId`, `Amt`) VALUES (2, 2, 90), (3, 2, 160), (4, 2, 1100);
+
+-- The other fees of both schedules (patients and providers keep their schedule zero-based:
+-- FeeSchedule 0 is schedule 1; the chart's procedure adder charts with them); Carl's planned
+-- extraction is below the standard fee.
+INSERT INTO `Feesched_dat` (`ProcCodeId`, `FeeSchedId`, `Amt`) VALUES
+	(1, 1, 60), (2, 1, 100), (3, 1, 180), (4, 1, 1200), (5, 1, 165), (1, 2, 50), (5, 2, 140);
+
+-- The notes of the sample carrier (its InsId), shown by the planner's insurance notes.
+INSERT INTO `NotesInsuranceTable_dat` (`NoteId`, `Text`)
+	VALUES (1, 'Two cleanings a year. Crowns need a pre-treatment estimate; send x-rays with the claim.');

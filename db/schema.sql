@@ -835,3 +835,11 @@ CREATE TABLE `PROV_DAT` (
 	`NonPerson` TINYINT(1),
 	PRIMARY KEY (`ProvId`)
 );
+
+-- UserRightRecord (Rallato.Shared.Legacy): the rights granted to each user, by Password.EPermission name
+DROP TABLE IF EXISTS `UserRights_dat`;
+CREATE TABLE `UserRights_dat` (
+	`UserId` INT NOT NULL,
+	`Permission` VARCHAR(40) NOT NULL,
+	PRIMARY KEY (`UserId`, `Permission`)
+);
