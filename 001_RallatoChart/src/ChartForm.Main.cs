@@ -1,9 +1,9 @@
 using System;
 using System.Windows.Forms;
 
+using Rallato.Common;
 using Rallato.Shared.Legacy;
-using Rallato.Shared.Nondb;
-using SmartUpdate;
+using Rallato.SmartUpdate;
 
 namespace Rallato.Chart
 {

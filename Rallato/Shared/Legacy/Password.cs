@@ -30,7 +30,8 @@ namespace Rallato.Shared.Legacy
 			CompleteChart,
 			AccessClinicalNotes,
 			SignClinicalNotes,
-			ClinicalNoteEditNotes
+			ClinicalNoteEditNotes,
+			Chart
 		}
 		#endregion
 
