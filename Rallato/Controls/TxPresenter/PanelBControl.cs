@@ -72,9 +72,7 @@ namespace Rallato.Controls.TxPresenter
 		{
 			if (TxCaseHelper.IsTxPlannerClosing)
 				return;
-			// RegFuncs.GetPelneroExePath() names the planner's folder once it is in the build; until
-			// then the program folder.
-			string folder = AppDomain.CurrentDomain.BaseDirectory;
+			string folder = Rallato.Shared.Nondb.RegFuncs.GetPelneroExePath();
 			string title = m_txCase == null ? string.Empty : Encode("Case " + m_txCase.CaseId.ToString() + ": " + m_txCase.Description);
 			string page = File.ReadAllText(Path.Combine(folder, TEMPLATE_FILE))
 				.Replace("%TITLE%", title).Replace("%CASEDETAIL%", CaseDetail());

@@ -90,7 +90,8 @@ namespace Infragistics.Win.UltraWinToolbars
 			m_Tool = tool;
 		}
 
-		public Appearance Appearance { get { return m_Appearance; } set { Watch(m_Appearance, value); m_Appearance = value; m_Tool.RefreshItems(); } }
+		/// <summary>The menu appearance, made on first use when none was set.</summary>
+		public Appearance Appearance { get { if (m_Appearance == null) Appearance = new Appearance(); return m_Appearance; } set { Watch(m_Appearance, value); m_Appearance = value; m_Tool.RefreshItems(); } }
 		public Appearance AppearanceOnToolbar { get { return m_AppearanceOnToolbar; } set { Watch(m_AppearanceOnToolbar, value); m_AppearanceOnToolbar = value; m_Tool.RefreshItems(); } }
 
 		internal System.Drawing.Image Image
