@@ -249,15 +249,13 @@ namespace Rallato.TxPlanner
             ultraToolbarsManager1.Tools["OtherAppointments"].SharedProps.Enabled = patientSelected;
             ultraToolbarsManager1.Tools["Copy Case Detail to Clipboard"].SharedProps.Enabled = patientSelected;
 
-            // The four insurance-dependent tools are set only in this branch; when no patient is
-            // selected they keep whatever state they had before. The non-short-circuit & still
-            // gives the same result as &&, because patientSelected is true here.
+            // The four insurance-dependent tools also need the patient's insurance.
+            ultraToolbarsManager1.Tools["View_Primary Dental Insurance Notes"].SharedProps.Enabled = patientSelected && m_selectedPatient.HasPrimaryDentalIns;
+            ultraToolbarsManager1.Tools["View_Secondary Dental Insurance Notes"].SharedProps.Enabled = patientSelected && m_selectedPatient.HasSecondaryDentalIns;
+            ultraToolbarsManager1.Tools["Needed"].SharedProps.Enabled = patientSelected && m_selectedPatient.HasPrimaryDentalIns; 
+            ultraToolbarsManager1.Tools["Clear"].SharedProps.Enabled = patientSelected && m_selectedPatient.HasPrimaryDentalIns;
             if (patientSelected)
             {
-               ultraToolbarsManager1.Tools["View_Primary Dental Insurance Notes"].SharedProps.Enabled = patientSelected & m_selectedPatient.HasPrimaryDentalIns;
-               ultraToolbarsManager1.Tools["View_Secondary Dental Insurance Notes"].SharedProps.Enabled = patientSelected & m_selectedPatient.HasSecondaryDentalIns;
-               ultraToolbarsManager1.Tools["Needed"].SharedProps.Enabled = patientSelected & m_selectedPatient.HasPrimaryDentalIns; 
-               ultraToolbarsManager1.Tools["Clear"].SharedProps.Enabled = patientSelected & m_selectedPatient.HasPrimaryDentalIns;
                ((ToolPropsBase)this.ultraToolbarsManager1.Tools["PatientNameToolbarItem"].SharedProps).Caption = m_selectedPatient.Name_LFMP;
             }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 
@@ -10,6 +11,11 @@ namespace Rallato.Customizer
 	/// </summary>
 	public class Customization
 	{
+		#region Private data
+		/// <summary>The settings of forms not loaded yet, applied when each one loads.</summary>
+		private static Hashtable m_pendingSettings = new Hashtable();
+		#endregion
+
 		#region Public methods
 		/// <summary>
 		/// Hands the user's saved settings to the customizable; does nothing when none were saved.
@@ -23,6 +29,15 @@ namespace Rallato.Customizer
 			using (FileStream stream = File.OpenRead(path))
 			{
 				savedSettings = new BinaryFormatter().Deserialize(stream);
+			}
+			// A form not loaded yet gets its settings once it has loaded, so that the sizes kept
+			// are not scaled again by the form's automatic scaling.
+			System.Windows.Forms.Form form = item as System.Windows.Forms.Form;
+			if (form != null && !form.Visible)
+			{
+				m_pendingSettings[form] = savedSettings;
+				form.Load += new EventHandler(Form_Load);
+				return;
 			}
 			item.ApplyResourceSetting(new CustomizationInfo(ECustomizationType.User), savedSettings);
 		}
@@ -110,6 +125,18 @@ namespace Rallato.Customizer
 		#endregion
 
 		#region Private methods
+		/// <summary>
+		/// Applies the settings kept for the form that has just loaded.
+		/// </summary>
+		private static void Form_Load(object sender, EventArgs e)
+		{
+			System.Windows.Forms.Form form = (System.Windows.Forms.Form)sender;
+			form.Load -= new EventHandler(Form_Load);
+			object savedSettings = m_pendingSettings[form];
+			m_pendingSettings.Remove(form);
+			((ICustomizable)form).ApplyResourceSetting(new CustomizationInfo(ECustomizationType.User), savedSettings);
+		}
+
 		private static string GetLayoutPath(int userId, string layoutSet, string layoutName)
 		{
 			return Path.Combine(Path.Combine(Path.Combine(Path.GetDirectoryName(GetPath(userId, "x")), "Layouts"),

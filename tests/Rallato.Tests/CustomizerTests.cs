@@ -66,7 +66,9 @@ namespace Rallato.Tests
 			}
 			using (ToolbarForm reopened = new ToolbarForm())
 			{
+				// A form not loaded yet gets its settings when it loads.
 				Customization.Apply(9999, reopened);
+				typeof(Form).GetMethod("OnLoad", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(reopened, new object[] { EventArgs.Empty });
 				Assert.False(reopened.Manager.Toolbars["Standard"].Visible);
 				Assert.True(((StateButtonTool)reopened.Manager.Tools["ShowNotes"]).Checked);
 				Assert.Equal(FormStartPosition.Manual, reopened.StartPosition);
