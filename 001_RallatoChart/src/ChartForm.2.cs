@@ -19,6 +19,7 @@ using Rallato.Controls.Tx;
 using Rallato.POAssist.Progress.TxCases;
 using Rallato.Shared.Forms;
 using Rallato.Shared.Legacy;
+using Rallato.Controls.TxPresenter;
 
 namespace Rallato.Chart
 {
@@ -957,8 +958,8 @@ namespace Rallato.Chart
 					#region --- public ViewProgNotesWindow --
 					case 57:
 					
-						this.DockManager.PaneFromKey(this.PROGRESSNOTESPANE_KEY).Closed = false;
-						this.DockManager.PaneFromKey(this.PROGRESSNOTESPANE_KEY).Activate();
+						this.DockManager.PaneFromKey(PROGRESSNOTESPANE_KEY).Closed = false;
+						this.DockManager.PaneFromKey(PROGRESSNOTESPANE_KEY).Activate();
 					
 						break;
 					#endregion
@@ -984,13 +985,13 @@ namespace Rallato.Chart
 						// patient's items and the chart provider before the pane is activated.
 						if (Legacy.Password.CheckRights(Legacy.Password.EPermission.ClinicalNotes))
 						{
-							this.DockManager.PaneFromKey(this.CLINICALNOTESPANE_KEY).Closed = false;
+							this.DockManager.PaneFromKey(CLINICALNOTESPANE_KEY).Closed = false;
 					
 							// Update the clinical notes to display only items for the patient who is 
 							// active in this app.
 							this.clinicalNotesControl1.PatientProgressItems = m_selectedPatient.Progress.Items;
 							this.clinicalNotesControl1.UseProvider = m_chartUseProvider;
-							this.DockManager.PaneFromKey(this.CLINICALNOTESPANE_KEY).Activate();
+							this.DockManager.PaneFromKey(CLINICALNOTESPANE_KEY).Activate();
 						}
 						break;
 					#endregion
@@ -1014,7 +1015,7 @@ namespace Rallato.Chart
 						// Every partial zoom in cases 63 to 71 closes notations and disables the
 						// notation submenu. Only the full views in cases 69, 84 and 92 enable it
 						// again.
-						this.m_chartingControl.ChartView = POAssist.Progress.EChartViewFlavor.LowerUpperZoomedIn;
+						this.m_chartingControl.ChartView = POAssist.Progress.EChartViewFlavor.UpperArch;
 					
 						CloseNotations();
 						this.ToolbarsManager.Tools["ChartNotationsSubMenu"].SharedProps.Enabled = false;
@@ -1023,7 +1024,7 @@ namespace Rallato.Chart
 					#endregion
 					#region --- public LowerArchZoom --
 					case 64:
-						this.m_chartingControl.ChartView = POAssist.Progress.EChartViewFlavor.LowerUpperZoomedOut;
+						this.m_chartingControl.ChartView = POAssist.Progress.EChartViewFlavor.LowerArch;
 
 						this.CloseNotations();
 						this.ToolbarsManager.Tools["ChartNotationsSubMenu"].SharedProps.Enabled = false;
@@ -1033,7 +1034,7 @@ namespace Rallato.Chart
 					#region --- public ULQuadZoom --
 					case 65:
 
-						this.m_chartingControl.ChartView = POAssist.Progress.EChartViewFlavor.QuadLR;
+						this.m_chartingControl.ChartView = POAssist.Progress.EChartViewFlavor.QuadrantUL;
 
 						this.CloseNotations();
 						this.ToolbarsManager.Tools["ChartNotationsSubMenu"].SharedProps.Enabled = false;
@@ -1042,7 +1043,7 @@ namespace Rallato.Chart
 					#endregion
 					#region --- public URQuadZoom --
 					case 66:
-						this.m_chartingControl.ChartView = POAssist.Progress.EChartViewFlavor.QuadLL;
+						this.m_chartingControl.ChartView = POAssist.Progress.EChartViewFlavor.QuadrantUR;
 					
 						this.CloseNotations();
 						this.ToolbarsManager.Tools["ChartNotationsSubMenu"].SharedProps.Enabled = false;
@@ -1052,7 +1053,7 @@ namespace Rallato.Chart
 					#endregion
 					#region --- public LLQuadZoom --
 					case 67:
-						this.m_chartingControl.ChartView = POAssist.Progress.EChartViewFlavor.QuadUL;
+						this.m_chartingControl.ChartView = POAssist.Progress.EChartViewFlavor.QuadrantLL;
 						
 						this.CloseNotations();
 						this.ToolbarsManager.Tools["ChartNotationsSubMenu"].SharedProps.Enabled = false;
@@ -1063,7 +1064,7 @@ namespace Rallato.Chart
 					#region --- public LRQuadZoom --
 					case 68:
 					
-						this.m_chartingControl.ChartView = POAssist.Progress.EChartViewFlavor.QuadUR;
+						this.m_chartingControl.ChartView = POAssist.Progress.EChartViewFlavor.QuadrantLR;
 
 						this.CloseNotations();
 						this.ToolbarsManager.Tools["ChartNotationsSubMenu"].SharedProps.Enabled = false;
@@ -1096,7 +1097,7 @@ namespace Rallato.Chart
 					
 						// The full graphic view is set before OpenNotations so notations open on
 						// the whole chart.
-						m_chartingControl.ChartView = POAssist.Progress.EChartViewFlavor.OnlyGraphicChart;
+						m_chartingControl.ChartView = POAssist.Progress.EChartViewFlavor.FullMouth;
 
 						OpenNotations(EditChartNotationsMenuItem, ViewChartNotationsMenuItem, 
 							AlwaysViewChartNotationsMenuItem);
@@ -1106,7 +1107,7 @@ namespace Rallato.Chart
 					#endregion
 					#region --- public LeftZoom --
 					case 70:
-						this.m_chartingControl.ChartView = POAssist.Progress.EChartViewFlavor.TopMaxillaryQuads;
+						this.m_chartingControl.ChartView = POAssist.Progress.EChartViewFlavor.LeftMouth;
 					
 						this.CloseNotations();
 						this.ToolbarsManager.Tools["ChartNotationsSubMenu"].SharedProps.Enabled = false;
@@ -1116,7 +1117,7 @@ namespace Rallato.Chart
 					#endregion
 					#region --- public RightZoom --
 					case 71:
-						this.m_chartingControl.ChartView = POAssist.Progress.EChartViewFlavor.LowerMandibularQuads;
+						this.m_chartingControl.ChartView = POAssist.Progress.EChartViewFlavor.RightMouth;
 					
 						this.CloseNotations();
 						this.ToolbarsManager.Tools["ChartNotationsSubMenu"].SharedProps.Enabled = false;
@@ -1578,12 +1579,10 @@ namespace Rallato.Chart
 						//  always bring up image pane if needed then set up image
 						if (CanDoImaging)
 						{
-							// A hidden pane is shown and then hidden again before setup, so it
-							// ends hidden as it started.
+							// A hidden pane is shown before setup.
 							if (ImagePaneHidden)
 							{
-								this.UnhideImagePane();
-								HideImagePane();
+								this.ShowImagePane();
 							}
 
 							Img.Image.RallatoImage.Service.DoSetupImage();
@@ -1614,7 +1613,7 @@ namespace Rallato.Chart
 					case 109:
 
 						HelpNavigator hnCONTENTSNAVIGATOR = ((HelpNavigator)(HelpNavigator.TableOfContents));
-						Help.ShowHelp(this, this.MainHelp, hnCONTENTSNAVIGATOR);
+						Help.ShowHelp(this, MainHelp, hnCONTENTSNAVIGATOR);
 						break;
 					#endregion
 					#region -- public HelpDentalTerms --

@@ -72,7 +72,7 @@ namespace Rallato.Chart
 
 		//Turn on notations only
 		private void DisplayNotationsOnly() {
-			if (m_chartingControl.ChartView != EChartViewFlavor.GRAPHIC_CHART)
+			if (m_chartingControl.ChartView != EChartViewFlavor.FullMouth)
 				return;
 
 			//unload the strokes for the
@@ -90,7 +90,7 @@ namespace Rallato.Chart
 		
 		//Turn on notations toolbar
 		private void DisplayNotationsToolbar() {
-			if (m_chartingControl.ChartView != EChartViewFlavor.GRAPHIC_CHART)
+			if (m_chartingControl.ChartView != EChartViewFlavor.FullMouth)
 				return;
 
 			if (m_chartingEngineMode == EEngineFlavor.PELNERO_ENGINE_2D) {
@@ -158,11 +158,11 @@ namespace Rallato.Chart
 			// switching to a different id, so selecting the same patient again keeps them open.
 			if ((m_selectedPatient != null) && (m_selectedPatient.PatientId != patientId))
 			{
-				if (sbEdit != null) 
+				if (sbEdit.Checked) 
 					SaveNotations();
 
 				// If we are going to a new patient, then close notations if they are open
-				if ((sbEdit != null) || (sbView != null) || (sbAlways != null))
+				if (sbEdit.Checked || sbView.Checked || sbAlways.Checked)
 					CloseNotations();
 			}
 

@@ -7,30 +7,21 @@ using System.Collections;
 using System.Windows.Forms;
 using System.Runtime.InteropServices.ComTypes;
 
-using Img.Util;
-using Img.MessageBus;
 using Img.Control;
-using Guru.Config;
-using Guru.Config.GUI;
-using Splash;
 
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win;
-using Infragistics.Shared;
 
 using Rallato.Chart.Engine2D;
 using Rallato.Chart.Engine3D;
 using Rallato.Controls.Notation;
 using Rallato.Controls.ClinicalNotes;
 using Rallato.Controls;
-using Rallato.Controls.Invoice;
 using Rallato.Controls.ProgressNotes;
-using Rallato.Chart.Helpers;
 using Rallato.Chart.SelectForms;
 
 using Rallato.POAssist;
 using Rallato.POAssist.Progress;
-using Rallato.POAssist.RallatoSysCache;
 using Rallato.POAssist.Progress.Entries.Procedures;
 using Rallato.PORep;
 
@@ -39,18 +30,8 @@ using Rallato.Shared.Legacy;
 
 using Rallato.Customizer;
 using Rallato.Shared;
-using Rallato.Chart.Exceptions;
 
-using ImgXRayLib;
-using ImgScanLib;
-using ImgIntraoralLib;
-using ImgVideoLib;
-using ImgConstDefLib;
-using ImgCDCtrlLib;
 
-using Persist;
-using Rallato.POAssist.Helpers.ImageMoveTool;
-using Rallato.UserControls.Widgets;
 namespace Rallato.Chart
 {
 	/// <summary>
@@ -601,7 +582,7 @@ namespace Rallato.Chart
                             ProcedureCodeRecord procRecord = RallatoSysCache.ProcedureCodes.LookUpByADACode(code);
                             if (procRecord != null)
                             {
-                                if (procRecord.RemoveTooth == EElementA.Yes)
+                                if (procRecord.RemoveTooth == ERemoveTooth.Remove)
                                 {
                                     // Each remove code flips the flag instead of setting it, so
                                     // remove codes cancel in pairs: one remove code swaps the

@@ -33,6 +33,8 @@ namespace Rallato.POAssist
 		Secondary = 2, 
 		/// <summary> All the primary and secondary providers </summary>
 		PrimaryAndSecondary = 3, 
+		/// <summary> The chart's name for all the primary and secondary providers </summary>
+		Providers = PrimaryAndSecondary,
 		/// <summary> All staff</summary>
 		Staff = 4,
 		/// <summary> All primary, secondary, and staff</summary>
@@ -87,7 +89,10 @@ namespace Rallato.POAssist
 		/// <summary> A patient was chosen on the patient bar </summary>
 		SelectPatientFromBar,
 		/// <summary> The patient bar holds the patient </summary>
-		LockPatient
+		LockPatient,
+		/// <summary> The chart's names for NewObjectSelected and ObjectCleared </summary>
+		NewObject = NewObjectSelected,
+		Discard = ObjectCleared
 	}
 
 	/// <summary>

@@ -15,6 +15,10 @@ namespace Rallato.POAssist.Progress
 		Undefined		= 0,
 		SetToPrimary	= 1,
 		SetToPermanent	= 2,
-		Toggle			= 3
+		Toggle			= 3,
+		/// <summary>The chart's names for Toggle, SetToPrimary and SetToPermanent</summary>
+		Swap			= Toggle,
+		RestorePrimary	= SetToPrimary,
+		RestorePermanent	= SetToPermanent
 	}
 }

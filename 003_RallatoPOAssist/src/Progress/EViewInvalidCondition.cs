@@ -7,6 +7,10 @@ namespace Rallato.POAssist.Progress
   {
     DoNotView = 0,
     ViewWithExistingWork = 1,
-    ViewWithConditions = 2
+    ViewWithConditions = 2,
+    /// <summary>The chart's names for ViewWithExistingWork, ViewWithConditions and DoNotView</summary>
+    Existing = ViewWithExistingWork,
+    TxPlan = ViewWithConditions,
+    DoNotDiagnose = DoNotView
   }
 }

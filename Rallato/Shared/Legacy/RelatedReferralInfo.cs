@@ -1,3 +1,5 @@
+using System;
+
 using Rallato.PORep;
 
 namespace Rallato.Shared.Legacy
@@ -46,6 +48,14 @@ namespace Rallato.Shared.Legacy
 		#endregion
 
 		#region Public methods
+		/// <summary>
+		/// Opens the old program's dialog that sets the referral the patient's progress is related to.
+		/// </summary>
+		public void LaunchSetRelatedDlg(int patientId)
+		{
+			LegacyHost.Ask(IntPtr.Zero, "the related referral", patientId);
+		}
+
 		/// <summary>
 		/// Back to no referral.
 		/// </summary>

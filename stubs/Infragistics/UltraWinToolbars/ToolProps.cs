@@ -90,7 +90,8 @@ namespace Infragistics.Win.UltraWinToolbars
 			m_Tool = tool;
 		}
 
-		public Appearance Appearance { get { return m_Appearance; } set { Watch(m_Appearance, value); m_Appearance = value; m_Tool.RefreshItems(); } }
+		/// <summary>Made when first read, as the real one is.</summary>
+		public Appearance Appearance { get { if (m_Appearance == null) { m_Appearance = new Appearance(); Watch(null, m_Appearance); } return m_Appearance; } set { Watch(m_Appearance, value); m_Appearance = value; m_Tool.RefreshItems(); } }
 		public Appearance AppearanceOnToolbar { get { return m_AppearanceOnToolbar; } set { Watch(m_AppearanceOnToolbar, value); m_AppearanceOnToolbar = value; m_Tool.RefreshItems(); } }
 
 		internal System.Drawing.Image Image
