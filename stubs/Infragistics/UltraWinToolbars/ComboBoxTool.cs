@@ -111,7 +111,14 @@ namespace Infragistics.Win.UltraWinToolbars
 			ComboBoxTool root = RootAs<ComboBoxTool>();
 			if (root.m_Updating)
 				return;
-			root.SetText(((ToolStripComboBox)sender).Text);
+			root.TakeTypedText(((ToolStripComboBox)sender).Text);
+		}
+
+		internal override void TakeTypedText(string text)
+		{
+			if (m_SelectedItem != null && m_SelectedItem.DisplayText != text)
+				m_SelectedItem = null;
+			base.TakeTypedText(text);
 		}
 
 		private void Combo_DropDown(object sender, EventArgs e)

@@ -119,8 +119,16 @@ namespace Infragistics.Win.UltraWinToolbars
 			TextBoxTool root = RootAs<TextBoxTool>();
 			if (root.m_Updating)
 				return;
-			root.m_Text = ((ToolStripItem)sender).Text;
-			root.RaiseValueChanged();
+			root.TakeTypedText(((ToolStripItem)sender).Text);
+		}
+
+		/// <summary>
+		/// Text the user typed: kept without rewriting the edit box being typed in.
+		/// </summary>
+		internal virtual void TakeTypedText(string text)
+		{
+			m_Text = text;
+			RaiseValueChanged();
 		}
 
 		private void Box_KeyPress(object sender, KeyPressEventArgs e)
