@@ -341,6 +341,9 @@ namespace Rallato.Chart
 			if (col == null)
 				return;
 			col.ApplyUltraToolbarManager(CUST_TOOLBAR_KEY, ToolbarsManager);
+			// The image toolbar stays as ShowImageItems left it when imaging is not installed.
+			if (!ImageIsInstalled)
+				ToolbarsManager.Toolbars["Image"].Visible = false;
 			Hashtable panesClosed = col.GetItem(CUST_DOCKMGR_KEY) as Hashtable;
 			if (panesClosed != null)
 			{
