@@ -56,7 +56,7 @@ INSERT INTO `DefClinicalTempCat_dat` (`Id`, `ImageIndex`, `Position`, `Descripti
 INSERT INTO `CNPrompt_dat` (`Key`, `ImageIndex`, `CategoryId`, `Position`, `Description`, `XMLText`)
 	VALUES (1, 0, 0, 0, 'Tooth', '<PROMPT><TEXT VALUE="Which tooth?" /><CTL VALUE="9" /></PROMPT>');
 INSERT INTO `CNTemplate_dat` (`Key`, `ImageIndex`, `CategoryId`, `Position`, `Description`, `XMLText`)
-	VALUES (1, 0, 1, 10, 'Periodic exam', '<NTEMPL><TEXT VALUE="Periodic exam, see tooth" /><PROMPT><I VALUE="1" /></PROMPT></NTEMPL>');
+	VALUES (1, 0, 1, 10, 'Periodic exam', '<NTEMPL><TEXT VALUE="Periodic exam, see tooth ~1~." /><PROMPT><I VALUE="1" /></PROMPT></NTEMPL>');
 
 -- Fee schedule names, listed by the planner's "Select Other Fee" dialog.
 INSERT INTO `FeeSchedNames_dat` (`FeeScheduleId`, `Name`) VALUES (1, 'Standard fees'), (2, 'Senior fees');

@@ -6,11 +6,8 @@ using System.Data;
 using Rallato.Shared.Legacy;
 
 using Rallato.POAssist;
-using Rallato.POAssist.Supports;
 using Rallato.POAssist.Progress.Items;
 
-using Rallato.Chart.TreatmentPlanning;
-using Rallato.Chart.ClinicalNotes;
 using Rallato.Controls.ClinicalNotes.Helper_Forms;
 
 namespace Rallato.Controls.ClinicalNotes
@@ -660,6 +657,7 @@ namespace Rallato.Controls.ClinicalNotes
 			}
 			else
 			{
+				theToolbarsManager.Tools[NEW_ADDENDUM_KEY].SharedProps.Enabled = false;
 				theToolbarsManager.Tools[SIGN_CLINICALNOTES_KEY].SharedProps.Enabled = false;
 				theToolbarsManager.Tools[SIGNED_CLINICALNOTES_KEY].SharedProps.Enabled = false;
 				theToolbarsManager.Tools[SELECT_PROVIDER_KEY].SharedProps.Enabled = false;
@@ -1159,7 +1157,7 @@ namespace Rallato.Controls.ClinicalNotes
 			{
 				Provider prov = new Provider();
 				prov.ProviderId = cnc.ProviderId;
-				Rallato.Shared.Forms.SelectProviderForm.EProvSelectResult result = Rallato.Shared.Forms.SelectProviderForm.Launch(ref prov, m_patientProgress.PatientProgress.Patient.BookId);
+				Rallato.Shared.Forms.SelectProviderForm.EProvSelectResult result = Rallato.Shared.Forms.SelectProviderForm.Launch(ref prov);
 				if (result == Rallato.Shared.Forms.SelectProviderForm.EProvSelectResult.Provider)
 				{
 					// Nothing is saved when the same provider is chosen again or when a duplicate

@@ -79,7 +79,16 @@ namespace Rallato.POAssist
 		ObjectRefreshed,
 		ObjectCleared,
 		NewObjectSelected,
-		SpecificDataModified
+		SpecificDataModified,
+		/// <summary>Names the clinical notes controls use for SpecificDataModified</summary>
+		record = SpecificDataModified,
+		Notification = SpecificDataModified,
+		ItemsModified = SpecificDataModified,
+		UpdateSingleProgress = SpecificDataModified,
+		/// <summary>The clinical notes tree's name for ObjectCleared</summary>
+		Cleared = ObjectCleared,
+		/// <summary>The clinical notes tree's name for ObjectRefreshed</summary>
+		LoadedAllInfo = ObjectRefreshed
 	}
 
 	/// <summary>
@@ -100,7 +109,22 @@ namespace Rallato.POAssist
 		/// <summary>Related to the referral portion of an IO </summary>
 		RelatedReferralChanged,
 		/// <summary>A copy of troothInMouthChanged</summary>
-		ToothInMouthChanged
+		ToothInMouthChanged,
+		/// <summary>Names the clinical notes controls use for NewItemsAdded</summary>
+		Create = NewItemsAdded,
+		RECORDWASSAVED = NewItemsAdded,
+		ItemsInserted = NewItemsAdded,
+		AddCommand = NewItemsAdded,
+		/// <summary>Names the clinical notes controls use for ExistingItemRemoved</summary>
+		Removed = ExistingItemRemoved,
+		RECORDWASDELETED = ExistingItemRemoved,
+		ItemsRemoved = ExistingItemRemoved,
+		DeleteCommand = ExistingItemRemoved,
+		ItemRemoved = ExistingItemRemoved,
+		/// <summary>Names the clinical notes controls use for ExistingItemModified</summary>
+		Updated = ExistingItemModified,
+		EditCommand = ExistingItemModified,
+		ItemUpdated = ExistingItemModified
 	}
 
 	#region Interfaces
@@ -222,6 +246,20 @@ namespace Rallato.POAssist
 		NotInValidStateForAddition,
 		DataLenghtExceededAllowed,
 		UpdateFailedBecauseRecordWasDeleted,
+		/// <summary>A note collision merged into the newer copy (clinical notes)</summary>
+		CollisionResolved,
+		/// <summary>A note collision the user left unsaved (clinical notes)</summary>
+		CollisionNotResolved,
+		/// <summary>Names the clinical notes controls use for the values above</summary>
+		Ok = Success,
+		Succeeded = Success,
+		NoError = Success,
+		ArgumentError = ValidationFailed,
+		DataCollision = ValidationFailedWithInfo,
+		Failure = GenericOperationFailure,
+		MaxTemplatesExceeded = NoAdditionalRecordsMayBeAdded,
+		TemplateTooLong = DataLenghtExceededAllowed,
+		ItemDeleted = UpdateFailedBecauseRecordWasDeleted
 	};
 
 	public enum EDBAdditionalInformation
@@ -233,7 +271,9 @@ namespace Rallato.POAssist
 		PartialDataUpdate,				// if not all the object's data was successfully stored
 		InvalidPatient,					// There was already a patient selected but the ID mismatches the ID in the object	
 		RecordModifiedFromEditedCopy,	// The record was updated BUT the ID had changed (new editedID inserted in the new copy, previous version logically deleted
-		AutopaymentProviderDiffers		// The record had been updated, and the patient has autopayment record on file
+		AutopaymentProviderDiffers,		// The record had been updated, and the patient has autopayment record on file
+		/// <summary>The clinical notes' name for RecordModifiedFromEditedCopy</summary>
+		NewerVersion = RecordModifiedFromEditedCopy
 	};
 	#endregion
 }

@@ -19,7 +19,7 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
 		private Infragistics.Win.Misc.UltraButton cancelButton;
 		private Infragistics.Win.Misc.UltraButton closeButton;   
 		private System.ComponentModel.Container components = null;
-		private Rallato.Controls.ClinicalNotes.Helper_Forms.CNTemplateListControl cnTemplateListControl2;
+		private Rallato.Controls.ClinicalNotes.CNTemplateListControl cnTemplateListControl2;
 
 		private Rallato.POAssist.Patient m_patient = null;
 		#region constructor 
@@ -30,7 +30,7 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
 		private AddendumForm()
 		{
 			InitializeComponent();
-			cnTemplateListControl2.TemplateItemDoubleClicked += new Rallato.Controls.ClinicalNotes.Helper_Forms.TemplateItemDoubleClickEvent(this.TemplateItemDoubleClicked);
+			cnTemplateListControl2.TemplateItemDoubleClicked += new Rallato.Controls.ClinicalNotes.TemplateItemDoubleClickEvent(this.TemplateItemDoubleClicked);
 		}
 		#endregion
 
@@ -149,7 +149,7 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
             this.richEditor1 = new Rallato.Controls.ClinicalNotes.Helper_Forms.RichEditor();
             this.cancelButton = new Infragistics.Win.Misc.UltraButton();
             this.closeButton = new Infragistics.Win.Misc.UltraButton();
-            this.cnTemplateListControl2 = new Rallato.Controls.ClinicalNotes.Helper_Forms.CNTemplateListControl();
+            this.cnTemplateListControl2 = new Rallato.Controls.ClinicalNotes.CNTemplateListControl();
             this.SuspendLayout();
             // 
             // richEditor1

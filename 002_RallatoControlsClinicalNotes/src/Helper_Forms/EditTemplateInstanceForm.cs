@@ -48,7 +48,7 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
 			// stays selected.
 			PopulateComboBox();
 			promptListControl1.SelectedItemChanged += new EventHandler(promptListControl1_SelectedItemChanged);
-			promptListControl1.PromptChanged += new Rallato.Controls.ClinicalNotes.Helper_Forms.PromptListControl.PromptChangedHandler(this.promptListControl1_PromptChanged);
+			promptListControl1.PromptChanged += new Rallato.Controls.ClinicalNotes.PromptListControl.PromptChangedHandler(this.promptListControl1_PromptChanged);
 		}
 		#endregion Contructor Methods
 		#region Public Methods
@@ -128,8 +128,6 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
 					
 					switch (result.Result) {
 						case EDBResult.NoError:
-						// ArgumentError is counted as saved too, so the dialog closes with OK.
-						case EDBResult.ArgumentError:
 							retVal = true;
 							break;
 						case EDBResult.MaxTemplatesExceeded:

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Infragistics.Win.Misc;
 using Rallato.Controls.ClinicalNotes;
-using Rallato.Controls.ClinicalNotes.Support;
 using Infragistics.Win.UltraWinTree;
 using Infragistics.Win.UltraWinExplorerBar;
 using Rallato.POAssist;

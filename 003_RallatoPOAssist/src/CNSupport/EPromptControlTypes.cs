@@ -40,6 +40,25 @@ namespace Rallato.POAssist.CNSupport
 		SelectSextant		 = 11,
 
 		/// <see cref="Rallato.Shared.CN.EPromptControlTypes.SelectSurfaces"/>
-		SelectSurfaces		 = 13
+		SelectSurfaces		 = 13,
+
+		/// <summary>Names the clinical notes prompt setup and prompt form use for the values above</summary>
+		Invalid = Undefined,
+		Unknown = Undefined,
+		Empty = Undefined,
+		StaticText = Confirmation,
+		OneFromList = SingleSelection,
+		ListBox = SingleSelection,
+		Combo = SingleSelection,
+		ListText = SingleSelection,
+		MultipleSelect = MultiSelection,
+		ListCheck = MultiSelection,
+		Calendar = Date,
+		NumberPad = NumberAmount,
+		TextBox = Text,
+		Quadrant = SelectQuadrant,
+		Tooth = SelectThooth,
+		Sextant = SelectSextant,
+		Surface = SelectSurfaces
 	}
 }

@@ -7,6 +7,8 @@ namespace Rallato.PORep.Signature
     {
         Undefined = 0,
         InkStrokes = 1,
-        Bitmap = 2
+        Bitmap = 2,
+        /// <summary>The signing form's name for InkStrokes</summary>
+        Ink = InkStrokes
     }
 }

@@ -1,0 +1,191 @@
+/*
+ * The clinical notes pane as the chart hosts it, on Anna's sample progress (patient 1), with its
+ * dialogs answered as a user would: a message box or prompt is answered when it shows.
+ */
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using Rallato.Chart.Engine2D;
+using Rallato.Controls.ClinicalNotes;
+using Rallato.Controls.ClinicalNotes.Helper_Forms;
+using Rallato.POAssist;
+using Rallato.POAssist.CNSupport;
+using Rallato.POAssist.Progress.Items;
+using Rallato.PORep.Progress;
+using Xunit;
+
+namespace Rallato.Tests
+{
+	public class ClinicalNotesTests
+	{
+		private Form m_host = new Form();
+		private ClinicalNotesControl m_notes = new ClinicalNotesControl();
+		private Patient m_patient = new Patient(1);
+
+		public ClinicalNotesTests()
+		{
+			m_notes.Dock = DockStyle.Fill;
+			m_host.Controls.Add(m_notes);
+			m_host.Show();
+			m_notes.PatientProgressItems = m_patient.Progress.Items;
+			m_notes.UseProvider = RallatoSysCache.Users.FindById("HY1");
+		}
+
+		[Fact]
+		public void NoteIsCreatedSavedAndDeleted()
+		{
+			Assert.True((bool)Call("CreateNewClinicalNote"));
+			ClinicalNoteContainer note = m_notes.SelectedNote;
+			Assert.Equal("HY1", new ClinicalNoteRecord(note.Key).ProviderId);
+			Editor().Text = "Seen for a check.";
+			Assert.True(m_notes.SaveCurrentNote());
+			Assert.Equal("Seen for a check.", new ClinicalNoteRecord(note.Key).Text);
+			WhenShown("Are you sure", DialogResult.Yes);
+			Assert.True((bool)Call("DeleteNote", note));
+			Assert.Equal(0, new ClinicalNoteRecord(note.Key).Key);
+		}
+
+		[Fact]
+		public void TemplateTextTakesThePromptAnswers()
+		{
+			CNTemplate exam = RallatoSysCache.ClinicalNoteTemplates.Templates[0];
+			Timer timer = new Timer();
+			timer.Tick += new EventHandler(AnswerToothPrompt);
+			timer.Start();
+			string text = new CNTemplateListControl().RunTemplate(exam, m_patient);
+			timer.Dispose();
+			Assert.Equal("Periodic exam, see tooth 3.", text);
+		}
+
+		[Fact]
+		public void SignedNoteRefusesEdits()
+		{
+			Call("CreateNewClinicalNote");
+			ClinicalNoteContainer note = m_notes.SelectedNote;
+			Editor().Text = "Signed work.";
+			Timer timer = new Timer();
+			timer.Tick += new EventHandler(SignWithBitmap);
+			timer.Start();
+			m_notes.GetType().GetMethod("theToolbarsManager_ToolClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(m_notes,
+				new object[] { null, new Infragistics.Win.UltraWinToolbars.ToolClickEventArgs(new Infragistics.Win.UltraWinToolbars.ButtonTool("Signature")) });
+			timer.Dispose();
+			ClinicalNoteRecord stored = new ClinicalNoteRecord(note.Key);
+			Assert.NotEqual(0, stored.SignatureId);
+			Assert.Contains("Signed on", stored.Text);
+			Assert.True(note.NoteIsLocked);
+			Assert.True(Editor().ReadOnly);
+			Assert.False((bool)Call("DeleteNote", note));
+			Assert.Equal(note.Key, new ClinicalNoteRecord(note.Key).Key);
+		}
+
+		[Fact]
+		public void SecondNoteOfAProviderInTheSameSecondIsAskedAbout()
+		{
+			DateTime noteTime = m_patient.Progress.Items.ClinicalNotes[0].Date;
+			Assert.True((bool)Call("ValidateProviderAndTimestamp", "HY1", noteTime));
+			WhenShown("There is already a clinical note", DialogResult.No);
+			Assert.False((bool)Call("ValidateProviderAndTimestamp", "dr1", noteTime.AddMilliseconds(500)));
+			WhenShown("There is already a clinical note", DialogResult.Yes);
+			Assert.True((bool)Call("ValidateProviderAndTimestamp", "DR1", noteTime));
+		}
+
+		#region Helpers
+		private object Call(string name, params object[] args)
+		{
+			foreach (MethodInfo method in typeof(ClinicalNotesControl).GetMethods(BindingFlags.NonPublic | BindingFlags.Instance))
+				if (method.Name == name && method.GetParameters().Length == args.Length)
+					return method.Invoke(m_notes, args);
+			throw new MissingMethodException(name);
+		}
+
+		private RichEditor Editor()
+		{
+			return (RichEditor)typeof(ClinicalNotesControl).GetField("richEditor1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(m_notes);
+		}
+
+		/// <summary>
+		/// Answers the next message box that shows the text with the given button.
+		/// </summary>
+		private static void WhenShown(string text, DialogResult answer)
+		{
+			Timer timer = new Timer();
+			timer.Tick += delegate(object sender, EventArgs e)
+			{
+				foreach (Form form in Application.OpenForms)
+					if (form.Visible && Contains(form, text))
+					{
+						timer.Dispose();
+						FindButton(form, answer).PerformClick();
+						return;
+					}
+			};
+			timer.Start();
+		}
+
+		private static bool Contains(Control parent, string text)
+		{
+			if (parent.Text.Contains(text))
+				return true;
+			foreach (Control child in parent.Controls)
+				if (Contains(child, text))
+					return true;
+			return false;
+		}
+
+		private static Button FindButton(Control parent, DialogResult result)
+		{
+			foreach (Control child in parent.Controls)
+			{
+				Button button = child as Button;
+				if (button != null && button.DialogResult == result)
+					return button;
+				button = FindButton(child, result);
+				if (button != null)
+					return button;
+			}
+			return null;
+		}
+
+		private static T Find<T>(Control parent) where T : Control
+		{
+			foreach (Control child in parent.Controls)
+			{
+				T found = child as T ?? Find<T>(child);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+
+		private static Form Shown(string typeName)
+		{
+			foreach (Form form in Application.OpenForms)
+				if (form.Visible && form.GetType().Name == typeName)
+					return form;
+			return null;
+		}
+
+		private void AnswerToothPrompt(object sender, EventArgs e)
+		{
+			Form prompt = Shown("PromptForm");
+			if (prompt == null)
+				return;
+			((Timer)sender).Stop();
+			Find<Rallato2DTeethControl>(prompt).SelectedToothPositions = new short[] { 3 };
+			((Button)prompt.GetType().GetField("okayButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(prompt)).PerformClick();
+		}
+
+		private void SignWithBitmap(object sender, EventArgs e)
+		{
+			Form sign = Shown("SignClinicalNotesForm");
+			if (sign == null)
+				return;
+			((Timer)sender).Stop();
+			Find<Rallato.ESignControl.ESignControl>(sign).SignatureData = new System.Drawing.Bitmap(40, 20);
+			Button ok = (Button)sign.GetType().GetField("okButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(sign);
+			ok.Enabled = true;
+			ok.PerformClick();
+		}
+		#endregion
+	}
+}
