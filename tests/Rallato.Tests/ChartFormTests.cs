@@ -1,0 +1,104 @@
+/*
+ * The chart window (001) through its own code, without showing it: the /ID argument, charting cached
+ * codes under the status's right, and a progress filter item. The charting test makes its own patient.
+ */
+using System;
+using System.Reflection;
+using Infragistics.Win.UltraWinToolbars;
+using Rallato.Chart;
+using Rallato.Persist.Core;
+using Rallato.POAssist.Progress;
+using Rallato.PORep;
+using Rallato.PORep.FamilyFile;
+using Rallato.PORep.Progress;
+using Rallato.Shared.Legacy;
+using Xunit;
+
+namespace Rallato.Tests
+{
+	public class ChartFormTests
+	{
+		[Fact]
+		public void IdArgumentNamesThePatient()
+		{
+			Assert.Equal(42, Invoke(null, "ProcessCommandLine", (object)new string[] { "/ID42" }));
+			Assert.Equal(7, Invoke(null, "ProcessCommandLine", (object)new string[] { "/x", "/ID", "7" }));
+			Assert.Equal(0, Invoke(null, "ProcessCommandLine", (object)new string[] { "/x" }));
+		}
+
+		[Fact]
+		public void CachedCodesAreChartedWithTheButtonsStatusOnlyUnderItsRight()
+		{
+			PatientRecord record = new PatientRecord();
+			record.FirstName = "Chart";
+			record.LastName = "Test";
+			record.FeeSchedule = 1;
+			record.PrimProviderId = "DR1";
+			Assert.True(record.Save());
+			using (ChartForm form = new ChartForm())
+			{
+				form.SetStartupPatient(record.PatientId);
+				Assert.Equal(1, Chart(form, record.PatientId));
+
+				UserRightRecord right = new UserRightRecord();
+				right.UserId = 1;
+				right.Permission = "CompleteChart";
+				Assert.True(right.Delete());
+				try
+				{
+					Assert.Equal(0, Chart(form, record.PatientId));
+				}
+				finally
+				{
+					right.Save();
+				}
+			}
+		}
+
+		[Fact]
+		public void ProgressFilterItemTogglesTheFilter()
+		{
+			using (ChartForm form = new ChartForm())
+			{
+				ProgressFilter filter = (ProgressFilter)Field(form, "m_progressFilter");
+				StateButtonTool item = (StateButtonTool)Toolbars(form).Tools["CompletedMenuItem"];
+				bool shown = filter.ViewCompletedWork;
+				Assert.Equal(shown, item.Checked);
+				item.Checked = !shown;
+				Assert.Equal(!shown, filter.ViewCompletedWork);
+			}
+		}
+
+		/// <summary>
+		/// Caches D2391 on tooth 14 and clicks Completed; gives how many completed procedures were stored.
+		/// </summary>
+		private static int Chart(ChartForm form, int patientId)
+		{
+			int before = Completed(patientId);
+			((IChartEngine)Field(form, "m_chartingControl")).SelectedToothPositions = new short[] { 14 };
+			Invoke(form, "ProcessProceduresEvent", form, new string[] { "D2391" });
+			((StateButtonTool)Toolbars(form).Tools["CompletedStateButton"]).Checked = true;
+			return Completed(patientId) - before;
+		}
+
+		private static int Completed(int patientId)
+		{
+			return ProcedureRecord.LoadByChartStatusForPatient(new Manager().CreateConnection(), patientId, EChartStatus.Completed).Count;
+		}
+
+		private static UltraToolbarsManager Toolbars(ChartForm form)
+		{
+			return (UltraToolbarsManager)Field(form, "ToolbarsManager");
+		}
+
+		private static object Field(ChartForm form, string name)
+		{
+			return typeof(ChartForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+		}
+
+		private static object Invoke(ChartForm form, string name, params object[] args)
+		{
+			return typeof(ChartForm).GetMethod(name, BindingFlags.Static | BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
+		}
+	}
+}
