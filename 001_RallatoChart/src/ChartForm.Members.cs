@@ -341,7 +341,7 @@ namespace Rallato.Chart
 			if (col == null)
 				return;
 			col.ApplyUltraToolbarManager(CUST_TOOLBAR_KEY, ToolbarsManager);
-			// The image toolbar stays as ShowImageItems left it when imaging is not installed.
+			// The image toolbar stays as ShowImageItems left it when imaging is not installed,
 			if (!ImageIsInstalled)
 				ToolbarsManager.Toolbars["Image"].Visible = false;
 			Hashtable panesClosed = col.GetItem(CUST_DOCKMGR_KEY) as Hashtable;
@@ -353,6 +353,9 @@ namespace Rallato.Chart
 						pane.Closed = (bool)panesClosed[pane.Key];
 				}
 			}
+			// and so does the image pane.
+			if (!ImageIsInstalled)
+				DockManager.PaneFromKey(IMAGEPANE_KEY).Closed = true;
 			if (CustInfo.Type != ECustomizationType.User)
 				return;
 			col.ApplyFormPosAndSize(CUST_FORMSIZENPOS_KEY, this);

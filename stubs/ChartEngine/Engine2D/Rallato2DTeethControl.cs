@@ -130,7 +130,6 @@ namespace Rallato.Chart.Engine2D
 		#region Drawing and clicks
 		protected override void OnPaint(PaintEventArgs e)
 		{
-			base.OnPaint(e);
 			Graphics g = e.Graphics;
 			using (Font labelFont = new Font(Font, FontStyle.Bold))
 			using (Font paintFont = new Font(Font.FontFamily, Math.Max(6f, Font.Size - 2f)))
@@ -161,6 +160,8 @@ namespace Rallato.Chart.Engine2D
 					}
 				}
 			}
+			// Paint handlers (the chart notations) draw over the teeth.
+			base.OnPaint(e);
 		}
 
 		protected override void OnMouseDown(MouseEventArgs e)
