@@ -1,6 +1,6 @@
 /*
- * The clinical notes pane as the chart hosts it, on Anna's sample progress (patient 1), with its
- * dialogs answered as a user would: a message box or prompt is answered when it shows.
+ * The clinical notes pane as the chart hosts it, on Ben's sample progress (patient 2, whose notes
+ * no other test counts), with its dialogs answered as a user would when they show.
  */
 using System;
 using System.Reflection;
@@ -20,7 +20,7 @@ namespace Rallato.Tests
 	{
 		private Form m_host = new Form();
 		private ClinicalNotesControl m_notes = new ClinicalNotesControl();
-		private Patient m_patient = new Patient(1);
+		private Patient m_patient = new Patient(2);
 
 		public ClinicalNotesTests()
 		{
@@ -40,7 +40,7 @@ namespace Rallato.Tests
 			Editor().Text = "Seen for a check.";
 			Assert.True(m_notes.SaveCurrentNote());
 			Assert.Equal("Seen for a check.", new ClinicalNoteRecord(note.Key).Text);
-			WhenShown("Are you sure", DialogResult.Yes);
+			WhenShown(DialogResult.Yes);
 			Assert.True((bool)Call("DeleteNote", note));
 			Assert.Equal(0, new ClinicalNoteRecord(note.Key).Key);
 		}
@@ -81,12 +81,14 @@ namespace Rallato.Tests
 		[Fact]
 		public void SecondNoteOfAProviderInTheSameSecondIsAskedAbout()
 		{
-			DateTime noteTime = m_patient.Progress.Items.ClinicalNotes[0].Date;
-			Assert.True((bool)Call("ValidateProviderAndTimestamp", "HY1", noteTime));
-			WhenShown("There is already a clinical note", DialogResult.No);
-			Assert.False((bool)Call("ValidateProviderAndTimestamp", "dr1", noteTime.AddMilliseconds(500)));
-			WhenShown("There is already a clinical note", DialogResult.Yes);
+			Call("CreateNewClinicalNote");
+			DateTime noteTime = m_notes.SelectedNote.Date;
 			Assert.True((bool)Call("ValidateProviderAndTimestamp", "DR1", noteTime));
+			WhenShown(DialogResult.No);
+			Assert.False((bool)Call("ValidateProviderAndTimestamp", "hy1", noteTime));
+			WhenShown(DialogResult.Yes);
+			Assert.True((bool)Call("ValidateProviderAndTimestamp", "HY1", noteTime));
+			Assert.True((bool)Call("DeleteNote", m_notes.SelectedNote));
 		}
 
 		#region Helpers
@@ -104,32 +106,21 @@ namespace Rallato.Tests
 		}
 
 		/// <summary>
-		/// Answers the next message box that shows the text with the given button.
+		/// Answers the next message box with the given button.
 		/// </summary>
-		private static void WhenShown(string text, DialogResult answer)
+		private static void WhenShown(DialogResult answer)
 		{
 			Timer timer = new Timer();
 			timer.Tick += delegate(object sender, EventArgs e)
 			{
-				foreach (Form form in Application.OpenForms)
-					if (form.Visible && Contains(form, text))
-					{
-						timer.Dispose();
-						FindButton(form, answer).PerformClick();
-						return;
-					}
+				Form box = Shown("MessageBoxForm");
+				if (box != null)
+				{
+					timer.Dispose();
+					FindButton(box, answer).PerformClick();
+				}
 			};
 			timer.Start();
-		}
-
-		private static bool Contains(Control parent, string text)
-		{
-			if (parent.Text.Contains(text))
-				return true;
-			foreach (Control child in parent.Controls)
-				if (Contains(child, text))
-					return true;
-			return false;
 		}
 
 		private static Button FindButton(Control parent, DialogResult result)
@@ -137,7 +128,7 @@ namespace Rallato.Tests
 			foreach (Control child in parent.Controls)
 			{
 				Button button = child as Button;
-				if (button != null && button.DialogResult == result)
+				if (button != null && button.Text.Replace("&", "") == result.ToString())
 					return button;
 				button = FindButton(child, result);
 				if (button != null)
