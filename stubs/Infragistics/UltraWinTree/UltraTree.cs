@@ -101,6 +101,12 @@ namespace Infragistics.Win.UltraWinTree
 				AfterSelect(this, new SelectEventArgs(new SelectedNodesCollection(this, e.Node as UltraTreeNode)));
 		}
 
+		/// <summary>Raises AfterSelect with no node selected.</summary>
+		internal void OnSelectionCleared()
+		{
+			OnAfterSelect(new TreeViewEventArgs(null));
+		}
+
 		/// <summary>Compares nodes with the set comparer, reversed for a descending sort.</summary>
 		private class NodeComparer : IComparer
 		{

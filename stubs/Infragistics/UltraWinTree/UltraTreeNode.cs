@@ -27,7 +27,11 @@ namespace Infragistics.Win.UltraWinTree
 				if (value)
 					TreeView.SelectedNode = this;
 				else if (TreeView.SelectedNode == this)
+				{
+					// A TreeView raises no AfterSelect when its selection is cleared; the tree does.
 					TreeView.SelectedNode = null;
+					((UltraTree)TreeView).OnSelectionCleared();
+				}
 			}
 		}
 
