@@ -229,6 +229,9 @@ namespace Infragistics.Win.UltraWinExplorerBar
 				m_Dragging = true;
 				if (m_DownRow.Item != null && ItemDragging != null)
 				{
+					// The pressed item is the selected one while it is dragged.
+					m_DownRow.Item.Checked = true;
+					ActiveItem = m_DownRow.Item;
 					CancelableItemEventArgs args = new CancelableItemEventArgs(m_DownRow.Item);
 					ItemDragging(this, args);
 					m_Dragging = !args.Cancel;
