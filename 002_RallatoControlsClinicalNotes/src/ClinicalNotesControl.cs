@@ -871,13 +871,13 @@ namespace Rallato.Controls.ClinicalNotes
 				// They never got to sign so if the new text is too long, tell them.
 				// An unsigned note is kept at 3899 characters or less so the row stays
 				// within 4000 characters once the signature id is added.
-				if ((selectedNote.SignatureId == 0 && selectedNote.Note.Length > (4000 - RESERVE_FOR_SIGNATURE - 1)) ||
-					(selectedNote.SignatureId != 0 && selectedNote.Note.Length > 4000 - 1))
+				int maxLength = selectedNote.SignatureId == 0 ? 4000 - RESERVE_FOR_SIGNATURE - 1 : 4000 - 1;
+				if (selectedNote.Note.Length > maxLength)
 				{
-					// OK cuts the note to 3899 characters, even when it is signed, and writes the
-					// cut text back to the editor. Cancel returns false without saving.
+					// OK cuts the note to that limit and writes the cut text back to the editor.
+					// Cancel returns false without saving.
 					if (MessageBox.Show("The length of the note exceeds the maximum of 4000 characters.\r\n" +
-						"Select OK to continue and only save the first 4000 characters of the note." +
+						"Select OK to continue and only save the first " + maxLength + " characters of the note." +
 						"\r\nSelect Cancel to return to the note and edit it or move the text to a " +
 						"new clinical note for today.", 
 						PELNERO_DENTAL_SYSTEMS, 
@@ -887,7 +887,7 @@ namespace Rallato.Controls.ClinicalNotes
 
 						return false;
 					else
-						richEditor1.Text = selectedNote.Note = selectedNote.Note.Substring(0, Convert.ToInt32(4000 - RESERVE_FOR_SIGNATURE - 1));
+						richEditor1.Text = selectedNote.Note = selectedNote.Note.Substring(0, maxLength);
 				}
 
 				// The length check above can change Note, so the dirty test has to come after it.

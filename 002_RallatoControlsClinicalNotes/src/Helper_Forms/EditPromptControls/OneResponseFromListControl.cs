@@ -73,7 +73,8 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms.EditPromptControls
 					{
 						do
 						{
-							line_break = str.IndexOf("\r\n");
+							// Lines end in "\n" alone under Mono and in "\r\n" on Windows.
+							line_break = str.IndexOf("\n");
 
 							if (line_break == -1)
 							{
@@ -82,8 +83,8 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms.EditPromptControls
 							}
 							else
 							{
-								aryValues.Add(str.Substring(0, line_break));
-								str = str.Substring(line_break + 2);
+								aryValues.Add(str.Substring(0, line_break).TrimEnd('\r'));
+								str = str.Substring(line_break + 1);
 								str = str.Trim();
 							}
 						}
