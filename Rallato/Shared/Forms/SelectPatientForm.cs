@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Rallato.Persist;
 using Rallato.POAssist;
 using Rallato.PORep.Misc.SelectPatient;
+using Rallato.Shared.Legacy;
 using Rallato.Shared.Nondb;
 
 namespace Rallato.Shared.Forms
@@ -47,7 +48,7 @@ namespace Rallato.Shared.Forms
 		/// Shows the dialog; on OK the chosen patient is selected into patient (created when null)
 		/// and changed tells whether it now holds that patient. userId and module name the caller.
 		/// </summary>
-		public static void Launch(IWin32Window owner, ref Patient patient, ref bool changed, int userId, Enum module)
+		public static void Launch(IWin32Window owner, ref Patient patient, ref bool changed, int userId, EPelneroModule module)
 		{
 			changed = false;
 			SelectPatientForm frm = new SelectPatientForm();

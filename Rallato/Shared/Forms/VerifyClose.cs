@@ -1,5 +1,5 @@
-using System;
 using System.Windows.Forms;
+using Rallato.Shared.Legacy;
 
 namespace Rallato.Shared.Forms
 {
@@ -11,7 +11,7 @@ namespace Rallato.Shared.Forms
 		/// <summary>
 		/// Yes or No to closing the module.
 		/// </summary>
-		public static DialogResult Show(Enum module)
+		public static DialogResult Show(EPelneroModule module)
 		{
 			return MessageBox.Show("Close " + module.ToString().Replace('_', ' ') + "?", "Close",
 				MessageBoxButtons.YesNo, MessageBoxIcon.Question);
