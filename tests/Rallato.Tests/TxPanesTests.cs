@@ -1,6 +1,7 @@
 /*
  * The treatment case explorer and the case detail pane over Anna's (patient 1) case 1: D1110 100,
- * D2391 180 and D2740 1200; with plan maximums the insurance pays the 600 left of her maximum.
+ * D2391 180 and D2740 1200 (visits 1, 1 and 2); with plan maximums the insurance pays the 600 left
+ * of her maximum. The page test puts the filling on tooth 30, its estimate Needed, while it runs.
  */
 using System;
 using System.Diagnostics;
@@ -48,20 +49,28 @@ namespace Rallato.Tests
 		public void CaseDetailPageHoldsProceduresFeesEstimatesAndTotals()
 		{
 			Patient anna = new Patient(1);
+			GuesProcedureRecord filling = new GuesProcedureRecord();
+			filling.Load(anna.Progress.TreatmentCases.AllCases[0].Procedures[1].ProcedureId);
+			filling.RangeStart = 30;
+			filling.AuthStatus = EPreAuthStatus.Needed;
+			filling.Save();
+			TxCaseHelper.PaneBSettingOptions.View_ProcedureInformation_ShowAppointmentInfo_Element.Value = true;
 			using (PanelBControl pane = new PanelBControl())
 			{
-				pane.SetTxCase(anna.Progress.TreatmentCases.AllCases[0]);
-				string page = LastPage();
-				foreach (string text in new string[] { "Cleaning, filling and crown", "D1110", "Prophylaxis - adult", "D2391", "D2740",
-					">100.00<", ">180.00<", ">1200.00<", ">1480.00<", ">600.00<", ">880.00<" })
-					Assert.Contains(text, page);
-				Assert.DoesNotContain("Senior fees", page);
-
-				TxCaseHelper.PaneBSettingOptions.FeeScheduleId = 2;
-				pane.OtherFeeScheduleName = "Senior fees";
-				TxCaseHelper.PaneBSettingOptions.View_ViewTreatmentPlanCaseEstimatedTotals_Element.Value = false;
+				string page;
 				try
 				{
+					pane.SetTxCase(anna.Progress.TreatmentCases.AllCases[0]);
+					page = LastPage();
+					foreach (string text in new string[] { "Cleaning, filling and crown", "<tr><td>1</td><td>D1110</td><td>Prophylaxis - adult</td>",
+						"<tr><td>1</td><td>D2391</td><td>Resin-based composite - one surface, posterior</td><td>30</td>", "<tr><td>2</td><td>D2740</td>",
+						"<td>Needed</td>", ">100.00<", ">180.00<", ">1200.00<", ">1480.00<", ">600.00<", ">880.00<" })
+						Assert.Contains(text, page);
+					Assert.DoesNotContain("Senior fees", page);
+
+					TxCaseHelper.PaneBSettingOptions.FeeScheduleId = 2;
+					pane.OtherFeeScheduleName = "Senior fees";
+					TxCaseHelper.PaneBSettingOptions.View_ViewTreatmentPlanCaseEstimatedTotals_Element.Value = false;
 					pane.RefreshCaseDetail();
 					page = LastPage();
 				}
@@ -69,6 +78,10 @@ namespace Rallato.Tests
 				{
 					TxCaseHelper.PaneBSettingOptions.FeeScheduleId = 0;
 					TxCaseHelper.PaneBSettingOptions.View_ViewTreatmentPlanCaseEstimatedTotals_Element.Value = true;
+					TxCaseHelper.PaneBSettingOptions.View_ProcedureInformation_ShowAppointmentInfo_Element.Value = false;
+					filling.RangeStart = 0;
+					filling.AuthStatus = EPreAuthStatus.Unset;
+					filling.Save();
 				}
 				foreach (string text in new string[] { "Senior fees", ">90.00<", ">1100.00<", ">1350.00<", ">1480.00<" })
 					Assert.Contains(text, page);

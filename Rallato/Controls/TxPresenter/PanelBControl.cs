@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
@@ -112,15 +113,19 @@ namespace Rallato.Controls.TxPresenter
 			html.Append("<th>Primary insurance</th><th>Secondary insurance</th><th>Patient portion</th><th>Pre-treatment estimate</th></tr>\n");
 
 			decimal otherFeeTotal = 0;
+			Hashtable caseProcedures = new Hashtable();
+			foreach (GuesProcedureRecord rec in GuesProcedureRecord.GetProceduresByCaseId(null, patient.PatientId, m_txCase.CaseId))
+				caseProcedures[rec.ProcedureId] = rec;
 			foreach (GuesProcedureRecord procedure in estimate.Procedures)
 			{
+				GuesProcedureRecord own = (GuesProcedureRecord)caseProcedures[procedure.ProcedureId];
 				ProcedureCodeRecord code = RallatoSysCache.ProcedureCodes.LookUpById(procedure.ProcCodeId);
 				string description = friendly && code.LaymanDescription != null && code.LaymanDescription.Length > 0 ? code.LaymanDescription : code.Description;
 				html.Append("<tr>");
 				if (showAppointments)
-					html.Append(Cell(procedure.TxCaseVistNumber.ToString()));
+					html.Append(Cell(own.TxCaseVistNumber.ToString()));
 				html.Append(Cell(Encode(code.ADACode)) + Cell(Encode(description))
-					+ Cell(procedure.RangeStart > 0 ? procedure.RangeStart.ToString() : string.Empty)
+					+ Cell(own.RangeStart > 0 ? own.RangeStart.ToString() : string.Empty)
 					+ AmountCell(procedure.Amount));
 				if (otherFeeId > 0)
 				{
@@ -130,7 +135,7 @@ namespace Rallato.Controls.TxPresenter
 				}
 				html.Append(AmountCell(procedure.AmtPInsPaid) + AmountCell(procedure.AmtSInsPaid)
 					+ AmountCell(ProcGroupEstimator.PatientPortion(procedure))
-					+ Cell(procedure.AuthStatus == EPreAuthStatus.Unset ? string.Empty : procedure.AuthStatus.ToString()) + "</tr>\n");
+					+ Cell(own.AuthStatus == EPreAuthStatus.Unset ? string.Empty : Enum.GetName(typeof(EPreAuthStatus), own.AuthStatus)) + "</tr>\n");
 			}
 
 			bool caseTotals = options.View_ViewTreatmentPlanCaseTotals_Element.Value;
