@@ -171,7 +171,7 @@ namespace Rallato.Controls.Tx
 			if (procedure.RangeStart != ERallatoToothNumber.NotSet)
 				text += " #" + ((int)procedure.RangeStart).ToString();
 			if (status != EPreAuthStatus.Unset)
-				text += " (pre-treatment estimate " + status.ToString().ToLower() + ")";
+				text += " (pre-treatment estimate " + Enum.GetName(typeof(EPreAuthStatus), status).ToLower() + ")";
 			return text;
 		}
 
