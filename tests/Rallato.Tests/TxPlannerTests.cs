@@ -4,6 +4,8 @@
  */
 using System;
 using System.Data;
+using System.Drawing;
+using System.Reflection;
 using Rallato.POAssist;
 using Rallato.POAssist.Progress.TxCases;
 using Rallato.PORep;
@@ -54,6 +56,25 @@ namespace Rallato.Tests
 			DataRow[] annasCase = practice.Select("Patient = 'Sample, Anna' AND Case = '1'");
 			Assert.Equal(880m, annasCase[0]["Patient Portion"]);
 			Assert.Equal("Total", practice.Rows[practice.Rows.Count - 1]["Case"]);
+		}
+
+		[Fact]
+		public void CaseReportDrawsCodesAndFeesWhole()
+		{
+			Patient anna = new Patient(1);
+			DataTable table = new TreatmentCaseBiz(EPelneroModule.TxPlanner).GetReportData(anna, anna.Progress.TreatmentCases.AllCases[0]);
+			using (Bitmap page = new Bitmap(850, 1100))
+			using (Graphics g = Graphics.FromImage(page))
+			using (Font font = new Font(FontFamily.GenericSansSerif, 8))
+			{
+				MethodInfo columnWidths = typeof(ReportPreview).GetMethod("ColumnWidths", BindingFlags.NonPublic | BindingFlags.Instance);
+				float[] widths = (float[])columnWidths.Invoke(new ReportPreview(table, ""), new object[] { g, 650f });
+				foreach (DataRow row in table.Rows)
+				{
+					Assert.True(g.MeasureString(row["Code"].ToString(), font).Width <= widths[1] - 4);
+					Assert.True(g.MeasureString(((decimal)row["Fee"]).ToString("N2"), font).Width <= widths[5] - 4);
+				}
+			}
 		}
 
 		private static int Procedure(int patientId, EChartStatus status, decimal amount)

@@ -120,12 +120,14 @@ namespace Rallato.RptArchitect.TxPlanner
 		}
 
 		/// <summary>
-		/// Shares the page width among the columns by the widest text each holds.
+		/// Shares the page width among the columns by the widest text each holds; when they are too
+		/// wide for the page, the widest column gives way and the others keep their texts whole.
 		/// </summary>
 		private float[] ColumnWidths(Graphics g, float pageWidth)
 		{
 			float[] widths = new float[m_table.Columns.Count];
 			float total = 0;
+			int widest = 0;
 			for (int c = 0; c < widths.Length; c++)
 			{
 				widths[c] = g.MeasureString(m_table.Columns[c].ColumnName, m_headerFont).Width;
@@ -133,6 +135,13 @@ namespace Rallato.RptArchitect.TxPlanner
 					widths[c] = Math.Max(widths[c], g.MeasureString(CellText(row, c), m_bodyFont).Width);
 				widths[c] += 8;
 				total += widths[c];
+				if (widths[c] > widths[widest])
+					widest = c;
+			}
+			if (total > pageWidth)
+			{
+				widths[widest] -= total - pageWidth;
+				total = pageWidth;
 			}
 			for (int c = 0; c < widths.Length && total > 0; c++)
 				widths[c] = widths[c] * pageWidth / total;
