@@ -17,12 +17,17 @@ namespace Rallato.Shared.Legacy
 	{
 		#region Public methods
 		/// <summary>
-		/// Lists the patient's appointments.
+		/// Lists the patient's appointments by date and time.
 		/// </summary>
 		public static void ShowOtherAppointmentsList(int patientId)
 		{
 			StringBuilder text = new StringBuilder();
-			foreach (ApptRecord appt in ApptRecord.GetAppointmentsForPatient(patientId))
+			ApptRecord[] appts = (ApptRecord[])ApptRecord.GetAppointmentsForPatient(patientId).ToArray(typeof(ApptRecord));
+			DateTime[] dates = new DateTime[appts.Length];
+			for (int i = 0; i < appts.Length; i++)
+				dates[i] = appts[i].ApptDate;
+			Array.Sort(dates, appts);
+			foreach (ApptRecord appt in appts)
 				text.Append(appt.DateTimeString + "   " + appt.ProviderId + Environment.NewLine);
 			if (text.Length == 0)
 				text.Append("The patient has no appointments.");
