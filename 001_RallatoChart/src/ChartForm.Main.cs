@@ -9,9 +9,13 @@ namespace Rallato.Chart
 {
 	public partial class ChartForm
 	{
+		#region Fields
+		private int m_startupPatientId = 0;
+		#endregion
+
 		/// <summary>
 		/// Starts the chart, as the planner does: update check, error log, sign-in and the chart
-		/// right through the splash startup, then the patient of the /ID argument.
+		/// right through the splash startup, then the patient of the /ID argument once it has loaded.
 		/// </summary>
 		[STAThread]
 		static void Main(string[] args)
@@ -29,7 +33,7 @@ namespace Rallato.Chart
 					args);
 				if (appForm != null)
 				{
-					appForm.SetStartupPatient(ProcessCommandLine(args));
+					appForm.SetStartupPatientOnLoad(ProcessCommandLine(args));
 					Application.Run(appForm);
 				}
 			}
@@ -58,6 +62,21 @@ namespace Rallato.Chart
 				return int.TryParse(id, out patientID) ? patientID : 0;
 			}
 			return 0;
+		}
+
+		/// <summary>
+		/// Selects the patient once the form has loaded (its Load blanks the patient's name and
+		/// provider), as a later selection is made.
+		/// </summary>
+		private void SetStartupPatientOnLoad(int patientId)
+		{
+			m_startupPatientId = patientId;
+			Load += new EventHandler(ChartForm_StartupPatientLoad);
+		}
+
+		private void ChartForm_StartupPatientLoad(object sender, EventArgs e)
+		{
+			SetStartupPatient(m_startupPatientId);
 		}
 	}
 }

@@ -1,6 +1,7 @@
 /*
- * The chart window (001) through its own code, without showing it: the /ID argument, charting cached
- * codes under the status's right, and a progress filter item. The charting test makes its own patient.
+ * The chart window (001) through its own code, shown only for the start: the /ID argument and the start
+ * patient, charting cached codes under the status's right, and a progress filter item. The charting
+ * test makes its own patient.
  */
 using System;
 using System.Reflection;
@@ -24,6 +25,18 @@ namespace Rallato.Tests
 			Assert.Equal(42, Invoke(null, "ProcessCommandLine", (object)new string[] { "/ID42" }));
 			Assert.Equal(7, Invoke(null, "ProcessCommandLine", (object)new string[] { "/x", "/ID", "7" }));
 			Assert.Equal(0, Invoke(null, "ProcessCommandLine", (object)new string[] { "/x" }));
+		}
+
+		[Fact]
+		public void StartPatientShowsItsNameAndProviderOnceLoaded()
+		{
+			using (ChartForm form = new ChartForm())
+			{
+				Invoke(form, "SetStartupPatientOnLoad", 4);
+				form.Show();
+				Assert.Equal("HY1", ((ComboBoxTool)Toolbars(form).Tools["ProviderComboToolbarItem"]).Text);
+				Assert.Contains("Dora", Toolbars(form).Tools["PatientNameToolbarItem"].SharedProps.Caption);
+			}
 		}
 
 		[Fact]
