@@ -1,14 +1,16 @@
 /*
  * The chart window (001) through its own code, shown only for the start: the /ID argument and the start
- * patient, charting cached codes under the status's right, and a progress filter item. The charting
- * test makes its own patient.
+ * patient, charting cached codes under the status's right, a progress filter item and a surface edit.
+ * The tests that chart make their own patient.
  */
 using System;
 using System.Reflection;
+using System.Windows.Forms;
 using Infragistics.Win.UltraWinToolbars;
 using Rallato.Chart;
 using Rallato.Persist.Core;
 using Rallato.POAssist.Progress;
+using Rallato.POAssist.Progress.Mouth;
 using Rallato.PORep;
 using Rallato.PORep.FamilyFile;
 using Rallato.PORep.Progress;
@@ -42,16 +44,10 @@ namespace Rallato.Tests
 		[Fact]
 		public void CachedCodesAreChartedWithTheButtonsStatusOnlyUnderItsRight()
 		{
-			PatientRecord record = new PatientRecord();
-			record.FirstName = "Chart";
-			record.LastName = "Test";
-			record.FeeSchedule = 1;
-			record.PrimProviderId = "DR1";
-			Assert.True(record.Save());
-			using (ChartForm form = new ChartForm())
+			int patientId;
+			using (ChartForm form = NewChart(out patientId))
 			{
-				form.SetStartupPatient(record.PatientId);
-				Assert.Equal(1, Chart(form, record.PatientId));
+				Assert.Equal(1, Chart(form, patientId));
 
 				UserRightRecord right = new UserRightRecord();
 				right.UserId = 1;
@@ -59,7 +55,7 @@ namespace Rallato.Tests
 				Assert.True(right.Delete());
 				try
 				{
-					Assert.Equal(0, Chart(form, record.PatientId));
+					Assert.Equal(0, Chart(form, patientId));
 				}
 				finally
 				{
@@ -82,6 +78,26 @@ namespace Rallato.Tests
 			}
 		}
 
+		[Fact]
+		public void SurfaceEditReachesTheChartsMouth()
+		{
+			int patientId;
+			using (ChartForm form = NewChart(out patientId))
+			{
+				Assert.Equal(1, Chart(form, patientId));
+				IChartEngine chart = (IChartEngine)Field(form, "m_chartingControl");
+				chart.SelectedToothPositions = new short[] { 14 };
+				WhenShown("Surface Restoration", delegate(Form dialog)
+				{
+					((TextBox)dialog.GetType().GetField("m_surfaceBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).Text = "DO";
+					dialog.AcceptButton.PerformClick();
+				});
+				Click(form, "SurfacePaintMenuItem");
+				PaintInformation paint = ((DisplayTooth)chart.Mouth.AllTeeth[13]).PaintCodes[0];
+				Assert.True(paint.Distal && paint.Occulsal);
+			}
+		}
+
 		/// <summary>
 		/// Caches D2391 on tooth 14 and clicks Completed; gives how many completed procedures were stored.
 		/// </summary>
@@ -97,6 +113,49 @@ namespace Rallato.Tests
 		private static int Completed(int patientId)
 		{
 			return ProcedureRecord.LoadByChartStatusForPatient(new Manager().CreateConnection(), patientId, EChartStatus.Completed).Count;
+		}
+
+		/// <summary>
+		/// A chart of a new patient of its own.
+		/// </summary>
+		private static ChartForm NewChart(out int patientId)
+		{
+			PatientRecord record = new PatientRecord();
+			record.FirstName = "Chart";
+			record.LastName = "Test";
+			record.FeeSchedule = 1;
+			record.PrimProviderId = "DR1";
+			Assert.True(record.Save());
+			patientId = record.PatientId;
+			ChartForm form = new ChartForm();
+			form.SetStartupPatient(patientId);
+			return form;
+		}
+
+		private static void Click(ChartForm form, string key)
+		{
+			Invoke(form, "ultraToolbarsManager_ToolClick", Toolbars(form), new ToolClickEventArgs(Toolbars(form).Tools[key]));
+		}
+
+		/// <summary>
+		/// Hands the next window shown whose title starts with the text (a modal one) to answer.
+		/// </summary>
+		private static void WhenShown(string title, Action<Form> answer)
+		{
+			Timer timer = new Timer();
+			timer.Tick += delegate(object sender, EventArgs e)
+			{
+				foreach (Form open in Application.OpenForms)
+				{
+					if (open.Visible && open.Text.StartsWith(title))
+					{
+						timer.Dispose();
+						answer(open);
+						return;
+					}
+				}
+			};
+			timer.Start();
 		}
 
 		private static UltraToolbarsManager Toolbars(ChartForm form)

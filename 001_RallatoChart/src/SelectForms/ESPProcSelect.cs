@@ -100,8 +100,10 @@ namespace Rallato.Chart.SelectForms
 				ProcedureRecord record = new ProcedureRecord(procedure.ProcedureId);
 				record.Surface = form.m_surfaceBox.Text.Trim().ToUpper();
 				record.SurfaceFlags = form.CheckedFlags;
+				// Reading the items again rebuilds the chart's mouth, which passes over a modified
+				// tooth procedure.
 				if (record.Update())
-					procedure.Reload(patient);
+					patient.Progress.Items.Refresh();
 			}
 		}
 		#endregion
