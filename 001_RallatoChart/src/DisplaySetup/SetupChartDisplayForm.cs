@@ -55,7 +55,7 @@ namespace Rallato.Chart.DisplaySetup
 
 		#region Public methods
 		/// <summary>
-		/// Shows the preferences and keeps them when the user confirms.
+		/// Shows the preferences and keeps them when the user confirms, repainting the open windows.
 		/// </summary>
 		public static void Launch()
 		{
@@ -66,6 +66,22 @@ namespace Rallato.Chart.DisplaySetup
 				for (int i = 0; i < KEYS.Length; i++)
 					RegFuncs.WriteAppSettings("ChartDisplay", KEYS[i], form.m_colorButtons[i].BackColor.ToArgb());
 			}
+			// The open chart paints with the new colours at once.
+			foreach (Form open in Application.OpenForms)
+				Repaint(open);
+		}
+		#endregion
+
+		#region Private methods
+		/// <summary>
+		/// Repaints the control and every control within it (Mono's Invalidate(true) reaches only
+		/// the first level).
+		/// </summary>
+		private static void Repaint(Control control)
+		{
+			control.Invalidate();
+			foreach (Control child in control.Controls)
+				Repaint(child);
 		}
 		#endregion
 
