@@ -87,6 +87,7 @@ namespace Rallato.Chart
 
 			m_chartingEngineMode = engine;
 			m_chartingControl = newControl;
+			ProgressNotes.GraphicChart = newControl;
 			if (oldControl != newControl)
 			{
 				GraphicChartPanel.Controls.Clear();

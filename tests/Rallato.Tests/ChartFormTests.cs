@@ -1,10 +1,12 @@
 /*
  * The chart window (001) through its own code, shown only for the start: the /ID argument and the start
- * patient, charting cached codes under the status's right, a progress filter item and a surface edit.
- * The tests that chart make their own patient.
+ * patient, charting cached codes under the status's right, a progress filter item, a surface edit and
+ * the progress notes printed with the chart. The tests that chart make their own patient.
  */
 using System;
+using System.Drawing;
 using System.Reflection;
+using System.Text;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinToolbars;
 using Rallato.Chart;
@@ -13,6 +15,7 @@ using Rallato.POAssist.Progress;
 using Rallato.POAssist.Progress.Mouth;
 using Rallato.PORep;
 using Rallato.PORep.FamilyFile;
+using Rallato.PORep.Notation;
 using Rallato.PORep.Progress;
 using Rallato.Shared.Legacy;
 using Xunit;
@@ -96,6 +99,32 @@ namespace Rallato.Tests
 				PaintInformation paint = ((DisplayTooth)chart.Mouth.AllTeeth[13]).PaintCodes[0];
 				Assert.True(paint.Distal && paint.Occulsal);
 			}
+		}
+
+		[Fact]
+		public void ProgressNotesPrintWithTheNotationStrokesOnTheChart()
+		{
+			int patientId;
+			Bitmap page = null;
+			using (ChartForm form = NewChart(out patientId))
+			{
+				ChartNotationRecord notation = new ChartNotationRecord();
+				notation.PatientId = patientId;
+				notation.NotationStrokes = Encoding.ASCII.GetBytes("10,10,90,90\n");
+				Assert.True(notation.Save());
+				((StateButtonTool)Toolbars(form).Tools["ViewChartNotationsMenuItem"]).Checked = true;
+				WhenShown("Progress Notes", delegate(Form preview)
+				{
+					page = new Bitmap(((PictureBox)preview.Controls[0]).Image);
+					preview.Close();
+				});
+				Click(form, "PrintProgNotesWithChartMenuItem");
+			}
+			bool red = false;
+			for (int x = 0; x < page.Width && !red; x++)
+				for (int y = 0; y < page.Height / 2 && !red; y++)
+					red = page.GetPixel(x, y).R > 200 && page.GetPixel(x, y).G < 80;
+			Assert.True(red);
 		}
 
 		/// <summary>

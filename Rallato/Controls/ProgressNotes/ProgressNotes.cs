@@ -1,16 +1,21 @@
 using System;
 using System.Collections;
+using System.Data;
 using System.Drawing;
 using System.Drawing.Printing;
+using System.Globalization;
 using System.Text;
 using System.Windows.Forms;
 
+using Rallato.Chart;
+using Rallato.Chart.Engine2D;
 using Rallato.POAssist;
 using Rallato.POAssist.Progress;
 using Rallato.POAssist.Progress.Items;
 using Rallato.POAssist.Progress.Mouth;
 using Rallato.PORep;
 using Rallato.PORep.Referral;
+using Rallato.RptArchitect.TxPlanner;
 using Rallato.Shared.Nondb;
 
 namespace Rallato.Controls.ProgressNotes
@@ -55,7 +60,7 @@ namespace Rallato.Controls.ProgressNotes
 		private EProgressFlavor m_flavor = EProgressFlavor.Chart;
 		private object m_dataSource = null;
 		private bool m_showReferrals = false;
-		private int m_printRow = 0;
+		private IChartEngine m_graphicChart = null;
 		#endregion
 
 		public ProgressNotes()
@@ -147,6 +152,16 @@ namespace Rallato.Controls.ProgressNotes
 					ShowReferralStateChanged(value, this);
 			}
 		}
+
+		/// <summary>
+		/// The graphic chart of the hosting window, whose teeth Print draws at its size; null prints
+		/// the rows alone.
+		/// </summary>
+		public IChartEngine GraphicChart
+		{
+			get { return m_graphicChart; }
+			set { m_graphicChart = value; }
+		}
 		#endregion
 
 		#region Public methods
@@ -205,25 +220,24 @@ namespace Rallato.Controls.ProgressNotes
 		}
 
 		/// <summary>
-		/// Prints the rows on the printer the user chooses. The strokes are the chart's notations,
-		/// which the chart prints; the rows are printed here.
+		/// Shows the rows in a print preview, from which the user prints them (on the printer the
+		/// chart's printer setup chose). The first page holds the graphic chart with the chart's
+		/// notation strokes (one a line, "x,y,x,y,...") drawn over it.
 		/// </summary>
 		public void Print(byte[] strokes)
 		{
-			using (PrintDocument document = new PrintDocument())
-			using (PrintDialog dialog = new PrintDialog())
-			{
-				document.DocumentName = "Progress Notes";
-				document.PrintPage += new PrintPageEventHandler(Document_PrintPage);
-				int printerIndex = RegFuncs.GetAppSettingsInt("Chart", "PrinterIndex", -1);
-				if (printerIndex >= 0 && printerIndex < PrinterSettings.InstalledPrinters.Count)
-					document.PrinterSettings.PrinterName = PrinterSettings.InstalledPrinters[printerIndex];
-				dialog.Document = document;
-				if (dialog.ShowDialog(this) != DialogResult.OK)
-					return;
-				m_printRow = 0;
-				document.Print();
-			}
+			DataTable table = new DataTable("Progress Notes");
+			foreach (string column in COLUMNS)
+				table.Columns.Add(column);
+			foreach (ListViewItem row in m_list.Items)
+				table.Rows.Add(Cells(row));
+			ReportPreview preview = new ReportPreview(table, m_selectedPatient.Name_LFMP + "   " + DateTime.Today.ToShortDateString());
+			int printerIndex = RegFuncs.GetAppSettingsInt("Chart", "PrinterIndex", -1);
+			if (printerIndex >= 0 && printerIndex < PrinterSettings.InstalledPrinters.Count)
+				preview.PrinterSettings.PrinterName = PrinterSettings.InstalledPrinters[printerIndex];
+			if (m_graphicChart != null)
+				preview.FirstPageImage = ChartImage(strokes);
+			preview.ShowPreview();
 		}
 		#endregion
 
@@ -251,24 +265,6 @@ namespace Rallato.Controls.ProgressNotes
 		private void ShowReferralsItem_Click(object sender, EventArgs e)
 		{
 			ShowReferrals = !ShowReferrals;
-		}
-
-		private void Document_PrintPage(object sender, PrintPageEventArgs e)
-		{
-			StringFormat format = new StringFormat();
-			format.SetTabStops(0f, new float[] { 80f, 100f, 50f, 60f, 60f, 260f });
-			float y = e.MarginBounds.Top;
-			float lineHeight = Font.GetHeight(e.Graphics);
-			using (Font bold = new Font(Font, FontStyle.Bold))
-				e.Graphics.DrawString(string.Join("\t", COLUMNS), bold, Brushes.Black, e.MarginBounds.Left, y, format);
-			y += lineHeight * 1.5f;
-			while (m_printRow < m_list.Items.Count && y + lineHeight <= e.MarginBounds.Bottom)
-			{
-				e.Graphics.DrawString(string.Join("\t", Cells(m_list.Items[m_printRow])), Font, Brushes.Black, e.MarginBounds.Left, y, format);
-				y += lineHeight;
-				m_printRow++;
-			}
-			e.HasMorePages = m_printRow < m_list.Items.Count;
 		}
 		#endregion
 
@@ -349,6 +345,39 @@ namespace Rallato.Controls.ProgressNotes
 			for (int i = 1; i < row.Cells.Length; i++)
 				row.Cells[i] = cells[i - 1] == null ? "" : cells[i - 1];
 			return row;
+		}
+
+		/// <summary>
+		/// The teeth of the graphic chart as the 2D chart draws them, at its size, with the strokes
+		/// drawn over them.
+		/// </summary>
+		private Bitmap ChartImage(byte[] strokes)
+		{
+			Control chart = (Control)m_graphicChart;
+			Bitmap image = new Bitmap(Math.Max(1, chart.Width), Math.Max(1, chart.Height));
+			using (Rallato2DTeethControl teeth = new Rallato2DTeethControl())
+			{
+				teeth.Size = image.Size;
+				teeth.Mouth = m_graphicChart.Mouth;
+				teeth.DrawToBitmap(image, new Rectangle(Point.Empty, image.Size));
+				teeth.Mouth = null;
+			}
+			using (Graphics g = Graphics.FromImage(image))
+			using (Pen pen = new Pen(Color.Red, 2f))
+			{
+				foreach (string line in Encoding.ASCII.GetString(strokes == null ? new byte[0] : strokes).Split('\n'))
+				{
+					string[] values = line.Split(',');
+					Point[] points = new Point[values.Length / 2];
+					for (int i = 0; i < points.Length; i++)
+						points[i] = new Point(int.Parse(values[2 * i], CultureInfo.InvariantCulture), int.Parse(values[2 * i + 1], CultureInfo.InvariantCulture));
+					if (points.Length > 1)
+						g.DrawLines(pen, points);
+					else if (points.Length == 1)
+						g.FillRectangle(Brushes.Red, points[0].X - 1, points[0].Y - 1, 2, 2);
+				}
+			}
+			return image;
 		}
 
 		private static string[] Cells(ListViewItem item)

@@ -16,6 +16,7 @@ namespace Rallato.RptArchitect.TxPlanner
 		private DataTable m_table;
 		private string m_subtitle;
 		private int m_nextRow = 0;
+		private Image m_firstPageImage = null;
 		private Font m_titleFont = new Font(FontFamily.GenericSansSerif, 14, FontStyle.Bold);
 		private Font m_headerFont = new Font(FontFamily.GenericSansSerif, 8, FontStyle.Bold);
 		private Font m_bodyFont = new Font(FontFamily.GenericSansSerif, 8);
@@ -80,6 +81,16 @@ namespace Rallato.RptArchitect.TxPlanner
 			}
 		}
 
+		/// <summary>
+		/// A picture drawn on the first page above the rows, as wide as the page at the most and half
+		/// as high; null for none.
+		/// </summary>
+		public Image FirstPageImage
+		{
+			get { return m_firstPageImage; }
+			set { m_firstPageImage = value; }
+		}
+
 		#region Event handlers
 		private void ReportPreview_BeginPrint(object sender, PrintEventArgs e)
 		{
@@ -103,6 +114,12 @@ namespace Rallato.RptArchitect.TxPlanner
 			y += m_titleFont.GetHeight(g) + 2;
 			g.DrawString(m_subtitle, m_bodyFont, Brushes.Black, bounds.Left, y);
 			y += m_bodyFont.GetHeight(g) * 2;
+			if (m_firstPageImage != null && m_nextRow == 0)
+			{
+				float scale = Math.Min(1f, Math.Min(bounds.Width / m_firstPageImage.Width, bounds.Height / 2 / m_firstPageImage.Height));
+				g.DrawImage(m_firstPageImage, bounds.Left, y, m_firstPageImage.Width * scale, m_firstPageImage.Height * scale);
+				y += m_firstPageImage.Height * scale + m_bodyFont.GetHeight(g);
+			}
 
 			float[] widths = ColumnWidths(g, bounds.Width);
 			DrawRow(g, bounds.Left, y, widths, null);
