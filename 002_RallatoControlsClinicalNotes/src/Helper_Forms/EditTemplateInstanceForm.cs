@@ -128,6 +128,8 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
 					
 					switch (result.Result) {
 						case EDBResult.NoError:
+						// ArgumentError is counted as saved too, so the dialog closes with OK.
+						case EDBResult.ArgumentError:
 							retVal = true;
 							break;
 						case EDBResult.MaxTemplatesExceeded:
