@@ -106,12 +106,12 @@ namespace Rallato.TxPlanner
 				{
 					try 
 					{
-						// A bare "/ID" takes the id from the next argument, as in "/ID 42" (a bare
-						// last "/ID" gives none); any other match parses what follows the prefix, as
-						// in "/ID42" giving 42. If parsing throws, patientID stays 0.
-						if(cmdLine.Length == 3 && (i+1) < args.Length) 
+						// A bare "/ID" takes the id from the next argument, as in "/ID 42"; any
+						// other match parses what follows the prefix, as in "/ID42" giving 42. If
+						// parsing throws, patientID stays 0.
+						if(cmdLine.Length == 3 && (i+1) <= args.Length) 
 							patientID = Convert.ToInt32(args[i+1]);
-						else if(cmdLine.Length > 3)
+						else 
 							patientID = Convert.ToInt32(cmdLine.Substring(3));
 					} catch	{ Console.WriteLine("Unable to parse command line"); }
 					// The loop stops even when parsing failed, so an earlier /ID argument is never
