@@ -1015,7 +1015,7 @@ namespace Rallato.Chart
 						// Every partial zoom in cases 63 to 71 closes notations and disables the
 						// notation submenu. Only the full views in cases 69, 84 and 92 enable it
 						// again.
-						this.m_chartingControl.ChartView = POAssist.Progress.EChartViewFlavor.UpperArch;
+						this.m_chartingControl.ChartView = POAssist.Progress.EChartViewFlavor.LowerUpperZoomedIn;
 					
 						CloseNotations();
 						this.ToolbarsManager.Tools["ChartNotationsSubMenu"].SharedProps.Enabled = false;
@@ -1024,7 +1024,7 @@ namespace Rallato.Chart
 					#endregion
 					#region --- public LowerArchZoom --
 					case 64:
-						this.m_chartingControl.ChartView = POAssist.Progress.EChartViewFlavor.LowerArch;
+						this.m_chartingControl.ChartView = POAssist.Progress.EChartViewFlavor.LowerUpperZoomedOut;
 
 						this.CloseNotations();
 						this.ToolbarsManager.Tools["ChartNotationsSubMenu"].SharedProps.Enabled = false;
@@ -1097,7 +1097,7 @@ namespace Rallato.Chart
 					
 						// The full graphic view is set before OpenNotations so notations open on
 						// the whole chart.
-						m_chartingControl.ChartView = POAssist.Progress.EChartViewFlavor.FullMouth;
+						m_chartingControl.ChartView = POAssist.Progress.EChartViewFlavor.OnlyGraphicChart;
 
 						OpenNotations(EditChartNotationsMenuItem, ViewChartNotationsMenuItem, 
 							AlwaysViewChartNotationsMenuItem);

@@ -72,7 +72,7 @@ namespace Rallato.Chart
 
 		//Turn on notations only
 		private void DisplayNotationsOnly() {
-			if (m_chartingControl.ChartView != EChartViewFlavor.FullMouth)
+			if (m_chartingControl.ChartView != EChartViewFlavor.GRAPHIC_CHART)
 				return;
 
 			//unload the strokes for the
@@ -90,7 +90,7 @@ namespace Rallato.Chart
 		
 		//Turn on notations toolbar
 		private void DisplayNotationsToolbar() {
-			if (m_chartingControl.ChartView != EChartViewFlavor.FullMouth)
+			if (m_chartingControl.ChartView != EChartViewFlavor.GRAPHIC_CHART)
 				return;
 
 			if (m_chartingEngineMode == EEngineFlavor.PELNERO_ENGINE_2D) {

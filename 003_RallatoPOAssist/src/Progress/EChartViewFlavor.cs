@@ -71,12 +71,6 @@ namespace Rallato.POAssist.Progress
 		/// </summary>
 		LowerUpperZoomedIn = UpperArch,
 		LowerUpperZoomedOut = LowerArch,
-		QuadUR = QuadrantUR,
-		QuadUL = QuadrantUL,
-		QuadLL = QuadrantLL,
-		QuadLR = QuadrantLR,
-		TopMaxillaryQuads = UpperArch,
-		LowerMandibularQuads = LowerArch,
 		OnlyGraphicChart = FullMouth,
 		GRAPHIC_CHART = FullMouth,
 
