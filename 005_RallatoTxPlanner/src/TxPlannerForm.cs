@@ -242,8 +242,7 @@ namespace Rallato.TxPlanner {
             if(((StateButtonTool)this.ultraToolbarsManager1.Tools["View_Layout_View Progress Notes Only"]).Checked){
                 // The View_Layout dropdown copies both its small and large image from the first
                 // checked layout tool, tested in this order: progress notes only, case detail
-                // only, case detail with progress notes, case detail with patient chart, patient
-                // chart only. For example, when Case Detail Only is
+                // only, case detail with progress notes. For example, when Case Detail Only is
                 // checked, View_Layout shows that tool's icons. If none is checked, it keeps its
                 // designer images.
                 this.ultraToolbarsManager1.Tools["View_Layout"].SharedProps.AppearancesSmall.Appearance.Image = this.ultraToolbarsManager1.Tools["View_Layout_View Progress Notes Only"].SharedProps.AppearancesSmall.Appearance.Image;
@@ -257,14 +256,6 @@ namespace Rallato.TxPlanner {
                 this.ultraToolbarsManager1.Tools["View_Layout"].SharedProps.AppearancesSmall.Appearance.Image = this.ultraToolbarsManager1.Tools["View_Layout_View Case Detail with Progress Notes"].SharedProps.AppearancesSmall.Appearance.Image;
                 this.ultraToolbarsManager1.Tools["View_Layout"].SharedProps.AppearancesLarge.Appearance.Image = this.ultraToolbarsManager1.Tools["View_Layout_View Case Detail with Progress Notes"].SharedProps.AppearancesLarge.Appearance.Image;
             }//else if:if ps detail with pt notes is checked
-            else if(((StateButtonTool)this.ultraToolbarsManager1.Tools["View_Layout_View Case Detail with Patient Chart"]).Checked) {
-                this.ultraToolbarsManager1.Tools["View_Layout"].SharedProps.AppearancesSmall.Appearance.Image = this.ultraToolbarsManager1.Tools["View_Layout_View Case Detail with Patient Chart"].SharedProps.AppearancesSmall.Appearance.Image;
-                this.ultraToolbarsManager1.Tools["View_Layout"].SharedProps.AppearancesLarge.Appearance.Image = this.ultraToolbarsManager1.Tools["View_Layout_View Case Detail with Patient Chart"].SharedProps.AppearancesLarge.Appearance.Image;
-            }
-            else if(((StateButtonTool)this.ultraToolbarsManager1.Tools["View_Layout_View Patient Chart Only"]).Checked) {
-                this.ultraToolbarsManager1.Tools["View_Layout"].SharedProps.AppearancesSmall.Appearance.Image = this.ultraToolbarsManager1.Tools["View_Layout_View Patient Chart Only"].SharedProps.AppearancesSmall.Appearance.Image;
-                this.ultraToolbarsManager1.Tools["View_Layout"].SharedProps.AppearancesLarge.Appearance.Image = this.ultraToolbarsManager1.Tools["View_Layout_View Patient Chart Only"].SharedProps.AppearancesLarge.Appearance.Image;
-            }
 
             // Arrange the panes as the checked layout says: a layout restored unchanged raises no ToolClick.
             foreach(ToolBase layoutTool in this.ultraToolbarsManager1.Tools) {
