@@ -2,7 +2,7 @@
  * The POAssist business objects (003) over the sample rows of db/sample.sql: patients 1 (Anna,
  * guarantor of Ben 2) and 3 (Carl, guarantor of Dora 4), procedure codes 1-6, Anna's procedures
  * (existing 2019-05-10, completed 2023-03-01 and 2024-02-15, and the three planned ones of
- * case 1), template 1 with prompt 1.
+ * case 1), template 1 with prompt 1. The mouth test makes its own patient.
  * One class, so the tests that write rows run one after another.
  */
 using System;
@@ -11,7 +11,9 @@ using Rallato.POAssist;
 using Rallato.POAssist.CNSupport;
 using Rallato.POAssist.Progress;
 using Rallato.POAssist.Progress.Items;
+using Rallato.POAssist.Progress.Mouth;
 using Rallato.PORep;
+using Rallato.PORep.FamilyFile;
 using Rallato.PORep.Progress;
 using Xunit;
 
@@ -79,6 +81,28 @@ namespace Rallato.Tests
 			filter.ClearFilter();
 			filter.ViewBySelectedTeeth = new ERallatoToothNumber[] { ERallatoToothNumber.Permanent3 };
 			Assert.Equal(EChartStatus.Existing, ((ProcedureContainer)Assert.Single(filter.FilteredData)).ChartStatus);
+		}
+
+		[Fact]
+		public void MouthFilterFindsAnExtractedToothByItsPosition()
+		{
+			PatientRecord record = new PatientRecord();
+			record.FirstName = "Mouth";
+			record.LastName = "Test";
+			Assert.True(record.Save());
+			ProcedureRecord procedure = new ProcedureRecord();
+			procedure.PatId = record.PatientId;
+			procedure.GuarId = record.PatientId;
+			procedure.ChartStatus = EChartStatus.Completed;
+			procedure.Date = procedure.CreateDate = DateTime.Today;
+			procedure.ProcCodeId = 5;
+			procedure.RangeStart = ERallatoToothNumber.Permanent30;
+			Assert.True(procedure.Save());
+
+			MouthFilter mouth = new ProgressFilter(new Patient(record.PatientId).Progress.Items).MouthFilter;
+			Assert.True(mouth.ToothIsExtracted(30));
+			Assert.False(mouth.ToothIsExtracted(29));
+			Assert.False(mouth.ToothIsExtracted(32));
 		}
 
 		[Fact]

@@ -795,36 +795,35 @@ namespace Rallato.POAssist.Progress.Mouth
 		}
 
 		/// <summary>
-		/// Unlike DentitionState, the Tooth* queries below index m_allTeeth directly, so they take
-		/// a 0-based index.
+		/// Like DentitionState, the Tooth* queries below take a 1-based position (1-32).
 		/// </summary>
 		public bool ToothIsExtracted(short toothPosition)
 		{
-			return ((DisplayTooth)m_allTeeth[toothPosition]).Extracted;
+			return ((DisplayTooth)m_allTeeth[toothPosition-1]).Extracted;
 		}
 		public bool ToothHasCrown(short toothPosition)
 		{
-			return ((DisplayTooth)m_allTeeth[toothPosition]).Crown;
+			return ((DisplayTooth)m_allTeeth[toothPosition-1]).Crown;
 		}
 		public bool ToothIsImplant(short toothPosition)
 		{
-			return ((DisplayTooth)m_allTeeth[toothPosition]).Implant;
+			return ((DisplayTooth)m_allTeeth[toothPosition-1]).Implant;
 		}
 		public bool ToothIsImpactedMesial(short toothPosition)
 		{
-			return ((DisplayTooth)m_allTeeth[toothPosition]).ImpactedMesial;
+			return ((DisplayTooth)m_allTeeth[toothPosition-1]).ImpactedMesial;
 		}
 		public bool ToothIsImpactedDistal(short toothPosition)
 		{
-			return ((DisplayTooth)m_allTeeth[toothPosition]).ImpactedDistal;
+			return ((DisplayTooth)m_allTeeth[toothPosition-1]).ImpactedDistal;
 		}
 		public bool ToothIsPontic(short toothPosition)
 		{
-			return ((DisplayTooth)m_allTeeth[toothPosition]).Pontic;
+			return ((DisplayTooth)m_allTeeth[toothPosition-1]).Pontic;
 		}
 		public bool ToothIsUnerupted(short toothPosition)
 		{
-			return ((DisplayTooth)m_allTeeth[toothPosition]).Unerupted;
+			return ((DisplayTooth)m_allTeeth[toothPosition-1]).Unerupted;
 		}
 		/// <summary>
 		/// This query takes a 1-based position (1-32).
