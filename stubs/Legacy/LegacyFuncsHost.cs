@@ -1,5 +1,6 @@
 // Stand-in for the old program's modules behind Rallato.Shared.Legacy.LegacyFuncs whose data this
-// project has no table for: prescriptions, questionnaires and the ledger's month-end close.
+// project does not read: prescriptions and questionnaires (TableNames.cs names RXPAT_DAT and the PQ_*
+// tables, but no record class maps them and the schema has none) and the ledger's month-end close.
 namespace Rallato.Shared.Legacy
 {
 	/// <summary>
