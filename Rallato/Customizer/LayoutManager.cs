@@ -8,6 +8,7 @@ namespace Rallato.Customizer
 	/// Keeps the layouts of a window (its dock panes' and toolbars' arrangement, as its
 	/// ICustomizable gives it) for a user under names, through Customization. The reserved names
 	/// are the window's built-in layouts, which the window arranges itself (ILayoutMananger).
+	/// What the user has when the window closes is saved, for the next start and ApplyStarupLayout.
 	/// </summary>
 	public class LayoutManager
 	{
@@ -29,6 +30,7 @@ namespace Rallato.Customizer
 			m_userId = userId;
 			m_name = name;
 			m_reservedNames = reservedNames == null ? new string[0] : reservedNames;
+			m_form.Closed += new EventHandler(Form_Closed);
 		}
 
 		#region Public methods
@@ -130,6 +132,13 @@ namespace Rallato.Customizer
 		private void ShowCustomLayouts()
 		{
 			((ILayoutMananger)m_form).ShowCustomLayouts(Customization.GetLayoutNames(m_userId, m_name));
+		}
+		#endregion
+
+		#region Event handlers
+		private void Form_Closed(object sender, EventArgs e)
+		{
+			Customization.Save(m_userId, Customizable);
 		}
 		#endregion
 	}
