@@ -67,11 +67,11 @@ INSERT INTO `UserRights_dat` (`UserId`, `Permission`) VALUES
 	(1, 'TxPlan'), (1, 'PrintReport'), (1, 'ViewClinicalNotes'), (1, 'MoreInformation'), (1, 'Imaging'),
 	(1, 'ChartSetup'), (1, 'AlwaysViewNotations'), (1, 'EditNotations'), (1, 'ClinicalNotes'),
 	(1, 'PlanTreatmentChart'), (1, 'ExistingChart'), (1, 'CompleteChart'), (1, 'AccessClinicalNotes'),
-	(1, 'SignClinicalNotes'), (1, 'ClinicalNoteEditNotes'), (1, 'Chart'),
+	(1, 'SignClinicalNotes'), (1, 'ClinicalNoteEditNotes'), (1, 'Chart'), (1, 'ALTERED_CHART'),
 	(2, 'TxPlan'), (2, 'ViewClinicalNotes'), (2, 'MoreInformation'), (2, 'Imaging'),
 	(2, 'AlwaysViewNotations'), (2, 'EditNotations'), (2, 'ClinicalNotes'),
 	(2, 'PlanTreatmentChart'), (2, 'ExistingChart'), (2, 'CompleteChart'), (2, 'AccessClinicalNotes'),
-	(2, 'SignClinicalNotes'), (2, 'ClinicalNoteEditNotes'), (2, 'Chart');
+	(2, 'SignClinicalNotes'), (2, 'ClinicalNoteEditNotes'), (2, 'Chart'), (2, 'ALTERED_CHART');
 
 -- Two appointments of patient 1, listed by the planner's Other Appointments.
 INSERT INTO `Appt_dat` (`PatientId`, `PatientName`, `Date`, `Time`, `ProviderId`)

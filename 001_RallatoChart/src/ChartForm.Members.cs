@@ -333,7 +333,7 @@ namespace Rallato.Chart
 		#region ICustomizable implementation
 		/// <summary>
 		/// Puts back the toolbars and panes; the user's own settings also give back the window's
-		/// place, size and state and the charting choices.
+		/// place, size and state, the charting choices and the view settings.
 		/// </summary>
 		public void ApplyResourceSetting(CustomizationInfo CustInfo, object savedSettings)
 		{
@@ -364,6 +364,12 @@ namespace Rallato.Chart
 				m_elastState = (EAutoStateButtons)(int)col.GetItem(CUST_LASTAUTOSTATE_KEY);
 			if (col.GetItem(CUST_AUTOSTATE_KEY) is bool)
 				AutoChartingStateOn = (bool)col.GetItem(CUST_AUTOSTATE_KEY);
+			if (col.GetItem(CUST_VIEWBYPNFILTER_KEY) is bool)
+				((StateButtonTool)ToolbarsManager.Tools["PaintBySelectViewMenuItem"]).Checked = (bool)col.GetItem(CUST_VIEWBYPNFILTER_KEY);
+			if (col.GetItem(CUST_VIEWINVALIDCON_KEY) is int)
+				SetInvalidCondViewOption((EViewInvalidCondition)(int)col.GetItem(CUST_VIEWINVALIDCON_KEY));
+			if (col.GetItem(CUST_ALLWAYS_VIEW_NOTATION) is bool)
+				((StateButtonTool)ToolbarsManager.Tools["AlwaysViewChartNotationsMenuItem"]).Checked = (bool)col.GetItem(CUST_ALLWAYS_VIEW_NOTATION);
 		}
 
 		public bool SkipSave(CustomizationInfo CustInfo)
@@ -373,7 +379,7 @@ namespace Rallato.Chart
 
 		/// <summary>
 		/// The toolbars and which panes are closed; the user's own settings also keep the
-		/// window's place, size and state and the charting choices.
+		/// window's place, size and state, the charting choices and the view settings.
 		/// </summary>
 		public object GetSaveSetting(CustomizationInfo CustInfo)
 		{
@@ -389,6 +395,9 @@ namespace Rallato.Chart
 				col.AddFormState(CUST_FORMSTATE_KEY, this);
 				col.AddItem(CUST_LASTAUTOSTATE_KEY, (int)m_elastState);
 				col.AddItem(CUST_AUTOSTATE_KEY, AutoChartingStateOn);
+				col.AddItem(CUST_VIEWBYPNFILTER_KEY, MenuItemIsChecked("PaintBySelectViewMenuItem"));
+				col.AddItem(CUST_VIEWINVALIDCON_KEY, (int)m_progressFilter.ViewInvalidCondition);
+				col.AddItem(CUST_ALLWAYS_VIEW_NOTATION, MenuItemIsChecked("AlwaysViewChartNotationsMenuItem"));
 			}
 			return col;
 		}

@@ -1,9 +1,12 @@
 /*
- * The chart window (001) through its own code, without showing it: the /ID argument, charting cached
- * codes under the status's right, and a progress filter item. The charting test makes its own patient.
+ * The chart window (001) through its own code: the /ID argument, charting cached codes under the
+ * status's right, a progress filter item and the user's settings kept at close (shown, switching users
+ * through Login/UserId). The charting test makes its own patient.
  */
 using System;
+using System.IO;
 using System.Reflection;
+using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinToolbars;
 using Rallato.Chart;
 using Rallato.Persist.Core;
@@ -12,6 +15,7 @@ using Rallato.PORep;
 using Rallato.PORep.FamilyFile;
 using Rallato.PORep.Progress;
 using Rallato.Shared.Legacy;
+using Rallato.Shared.Nondb;
 using Xunit;
 
 namespace Rallato.Tests
@@ -67,6 +71,68 @@ namespace Rallato.Tests
 				item.Checked = !shown;
 				Assert.Equal(!shown, filter.ViewCompletedWork);
 			}
+		}
+
+		[Fact]
+		public void SettingsSavedAtCloseComeBackForTheSameUserOnly()
+		{
+			DeleteStartupSettings();
+			try
+			{
+				ChartForm form = new ChartForm();
+				form.Show();
+				string defaults = ViewSettings(form);
+				Click(form, "ViewProgNotesViewMenuItem");
+				((StateButtonTool)Toolbars(form).Tools["PaintBySelectViewMenuItem"]).Checked = true;
+				((StateButtonTool)Toolbars(form).Tools["AlwaysViewChartNotationsMenuItem"]).Checked = true;
+				Click(form, "SetupViewWithExistingMenuItem");
+				string chosen = ViewSettings(form);
+				Assert.NotEqual(defaults, chosen);
+				form.Close();
+
+				form = new ChartForm();
+				form.Show();
+				Assert.Equal(chosen, ViewSettings(form));
+				form.Dispose();
+				RegFuncs.WriteAppSettings("Login", "UserId", 2, true);
+				form = new ChartForm();
+				form.Show();
+				Assert.Equal(defaults, ViewSettings(form));
+				form.Dispose();
+			}
+			finally
+			{
+				RegFuncs.WriteAppSettings("Login", "UserId", 1, true);
+				DeleteStartupSettings();
+			}
+		}
+
+		/// <summary>
+		/// Whether the graphic chart is closed, Paint by Progress Notes Filter and Always View checked,
+		/// and the invalid conditions view.
+		/// </summary>
+		private static string ViewSettings(ChartForm form)
+		{
+			return string.Join(" ", new object[] {
+				((UltraDockManager)Field(form, "DockManager")).PaneFromKey("GraphicChartPane").Closed,
+				((StateButtonTool)Toolbars(form).Tools["PaintBySelectViewMenuItem"]).Checked,
+				((StateButtonTool)Toolbars(form).Tools["AlwaysViewChartNotationsMenuItem"]).Checked,
+				((ProgressFilter)Field(form, "m_progressFilter")).ViewInvalidCondition });
+		}
+
+		private static void DeleteStartupSettings()
+		{
+			foreach (string user in new string[] { "1", "2" })
+			{
+				string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Customization", user, "ChartStartup.cust");
+				if (File.Exists(path))
+					File.Delete(path);
+			}
+		}
+
+		private static void Click(ChartForm form, string key)
+		{
+			Invoke(form, "ultraToolbarsManager_ToolClick", Toolbars(form), new ToolClickEventArgs(Toolbars(form).Tools[key]));
 		}
 
 		/// <summary>
