@@ -1,18 +1,21 @@
 /*
  * The chart window (001) through its own code: the /ID argument, charting cached codes under the
- * status's right, a progress filter item and the user's settings kept at close (shown, switching users
- * through Login/UserId). The charting test makes its own patient.
+ * status's right, a progress filter item, the user's settings kept at close (shown, switching users
+ * through Login/UserId) and a cleared notation. The charting and notation tests make their own patient.
  */
 using System;
 using System.IO;
 using System.Reflection;
+using System.Text;
 using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinToolbars;
 using Rallato.Chart;
+using Rallato.Controls.Notation;
 using Rallato.Persist.Core;
 using Rallato.POAssist.Progress;
 using Rallato.PORep;
 using Rallato.PORep.FamilyFile;
+using Rallato.PORep.Notation;
 using Rallato.PORep.Progress;
 using Rallato.Shared.Legacy;
 using Rallato.Shared.Nondb;
@@ -33,12 +36,7 @@ namespace Rallato.Tests
 		[Fact]
 		public void CachedCodesAreChartedWithTheButtonsStatusOnlyUnderItsRight()
 		{
-			PatientRecord record = new PatientRecord();
-			record.FirstName = "Chart";
-			record.LastName = "Test";
-			record.FeeSchedule = 1;
-			record.PrimProviderId = "DR1";
-			Assert.True(record.Save());
+			PatientRecord record = NewPatient();
 			using (ChartForm form = new ChartForm())
 			{
 				form.SetStartupPatient(record.PatientId);
@@ -105,6 +103,37 @@ namespace Rallato.Tests
 				RegFuncs.WriteAppSettings("Login", "UserId", 1, true);
 				DeleteStartupSettings();
 			}
+		}
+
+		[Fact]
+		public void ClearedNotationReadsBackEmpty()
+		{
+			PatientRecord record = NewPatient();
+			ChartNotationRecord strokes = new ChartNotationRecord();
+			strokes.PatientId = record.PatientId;
+			strokes.NotationStrokes = Encoding.ASCII.GetBytes("10,20,30,40\n");
+			Assert.True(strokes.Save());
+			using (ChartForm form = new ChartForm())
+			{
+				form.SetStartupPatient(record.PatientId);
+				Invoke(form, "DisplayNotationsOnly");
+				// Right-click menu of the notation: Clear All
+				((Notation)Field(form, "m_chartNotation")).Controls[0].ContextMenu.MenuItems[1].PerformClick();
+				form.SaveNotations();
+				Invoke(form, "DisplayNotationsOnly");
+				Assert.Equal("", Encoding.ASCII.GetString(((Notation)Field(form, "m_chartNotation")).GetStrokes()).Trim());
+			}
+		}
+
+		private static PatientRecord NewPatient()
+		{
+			PatientRecord record = new PatientRecord();
+			record.FirstName = "Chart";
+			record.LastName = "Test";
+			record.FeeSchedule = 1;
+			record.PrimProviderId = "DR1";
+			Assert.True(record.Save());
+			return record;
 		}
 
 		/// <summary>

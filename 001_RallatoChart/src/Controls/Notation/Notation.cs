@@ -88,7 +88,8 @@ namespace Rallato.Controls.Notation
 
 		#region Public methods
 		/// <summary>
-		/// The strokes as stored: one line a stroke, "x,y,x,y,..." (ASCII).
+		/// The strokes as stored: one line a stroke, "x,y,x,y,..." (ASCII); no strokes are one empty
+		/// line, since ChartNotationRecord saves nothing for an empty buffer.
 		/// </summary>
 		public byte[] GetStrokes()
 		{
@@ -104,6 +105,8 @@ namespace Rallato.Controls.Notation
 				}
 				text.Append('\n');
 			}
+			if (m_strokes.Count == 0)
+				text.Append('\n');
 			return Encoding.ASCII.GetBytes(text.ToString());
 		}
 
