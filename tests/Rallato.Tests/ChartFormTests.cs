@@ -1,15 +1,19 @@
 /*
- * The chart window (001) through its own code, shown only for the start: the /ID argument and the start
- * patient, charting cached codes under the status's right, a progress filter item, a surface edit and
- * the progress notes printed with the chart. The tests that chart make their own patient.
+ * The chart window (001) through its own code, shown only for the start and the settings: the /ID
+ * argument and the start patient, charting cached codes under the status's right, a progress filter
+ * item, a surface edit, the progress notes printed with the chart, the user's settings kept at close
+ * (switching users through Login/UserId) and a cleared notation. The tests that chart make their own patient.
  */
 using System;
 using System.Drawing;
+using System.IO;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
+using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinToolbars;
 using Rallato.Chart;
+using Rallato.Controls.Notation;
 using Rallato.Persist.Core;
 using Rallato.POAssist.Progress;
 using Rallato.POAssist.Progress.Mouth;
@@ -18,6 +22,7 @@ using Rallato.PORep.FamilyFile;
 using Rallato.PORep.Notation;
 using Rallato.PORep.Progress;
 using Rallato.Shared.Legacy;
+using Rallato.Shared.Nondb;
 using Xunit;
 
 namespace Rallato.Tests
@@ -142,6 +147,82 @@ namespace Rallato.Tests
 		private static int Completed(int patientId)
 		{
 			return ProcedureRecord.LoadByChartStatusForPatient(new Manager().CreateConnection(), patientId, EChartStatus.Completed).Count;
+		}
+
+		[Fact]
+		public void SettingsSavedAtCloseComeBackForTheSameUserOnly()
+		{
+			DeleteStartupSettings();
+			try
+			{
+				ChartForm form = new ChartForm();
+				form.Show();
+				string defaults = ViewSettings(form);
+				Click(form, "ViewProgNotesViewMenuItem");
+				((StateButtonTool)Toolbars(form).Tools["PaintBySelectViewMenuItem"]).Checked = true;
+				((StateButtonTool)Toolbars(form).Tools["AlwaysViewChartNotationsMenuItem"]).Checked = true;
+				Click(form, "SetupViewWithExistingMenuItem");
+				string chosen = ViewSettings(form);
+				Assert.NotEqual(defaults, chosen);
+				form.Close();
+
+				form = new ChartForm();
+				form.Show();
+				Assert.Equal(chosen, ViewSettings(form));
+				form.Dispose();
+				RegFuncs.WriteAppSettings("Login", "UserId", 2, true);
+				form = new ChartForm();
+				form.Show();
+				Assert.Equal(defaults, ViewSettings(form));
+				form.Dispose();
+			}
+			finally
+			{
+				RegFuncs.WriteAppSettings("Login", "UserId", 1, true);
+				DeleteStartupSettings();
+			}
+		}
+
+		[Fact]
+		public void ClearedNotationReadsBackEmpty()
+		{
+			int patientId;
+			using (ChartForm form = NewChart(out patientId))
+			{
+				ChartNotationRecord strokes = new ChartNotationRecord();
+				strokes.PatientId = patientId;
+				strokes.NotationStrokes = Encoding.ASCII.GetBytes("10,20,30,40\n");
+				Assert.True(strokes.Save());
+				Invoke(form, "DisplayNotationsOnly");
+				// Right-click menu of the notation: Clear All
+				((Notation)Field(form, "m_chartNotation")).Controls[0].ContextMenu.MenuItems[1].PerformClick();
+				form.SaveNotations();
+				Invoke(form, "DisplayNotationsOnly");
+				Assert.Equal("", Encoding.ASCII.GetString(((Notation)Field(form, "m_chartNotation")).GetStrokes()).Trim());
+			}
+		}
+
+		/// <summary>
+		/// Whether the graphic chart is closed, Paint by Progress Notes Filter and Always View checked,
+		/// and the invalid conditions view.
+		/// </summary>
+		private static string ViewSettings(ChartForm form)
+		{
+			return string.Join(" ", new object[] {
+				((UltraDockManager)Field(form, "DockManager")).PaneFromKey("GraphicChartPane").Closed,
+				((StateButtonTool)Toolbars(form).Tools["PaintBySelectViewMenuItem"]).Checked,
+				((StateButtonTool)Toolbars(form).Tools["AlwaysViewChartNotationsMenuItem"]).Checked,
+				((ProgressFilter)Field(form, "m_progressFilter")).ViewInvalidCondition });
+		}
+
+		private static void DeleteStartupSettings()
+		{
+			foreach (string user in new string[] { "1", "2" })
+			{
+				string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Customization", user, "ChartStartup.cust");
+				if (File.Exists(path))
+					File.Delete(path);
+			}
 		}
 
 		/// <summary>
