@@ -10,7 +10,7 @@ namespace Infragistics.Win.UltraWinToolbars
 {
 	/// <summary>
 	/// Holds the root tools, option sets and toolbars, and shows the toolbars as ToolStrips
-	/// (the main menu bar as a MenuStrip) in the top dock area of DockWithinContainer once
+	/// (a form's main menu bar as a MenuStrip) in the top dock area of DockWithinContainer once
 	/// initialization ends (or the container is shown).
 	/// </summary>
 	public class UltraToolbarsManager : Component, ISupportInitialize
@@ -238,11 +238,14 @@ namespace Infragistics.Win.UltraWinToolbars
 			top.SuspendLayout();
 			foreach (UltraToolbar toolbar in toolbars)
 			{
-				ToolStrip strip = toolbar.IsMainMenuBar ? new MenuStrip() : new ToolStrip();
+				// Mono's MenuStrip drops what does not fit and its menu items do not overflow, so only
+				// a form's main menu bar is a menu; a control's is a toolbar of buttons that overflows.
+				bool menu = toolbar.IsMainMenuBar && m_DockWithinContainer is Form;
+				ToolStrip strip = menu ? new MenuStrip() : new ToolStrip();
 				strip.Text = toolbar.Text;
 				strip.Dock = DockStyle.Top;
 				strip.Enabled = m_Enabled;
-				if (toolbar.Settings.GrabHandleStyle != GrabHandleStyle.Default)
+				if (toolbar.IsMainMenuBar || toolbar.Settings.GrabHandleStyle != GrabHandleStyle.Default)
 					strip.GripStyle = ToolStripGripStyle.Hidden;
 				if (!m_ImageSizeSmall.IsEmpty && !toolbar.IsMainMenuBar)
 					strip.ImageScalingSize = m_ImageSizeSmall;
@@ -250,13 +253,13 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					if (tool.InstanceProps.IsFirstInGroup && strip.Items.Count > 0)
 						strip.Items.Add(new ToolStripSeparator());
-					strip.Items.Add(tool.CreateItem(toolbar.IsMainMenuBar));
+					strip.Items.Add(tool.CreateItem(menu));
 				}
 				toolbar.m_Strip = strip;
 				strip.Visible = toolbar.Visible;
 				top.Controls.Add(strip);
 				top.Controls.SetChildIndex(strip, 0);
-				if (toolbar.IsMainMenuBar && m_DockWithinContainer is Form)
+				if (menu)
 					((Form)m_DockWithinContainer).MainMenuStrip = (MenuStrip)strip;
 			}
 			top.ResumeLayout();
