@@ -127,6 +127,10 @@ namespace Infragistics.Win.UltraWinDock
 		internal Panel m_Panel;
 		internal TabControl m_Tabs;
 		internal Splitter m_Splitter;
+		/// <summary>True while a pane of the area is open.</summary>
+		internal bool m_Open;
+		/// <summary>The manager, set once every area is built.</summary>
+		internal UltraDockManager m_Manager;
 
 		public DockAreaPane(DockedLocation location, string key) : base(key, key)
 		{
@@ -181,7 +185,7 @@ namespace Infragistics.Win.UltraWinDock
 			ShowPanes();
 		}
 
-		/// <summary>Shows a tab for each open pane; the area hides when none is open.</summary>
+		/// <summary>Shows a tab for each open pane and has the manager arrange the areas.</summary>
 		internal void ShowPanes()
 		{
 			if (m_Tabs == null)
@@ -211,9 +215,9 @@ namespace Infragistics.Win.UltraWinDock
 			if (selected != null && open.Contains(selected))
 				m_Tabs.SelectedTab = selected;
 			m_Tabs.ResumeLayout();
-			bool visible = open.Count > 0 && !Closed;
-			m_Panel.Visible = visible;
-			m_Splitter.Visible = visible;
+			m_Open = open.Count > 0 && !Closed;
+			if (m_Manager != null)
+				m_Manager.ArrangeAreas();
 		}
 	}
 

@@ -9,7 +9,7 @@ namespace Infragistics.Win.UltraWinDock
 {
 	/// <summary>
 	/// Docks each of its areas at an edge of HostControl (with a splitter) once initialization
-	/// ends; the panes of an area are its tabs. Panes are found by key.
+	/// ends, or fills it with the only area open; the panes of an area are its tabs. Panes are found by key.
 	/// </summary>
 	public class UltraDockManager : Component, ISupportInitialize
 	{
@@ -97,7 +97,27 @@ namespace Infragistics.Win.UltraWinDock
 			m_HostControl.SuspendLayout();
 			foreach (DockAreaPane area in m_DockAreas)
 				area.Build(m_HostControl);
+			foreach (DockAreaPane area in m_DockAreas)
+				area.m_Manager = this;
+			ArrangeAreas();
 			m_HostControl.ResumeLayout();
+		}
+
+		/// <summary>Shows the open areas at their edges; the only one open fills the host.</summary>
+		internal void ArrangeAreas()
+		{
+			int openAreas = 0;
+			foreach (DockAreaPane area in m_DockAreas)
+			{
+				if (area.m_Open)
+					openAreas++;
+			}
+			foreach (DockAreaPane area in m_DockAreas)
+			{
+				area.m_Panel.Visible = area.m_Open;
+				area.m_Splitter.Visible = area.m_Open && openAreas > 1;
+				area.m_Panel.Dock = openAreas == 1 ? DockStyle.Fill : area.m_Splitter.Dock;
+			}
 		}
 
 		private void Host_HandleCreated(object sender, EventArgs e)
