@@ -2,7 +2,8 @@
  * The chart window (001) through its own code, shown only for the start and the settings: the /ID
  * argument and the start patient, charting cached codes under the status's right, a progress filter
  * item, a surface edit, the progress notes printed with the chart, the user's settings kept at close
- * (switching users through Login/UserId) and a cleared notation. The tests that chart make their own patient.
+ * (switching users through Login/UserId), a cleared notation, and a layout saved, listed and applied
+ * after a built-in one. The tests that chart make their own patient.
  */
 using System;
 using System.Drawing;
@@ -14,6 +15,7 @@ using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinToolbars;
 using Rallato.Chart;
 using Rallato.Controls.Notation;
+using Rallato.Customizer;
 using Rallato.Persist.Core;
 using Rallato.POAssist.Progress;
 using Rallato.POAssist.Progress.Mouth;
@@ -200,6 +202,45 @@ namespace Rallato.Tests
 				Invoke(form, "DisplayNotationsOnly");
 				Assert.Equal("", Encoding.ASCII.GetString(((Notation)Field(form, "m_chartNotation")).GetStrokes()).Trim());
 			}
+		}
+
+		[Fact]
+		public void SavedLayoutIsListedAndAppliedAfterFullScreenChart()
+		{
+			Customization.DeleteLayout(1, "Chart", "Mine");
+			try
+			{
+				using (ChartForm form = new ChartForm())
+				{
+					Click(form, "ViewWorkChartViewMenuItem");
+					string panes = OpenPanes(form);
+					WhenShown("Save Layout", delegate(Form dialog)
+					{
+						dialog.Controls[1].Text = "Mine";
+						dialog.AcceptButton.PerformClick();
+					});
+					Click(form, "SaveCurrentLayoutMenuItem");
+					Click(form, "ViewFullScrChartViewMenuItem");
+					Assert.Equal("GraphicChartPane", OpenPanes(form));
+					Click(form, "Mine");
+					Assert.Equal(panes, OpenPanes(form));
+				}
+			}
+			finally
+			{
+				Customization.DeleteLayout(1, "Chart", "Mine");
+			}
+		}
+
+		private static string OpenPanes(ChartForm form)
+		{
+			string open = "";
+			foreach (DockableControlPane pane in ((UltraDockManager)Field(form, "DockManager")).ControlPanes)
+			{
+				if (!pane.Closed)
+					open += " " + pane.Key;
+			}
+			return open.Trim();
 		}
 
 		/// <summary>

@@ -1,13 +1,11 @@
 /*
- * The chart's procedure adder, procedure buttons and layouts: procedures charted for Dora
- * (patient 4, no procedures in the sample, fee schedule 1), a layout saved for a test user and
- * listed, a procedure button's codes handed on.
+ * The chart's procedure adder and procedure buttons: procedures charted for Dora (patient 4, no
+ * procedures in the sample, fee schedule 1), a procedure button's codes handed on.
  */
 using System;
 using System.IO;
 using System.Windows.Forms;
 using Rallato.Controls.ProcButtons;
-using Rallato.Customizer;
 using Rallato.POAssist;
 using Rallato.POAssist.Progress.Entries.Procedures;
 using Rallato.POAssist.Progress.Items;
@@ -19,43 +17,6 @@ namespace Rallato.Tests
 {
 	public class ChartPartsTests
 	{
-		/// <summary>A form whose layout is one value, as the chart keeps its panes and toolbars.</summary>
-		private class LayoutForm : Form, ICustomizable, ILayoutMananger
-		{
-			public string Arrangement = "factory";
-			public string[] Listed;
-
-			public void ApplyResourceSetting(CustomizationInfo CustInfo, object savedSettings)
-			{
-				Arrangement = (string)savedSettings;
-			}
-
-			public bool SkipSave(CustomizationInfo CustInfo)
-			{
-				return false;
-			}
-
-			public object GetSaveSetting(CustomizationInfo CustInfo)
-			{
-				return Arrangement;
-			}
-
-			public string LookupKey
-			{
-				get { return "LayoutTestForm"; }
-			}
-
-			public void ApplyReservedLayout(string layoutName)
-			{
-				Arrangement = Arrangement + "+" + layoutName;
-			}
-
-			public void ShowCustomLayouts(string[] layoutNames)
-			{
-				Listed = layoutNames;
-			}
-		}
-
 		[Fact]
 		public void ProcedureAdderChartsToothCodesPerToothWithTheirFee()
 		{
@@ -79,25 +40,6 @@ namespace Rallato.Tests
 			{
 				foreach (ProcedureContainer procedure in added)
 					procedure.DbDelete(dora);
-			}
-		}
-
-		[Fact]
-		public void SavedLayoutIsListedAndApplied()
-		{
-			using (LayoutForm form = new LayoutForm())
-			{
-				Customization.DeleteLayout(9998, "Test", "Mine");
-				LayoutManager manager = new LayoutManager(form, 9998, "Test", new string[] { "WorkChart" });
-				form.Arrangement = "mine";
-				Customization.SaveLayout(9998, form, "Test", "Mine");
-				form.Arrangement = "other";
-				manager.ApplyStarupLayout();
-				Assert.Equal(new string[] { "Mine" }, form.Listed);
-				manager.ApplyLayout(9998, "Mine", ECustomizationType.Layout_User, false);
-				Assert.Equal("mine", form.Arrangement);
-				manager.ApplyDefaultLayout("WorkChart");
-				Assert.Equal("other+WorkChart", form.Arrangement);
 			}
 		}
 
