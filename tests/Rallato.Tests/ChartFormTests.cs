@@ -2,8 +2,8 @@
  * The chart window (001) through its own code, shown only for the start and the settings: the /ID
  * argument and the start patient, charting cached codes under the status's right, a progress filter
  * item, a surface edit, the progress notes printed with the chart, the user's settings kept at close
- * (switching users through Login/UserId), a cleared notation, and a layout saved, listed and applied
- * after a built-in one. The tests that chart make their own patient.
+ * (switching users through Login/UserId), a notation's last stroke undone and then cleared, each saved
+ * and read back by the chart, and a layout saved, listed and applied after a built-in one. The tests that chart make their own patient.
  */
 using System;
 using System.Drawing;
@@ -186,22 +186,32 @@ namespace Rallato.Tests
 		}
 
 		[Fact]
-		public void ClearedNotationReadsBackEmpty()
+		public void UndoneAndClearedNotationsAreSavedAndReadBack()
 		{
 			int patientId;
 			using (ChartForm form = NewChart(out patientId))
 			{
 				ChartNotationRecord strokes = new ChartNotationRecord();
 				strokes.PatientId = patientId;
-				strokes.NotationStrokes = Encoding.ASCII.GetBytes("10,20,30,40\n");
+				strokes.NotationStrokes = Encoding.ASCII.GetBytes("10,20,30,40\n50,60\n");
 				Assert.True(strokes.Save());
-				Invoke(form, "DisplayNotationsOnly");
-				// Right-click menu of the notation: Clear All
-				((Notation)Field(form, "m_chartNotation")).Controls[0].ContextMenu.MenuItems[1].PerformClick();
-				form.SaveNotations();
-				Invoke(form, "DisplayNotationsOnly");
-				Assert.Equal("", Encoding.ASCII.GetString(((Notation)Field(form, "m_chartNotation")).GetStrokes()).Trim());
+				// Right-click menu of the notation: Undo Last Stroke, then Clear All
+				Assert.Equal("10,20,30,40", EditNotation(form, 0));
+				Assert.Equal("", EditNotation(form, 1));
 			}
+		}
+
+		/// <summary>
+		/// Opens the notation, clicks the item of its right-click menu, saves as the chart does and
+		/// gives the strokes read back.
+		/// </summary>
+		private static string EditNotation(ChartForm form, int menuItem)
+		{
+			Invoke(form, "DisplayNotationsOnly");
+			((Notation)Field(form, "m_chartNotation")).Controls[0].ContextMenu.MenuItems[menuItem].PerformClick();
+			form.SaveNotations();
+			Invoke(form, "DisplayNotationsOnly");
+			return Encoding.ASCII.GetString(((Notation)Field(form, "m_chartNotation")).GetStrokes()).Trim();
 		}
 
 		[Fact]
