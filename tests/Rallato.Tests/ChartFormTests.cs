@@ -3,7 +3,8 @@
  * argument and the start patient, charting cached codes under the status's right, a progress filter
  * item, a surface edit, the progress notes printed with the chart, the user's settings kept at close
  * (switching users through Login/UserId), a notation's last stroke undone and then cleared, each saved
- * and read back by the chart, and a layout saved, listed and applied after a built-in one. The tests that chart make their own patient.
+ * and read back by the chart, a layout saved, listed and applied after a built-in one, Change All
+ * Primary, the zooms and the engine switch. The tests that chart make their own patient.
  */
 using System;
 using System.Drawing;
@@ -14,9 +15,12 @@ using System.Windows.Forms;
 using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinToolbars;
 using Rallato.Chart;
+using Rallato.Chart.Engine2D;
+using Rallato.Chart.Engine3D;
 using Rallato.Controls.Notation;
 using Rallato.Customizer;
 using Rallato.Persist.Core;
+using Rallato.POAssist;
 using Rallato.POAssist.Progress;
 using Rallato.POAssist.Progress.Mouth;
 using Rallato.PORep;
@@ -132,6 +136,38 @@ namespace Rallato.Tests
 				for (int y = 0; y < page.Height / 2 && !red; y++)
 					red = page.GetPixel(x, y).R > 200 && page.GetPixel(x, y).G < 80;
 			Assert.True(red);
+		}
+
+		[Fact]
+		public void ChangeAllPrimaryStoresThePatientsTeethAsPrimary()
+		{
+			int patientId;
+			using (ChartForm form = NewChart(out patientId))
+			{
+				Click(form, "PrimPermChangeAllPrimMenuItem");
+			}
+			Dentition stored = new Patient(patientId).Progress.Dentition;
+			for (short position = 1; position <= 32; position++)
+				Assert.Equal(EDentitionState.Primary, stored.GetDentitionState(position, DateTime.Today));
+		}
+
+		[Fact]
+		public void ZoomsAndTheEngineSwitchReachTheChartEngine()
+		{
+			int patientId;
+			using (ChartForm form = NewChart(out patientId))
+			{
+				Click(form, "UpperArchZoomMenuItem");
+				Assert.Equal(EChartViewFlavor.UpperArch, ((IChartEngine)Field(form, "m_chartingControl")).ChartView);
+				Click(form, "LRQuadZoomMenuItem");
+				Assert.Equal(EChartViewFlavor.QuadrantLR, ((IChartEngine)Field(form, "m_chartingControl")).ChartView);
+				Panel pane = (Panel)Field(form, "GraphicChartPanel");
+				Click(form, "ArchGraphicView");
+				Assert.IsType<Rallato3DTeethControl>(pane.Controls[0]);
+				Assert.Equal(EChartViewFlavor.QuadrantLR, ((IChartEngine)pane.Controls[0]).ChartView);
+				Click(form, "View2DTeethMenuItem");
+				Assert.IsType<Rallato2DTeethControl>(pane.Controls[0]);
+			}
 		}
 
 		/// <summary>
