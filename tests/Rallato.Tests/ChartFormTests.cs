@@ -4,7 +4,8 @@
  * item, a surface edit, the progress notes printed with the chart, the user's settings kept at close
  * (switching users through Login/UserId), a notation's last stroke undone and then cleared, each saved
  * and read back by the chart, a layout saved, listed and applied after a built-in one, Change All
- * Primary, the zooms and the engine switch. The tests that chart make their own patient.
+ * Primary, the zooms and the engine switch, and a colour of Setup > Chart Colors on the chart. The
+ * tests that chart make their own patient.
  */
 using System;
 using System.Drawing;
@@ -61,7 +62,7 @@ namespace Rallato.Tests
 			int patientId;
 			using (ChartForm form = NewChart(out patientId))
 			{
-				Assert.Equal(1, Chart(form, patientId));
+				Assert.Equal(1, Chart(form, patientId, "D2391"));
 
 				UserRightRecord right = new UserRightRecord();
 				right.UserId = 1;
@@ -69,7 +70,7 @@ namespace Rallato.Tests
 				Assert.True(right.Delete());
 				try
 				{
-					Assert.Equal(0, Chart(form, patientId));
+					Assert.Equal(0, Chart(form, patientId, "D2391"));
 				}
 				finally
 				{
@@ -98,7 +99,7 @@ namespace Rallato.Tests
 			int patientId;
 			using (ChartForm form = NewChart(out patientId))
 			{
-				Assert.Equal(1, Chart(form, patientId));
+				Assert.Equal(1, Chart(form, patientId, "D2391"));
 				IChartEngine chart = (IChartEngine)Field(form, "m_chartingControl");
 				chart.SelectedToothPositions = new short[] { 14 };
 				WhenShown("Surface Restoration", delegate(Form dialog)
@@ -131,11 +132,55 @@ namespace Rallato.Tests
 				});
 				Click(form, "PrintProgNotesWithChartMenuItem");
 			}
-			bool red = false;
-			for (int x = 0; x < page.Width && !red; x++)
-				for (int y = 0; y < page.Height / 2 && !red; y++)
-					red = page.GetPixel(x, y).R > 200 && page.GetPixel(x, y).G < 80;
-			Assert.True(red);
+			Assert.True(Shows(page, page.Height / 2, delegate(Color pixel) { return pixel.R > 200 && pixel.G < 80; }));
+		}
+
+		[Fact]
+		public void ChartColorsSetupPaintsTheChart()
+		{
+			string ini = File.ReadAllText(IniPath);
+			int patientId;
+			try
+			{
+				using (ChartForm form = NewChart(out patientId))
+				{
+					Assert.Equal(1, Chart(form, patientId, "D2740"));
+					WhenShown("Chart Display", delegate(Form dialog)
+					{
+						// The button of the Completed colour
+						dialog.Controls[3].BackColor = Color.Magenta;
+						dialog.AcceptButton.PerformClick();
+					});
+					Click(form, "SetupChartColorsMenuItem");
+					Bitmap chart = (Bitmap)Invoke(form, "GetChartImage");
+					Assert.True(Shows(chart, chart.Height, delegate(Color pixel) { return pixel.R > 200 && pixel.G < 80 && pixel.B > 200; }));
+				}
+			}
+			finally
+			{
+				File.WriteAllText(IniPath, ini);
+			}
+		}
+
+		private static string IniPath
+		{
+			get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Rallato.ini"); }
+		}
+
+		/// <summary>
+		/// Whether a pixel of the image's rows above height has the colour.
+		/// </summary>
+		private static bool Shows(Bitmap image, int height, Predicate<Color> colour)
+		{
+			for (int x = 0; x < image.Width; x++)
+			{
+				for (int y = 0; y < height; y++)
+				{
+					if (colour(image.GetPixel(x, y)))
+						return true;
+				}
+			}
+			return false;
 		}
 
 		[Fact]
@@ -171,13 +216,13 @@ namespace Rallato.Tests
 		}
 
 		/// <summary>
-		/// Caches D2391 on tooth 14 and clicks Completed; gives how many completed procedures were stored.
+		/// Caches the code on tooth 14 and clicks Completed; gives how many completed procedures were stored.
 		/// </summary>
-		private static int Chart(ChartForm form, int patientId)
+		private static int Chart(ChartForm form, int patientId, string code)
 		{
 			int before = Completed(patientId);
 			((IChartEngine)Field(form, "m_chartingControl")).SelectedToothPositions = new short[] { 14 };
-			Invoke(form, "ProcessProceduresEvent", form, new string[] { "D2391" });
+			Invoke(form, "ProcessProceduresEvent", form, new string[] { code });
 			((StateButtonTool)Toolbars(form).Tools["CompletedStateButton"]).Checked = true;
 			return Completed(patientId) - before;
 		}
