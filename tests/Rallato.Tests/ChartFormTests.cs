@@ -4,14 +4,17 @@
  * item, a surface edit, the progress notes printed with the chart, the user's settings kept at close
  * (switching users through Login/UserId), a notation's last stroke undone and then cleared, each saved
  * and read back by the chart, a layout saved, listed and applied after a built-in one, Change All
- * Primary, the zooms and the engine switch, and a colour of Setup > Chart Colors on the chart. The
- * tests that chart make their own patient.
+ * Primary, the zooms and the engine switch, a colour of Setup > Chart Colors on the chart, and the
+ * Ledger item starting <General/Exepath>Ledger.exe (a script that keeps its arguments) for the
+ * patient. The tests that chart make their own patient.
  */
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinToolbars;
@@ -159,6 +162,34 @@ namespace Rallato.Tests
 			finally
 			{
 				File.WriteAllText(IniPath, ini);
+			}
+		}
+
+		[Fact]
+		public void LedgerItemStartsLedgerWithThePatient()
+		{
+			string ini = File.ReadAllText(IniPath);
+			string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+			Directory.CreateDirectory(folder);
+			string ledger = Path.Combine(folder, "Ledger.exe");
+			File.WriteAllText(ledger, "#!/bin/sh\necho \"$@\" > args.tmp && mv args.tmp args\n");
+			Process.Start("chmod", "+x " + ledger).WaitForExit();
+			int patientId;
+			try
+			{
+				File.WriteAllText(IniPath, Regex.Replace(ini, "(?m)^Exepath=.*$", "Exepath=" + folder));
+				using (ChartForm form = NewChart(out patientId))
+				{
+					Click(form, "SwitchToLedgerMenuItem");
+				}
+				for (int i = 0; i < 50 && !File.Exists(Path.Combine(folder, "args")); i++)
+					System.Threading.Thread.Sleep(100);
+				Assert.Equal("/ID" + patientId, File.ReadAllText(Path.Combine(folder, "args")).Trim());
+			}
+			finally
+			{
+				File.WriteAllText(IniPath, ini);
+				Directory.Delete(folder, true);
 			}
 		}
 
