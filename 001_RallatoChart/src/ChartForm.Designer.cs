@@ -301,7 +301,7 @@ namespace Rallato.Chart
 				new DockableControlPane("GraphicChartPane", "Graphic Chart", this.GraphicChartPanel)));
 			this.DockManager.DockAreas.Add(NewDockArea(DockedLocation.DockedBottom, "BottomDockArea", new Size(400, 220),
 				new DockableControlPane(PROGRESSNOTESPANE_KEY, "Progress Notes", this.ProgressNotes)));
-			this.DockManager.DockAreas.Add(NewDockArea(DockedLocation.DockedRight, "RightDockArea", new Size(300, 400),
+			this.DockManager.DockAreas.Add(NewDockArea(DockedLocation.DockedRight, "RightDockArea", new Size(400, 400),
 				new DockableControlPane(CLINICALNOTESPANE_KEY, "Clinical Notes", this.clinicalNotesControl1),
 				new DockableControlPane(IMAGEPANE_KEY, "Image", this.ImagePane),
 				new DockableControlPane("PerioPane", "Perio", this.label1)));
@@ -313,7 +313,7 @@ namespace Rallato.Chart
 			// 
 			// ChartForm
 			// 
-			this.ClientSize = new System.Drawing.Size(1000, 720);
+			this.ClientSize = new System.Drawing.Size(1100, 720);
 			this.Name = "ChartForm";
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "Chart";
