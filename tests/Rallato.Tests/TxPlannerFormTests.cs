@@ -48,17 +48,20 @@ namespace Rallato.Tests
 		}
 
 		[Fact]
-		public void ReportIsRefusedWithoutThePrintRight()
+		public void ReportOpensOnlyWithThePrintRight()
 		{
-			RegFuncs.WriteAppSettings("Login", "UserId", 2, true);
 			Timer closer = new Timer();
 			TxPlannerForm form = new TxPlannerForm();
 			try
 			{
-				// A report shown would open its preview, which the timer closes and notes.
+				// A report shown opens its preview, which the timer closes and notes.
 				closer.Interval = 500;
 				closer.Tick += new EventHandler(OnCloserTick);
 				closer.Start();
+				Click(form, "Practice Case");
+				Assert.True(m_formOpened);
+				m_formOpened = false;
+				RegFuncs.WriteAppSettings("Login", "UserId", 2, true);
 				Click(form, "Practice Case");
 				Assert.False(m_formOpened);
 			}
