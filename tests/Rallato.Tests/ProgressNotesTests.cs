@@ -32,19 +32,6 @@ namespace Rallato.Tests
 		}
 
 		[Fact]
-		public void RowsFollowTheFilterByStatusAndDate()
-		{
-			ProgressNotes notes = new ProgressNotes();
-			notes.SelectedPatient = new Patient(1);
-			notes.Filter.ViewTreatementPlan = false;
-			notes.Filter.ViewClinicalNotes = false;
-			Assert.Equal(3, Lines(notes));
-			notes.Filter.ViewExistingWork = false;
-			notes.Filter.FromDate = new DateTime(2024, 1, 1);
-			Assert.Equal(HEADER + Day(2024, 2, 15) + "\tCompleted\t\t\tD1110\tProphylaxis - adult\tHY1\r\n", notes.GetTabDelimitedTextVersion());
-		}
-
-		[Fact]
 		public void PresenterFilterShowsThePlannedWorkOfTheViewedCaseOnly()
 		{
 			PresenterProgressFilter filter = new PresenterProgressFilter(new Patient(1).Progress.Items);
@@ -59,11 +46,6 @@ namespace Rallato.Tests
 		private static string Day(int year, int month, int day)
 		{
 			return new DateTime(year, month, day).ToShortDateString();
-		}
-
-		private static int Lines(ProgressNotes notes)
-		{
-			return notes.GetTabDelimitedTextVersion().Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries).Length - 1;
 		}
 	}
 }

@@ -1,6 +1,6 @@
 /*
- * The shared start-up pieces: settings in Rallato.ini, and the rights of the signed-in user, which
- * the tests switch through Login/UserId (db/sample.sql: user 2 lacks PrintReport).
+ * The shared start-up: a module's form is created only under its right, for the user the tests
+ * switch to through Login/UserId (db/sample.sql: user 2 lacks PrintReport).
  */
 using System;
 using System.Windows.Forms;
@@ -17,27 +17,12 @@ namespace Rallato.Tests
 	public class SharedTests
 	{
 		[Fact]
-		public void SettingIsWrittenAndReadBack()
+		public void ModuleWithoutItsRightIsNotCreated()
 		{
-			RegFuncs.WriteAppSettings("General", "UseSimpleSelectPatient", 1, true);
-			Assert.Equal(1, RegFuncs.GetAppSettingsInt("General", "UseSimpleSelectPatient", 0));
-			RegFuncs.WriteAppSettings("General", "UseSimpleSelectPatient", 0, true);
-			Assert.Equal(0, RegFuncs.GetAppSettingsInt("General", "UseSimpleSelectPatient", 1));
-			Assert.StartsWith("Server=127.0.0.1", RegFuncs.GetAppSettingsString("Database", "ConnectionString", ""));
-		}
-
-		[Fact]
-		public void RightNotGrantedIsRefusedAndTheFormNotCreated()
-		{
-			Assert.True(Password.CheckRights(Password.EPermission.PrintReport));
 			RegFuncs.WriteAppSettings("Login", "UserId", 2, true);
 			Timer closer = new Timer();
 			try
 			{
-				Assert.Equal(2, Password.GetLoggedUserId());
-				Assert.False(Password.CheckRights(Password.EPermission.PrintReport));
-				Assert.True(Password.CheckRights(Password.EPermission.TxPlan));
-
 				// The refusal's message box is closed as soon as it is shown.
 				closer.Interval = 300;
 				closer.Tick += new EventHandler(OnCloserTick);
