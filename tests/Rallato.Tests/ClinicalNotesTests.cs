@@ -64,7 +64,7 @@ namespace Rallato.Tests
 			ClinicalNoteContainer note = m_notes.SelectedNote;
 			Editor().Text = "Signed work.";
 			Timer timer = new Timer();
-			timer.Tick += new EventHandler(SignWithBitmap);
+			timer.Tick += new EventHandler(SignByHand);
 			timer.Start();
 			m_notes.GetType().GetMethod("theToolbarsManager_ToolClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(m_notes,
 				new object[] { null, new Infragistics.Win.UltraWinToolbars.ToolClickEventArgs(new Infragistics.Win.UltraWinToolbars.ButtonTool("Signature")) });
@@ -166,16 +166,22 @@ namespace Rallato.Tests
 			((Button)prompt.GetType().GetField("okayButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(prompt)).PerformClick();
 		}
 
-		private void SignWithBitmap(object sender, EventArgs e)
+		private void SignByHand(object sender, EventArgs e)
 		{
 			Form sign = Shown("SignClinicalNotesForm");
 			if (sign == null)
 				return;
 			((Timer)sender).Stop();
-			Find<Rallato.ESignControl.ESignControl>(sign).SignatureData = new System.Drawing.Bitmap(40, 20);
+			// A stroke drawn with the mouse button held down.
+			Control pad = Find<Rallato.ESignControl.ESignControl>(sign);
+			foreach (string name in new string[] { "OnMouseDown", "OnMouseMove", "OnMouseUp" })
+				typeof(Control).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(pad, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0) });
 			Button ok = (Button)sign.GetType().GetField("okButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(sign);
-			ok.Enabled = true;
-			ok.PerformClick();
+			// Where the signature left OK disabled, the user can only cancel.
+			if (ok.Enabled)
+				ok.PerformClick();
+			else
+				sign.Close();
 		}
 		#endregion
 	}
