@@ -1,8 +1,11 @@
 /*
- * The planner's window (TxPlannerForm) through its own code, created but not shown: the command line,
- * the print right and the layouts (db/sample.sql: user 2 lacks PrintReport).
+ * The planner's window (TxPlannerForm) through its own code, created but not shown (but for the
+ * customization kept at close): the command line, the print right, the layouts and the user's
+ * customization (db/sample.sql: user 2 lacks PrintReport).
  */
 using System;
+using System.Drawing;
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinToolbars;
@@ -87,6 +90,36 @@ namespace Rallato.Tests
 				((StateButtonTool)Manager(form).Tools["View_Layout_View Case Detail with Patient Chart"]).Checked = true;
 				Assert.Equal(DockStyle.Top, panelB.Dock);
 				Assert.False(((StateButtonTool)Manager(form).Tools["View_Layout_View Progress Notes Only"]).Checked);
+			}
+		}
+
+		[Fact]
+		public void CustomizationSavedAtCloseComesBackOnANewForm()
+		{
+			string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Customization", "1");
+			try
+			{
+				TxPlannerForm form = new TxPlannerForm();
+				form.Show();
+				((StateButtonTool)Manager(form).Tools["View_Toolbars_Treatment Planner"]).Checked = false;
+				((StateButtonTool)Manager(form).Tools["View_Layout_View Case Detail Only"]).Checked = true;
+				form.Bounds = new Rectangle(40, 50, 820, 630);
+				Click(form, "Exit");
+				using (form = new TxPlannerForm())
+				{
+					form.Show();
+					Assert.False(Manager(form).Toolbars["TxPlannerToolbar"].Visible);
+					Assert.True(((StateButtonTool)Manager(form).Tools["View_Layout_View Case Detail Only"]).Checked);
+					Assert.Equal(DockStyle.Fill, ((Panel)Field(form, "panelB")).Dock);
+					Assert.Equal(new Rectangle(40, 50, 820, 630), form.Bounds);
+				}
+			}
+			finally
+			{
+				// What the close saved, and the closing flag, which stands until the program ends.
+				File.Delete(Path.Combine(folder, "TPPRSENT.cust"));
+				File.Delete(Path.Combine(folder, "TXPANEB.cust"));
+				TxCaseHelper.IsTxPlannerClosing = false;
 			}
 		}
 
