@@ -1,8 +1,10 @@
 /*
  * The clinical notes pane as the chart hosts it, on Ben's sample progress (patient 2, whose notes
- * no other test counts), with its dialogs answered as a user would when they show.
+ * no other test counts; Print on a patient of its own), with its dialogs answered as a user would
+ * when they show.
  */
 using System;
+using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 using Rallato.Chart.Engine2D;
@@ -11,6 +13,7 @@ using Rallato.Controls.ClinicalNotes.Helper_Forms;
 using Rallato.POAssist;
 using Rallato.POAssist.CNSupport;
 using Rallato.POAssist.Progress.Items;
+using Rallato.PORep.FamilyFile;
 using Rallato.PORep.Progress;
 using Xunit;
 
@@ -66,8 +69,7 @@ namespace Rallato.Tests
 			Timer timer = new Timer();
 			timer.Tick += new EventHandler(SignByHand);
 			timer.Start();
-			m_notes.GetType().GetMethod("theToolbarsManager_ToolClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(m_notes,
-				new object[] { null, new Infragistics.Win.UltraWinToolbars.ToolClickEventArgs(new Infragistics.Win.UltraWinToolbars.ButtonTool("Signature")) });
+			ToolClick("Signature");
 			timer.Dispose();
 			ClinicalNoteRecord stored = new ClinicalNoteRecord(note.Key);
 			Assert.NotEqual(0, stored.SignatureId);
@@ -91,6 +93,21 @@ namespace Rallato.Tests
 			Assert.True((bool)Call("DeleteNote", m_notes.SelectedNote));
 		}
 
+		[Fact]
+		public void PrintShowsTheNotesOnThePreviewsPage()
+		{
+			PatientRecord record = new PatientRecord();
+			record.FirstName = "Print";
+			record.LastName = "Test";
+			Assert.True(record.Save());
+			m_notes.PatientProgressItems = new Patient(record.PatientId).Progress.Items;
+			int noNotes = InkLines(PrintedPage());
+			Call("CreateNewClinicalNote");
+			Editor().Text = "Seen for a check.\nTeeth cleaned.\nNext visit in six months.";
+			Assert.True(m_notes.SaveCurrentNote());
+			Assert.Equal(noNotes + 3, InkLines(PrintedPage()));
+		}
+
 		#region Helpers
 		private object Call(string name, params object[] args)
 		{
@@ -98,6 +115,56 @@ namespace Rallato.Tests
 				if (method.Name == name && method.GetParameters().Length == args.Length)
 					return method.Invoke(m_notes, args);
 			throw new MissingMethodException(name);
+		}
+
+		private void ToolClick(string key)
+		{
+			m_notes.GetType().GetMethod("theToolbarsManager_ToolClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(m_notes,
+				new object[] { null, new Infragistics.Win.UltraWinToolbars.ToolClickEventArgs(new Infragistics.Win.UltraWinToolbars.ButtonTool(key)) });
+		}
+
+		/// <summary>
+		/// Clicks Print and gives the first page of the preview it shows.
+		/// </summary>
+		private Bitmap PrintedPage()
+		{
+			Bitmap page = null;
+			Timer timer = new Timer();
+			timer.Tick += delegate(object sender, EventArgs e)
+			{
+				foreach (Form open in Application.OpenForms)
+				{
+					if (open.Visible && open.Text == "Clinical Notes")
+					{
+						timer.Dispose();
+						page = new Bitmap(((PictureBox)open.Controls[0]).Image);
+						open.Close();
+						return;
+					}
+				}
+			};
+			timer.Start();
+			ToolClick("Print");
+			return page;
+		}
+
+		/// <summary>
+		/// How many lines of text the page holds: runs of pixel rows with ink.
+		/// </summary>
+		private static int InkLines(Bitmap page)
+		{
+			int lines = 0;
+			bool inLine = false;
+			for (int y = 0; y < page.Height; y++)
+			{
+				bool ink = false;
+				for (int x = 0; x < page.Width && !ink; x++)
+					ink = page.GetPixel(x, y).GetBrightness() < 0.5f;
+				if (ink && !inLine)
+					lines++;
+				inLine = ink;
+			}
+			return lines;
 		}
 
 		private RichEditor Editor()
