@@ -235,10 +235,9 @@ namespace Rallato.Chart {
             ((TextBoxTool)this.ToolbarsManager.Tools["ChartingProcedureCodes"]).MaxLength = 9;
             this.ToolbarsManager.Tools[CLINICALRECORD_KEY].SharedProps.Enabled = false;
 
-            // These are relative paths, so File.Exists resolves them against the current working
-            // directory. The tool is hidden if either file is missing, and it starts disabled in
-            // every case.
-            if (!System.IO.File.Exists("clstart.exe") || !System.IO.File.Exists("clrecord.dll")) {
+            // These paths are resolved against the install folder. The tool is hidden if either
+            // file is missing, and it starts disabled in every case.
+            if (!System.IO.File.Exists(RegFuncs.GetPelneroExePath() + "clstart.exe") || !System.IO.File.Exists(RegFuncs.GetPelneroExePath() + "clrecord.dll")) {
                 this.ToolbarsManager.Tools[CLINICALRECORD_KEY].SharedProps.Visible = false;
             }
             // The chart starts on the 2D engine, and the menu check on the next line must match
@@ -303,10 +302,10 @@ namespace Rallato.Chart {
                 }
             } else if (msg.Msg == (int)StartupInfo.SelectPatRegisteredMsgId) {
                 IntPtr hWindow;
-                // The window that was active before Activate is captured first and then brought
-                // back to the front. If this thread has no active window, the request is dropped.
-                hWindow = GetActiveWindow();
+                // The chart is activated first, then the active window is captured and brought
+                // to the front. If this thread has no active window, the request is dropped.
                 this.Activate();
+                hWindow = GetActiveWindow();
                 if (hWindow != IntPtr.Zero) {
                     //Make sure that chart is the active window
                     SetForegroundWindow(hWindow);
@@ -478,10 +477,10 @@ namespace Rallato.Chart {
         }
 
         /// <summary>
-        /// Only installation is checked here. ShowImagePane does not initialize imaging itself.
+        /// Imaging is initialized and connected here if needed. ShowImagePane does not initialize imaging itself.
         /// </summary>
         private void DoToggleImagePane() {
-            if (this.ImageIsInstalled) {
+            if (this.CanDoImaging) {
                 this.ToggleImagePane();
             }
         }
