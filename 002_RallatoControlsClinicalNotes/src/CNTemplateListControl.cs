@@ -109,6 +109,7 @@ namespace Rallato.Controls.ClinicalNotes
         {
             if( disposing )
             {
+                RallatoSysCache.ClinicalNoteTemplates.InfoChangedEvent -= new Rallato.POAssist.InfoChanged(ClinicalCNTemplates_InfoChangedEvent);
                 if(components != null)
                 {
                     components.Dispose();
@@ -767,14 +768,11 @@ namespace Rallato.Controls.ClinicalNotes
                     {
                         after = (CNTemplate)e.Item.Group.Items[index - 1].Tag;
                     }
-                    else
+                    // if we moved into the group...
+                    if (e.OriginalGroup != e.Item.Group)
                     {
-                        // if we moved into the group...
-                        if (e.OriginalGroup != e.Item.Group)
-                        {
-                            // set the category id
-                            toMove.CategoryId = ((CNCategory)e.Item.Group.Tag).Id;
-                        }
+                        // set the category id
+                        toMove.CategoryId = ((CNCategory)e.Item.Group.Tag).Id;
                     }
                     toMove.Category.MoveTemplateAfter(toMove, after);
                 }
