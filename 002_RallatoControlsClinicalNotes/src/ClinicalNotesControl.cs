@@ -574,13 +574,16 @@ namespace Rallato.Controls.ClinicalNotes
 		{
 			get
 			{
-				// Checks the explicitly set provider, then the selected note's provider. With
-				// neither, it returns an empty string.
+				// Checks the explicitly set provider, then the selected note's provider, then the
+				// patient's primary provider. With none, it returns an empty string.
 				if (m_useProvider != null)
 					return m_useProvider.ProviderId;
 				else
 					if (clinicalTree1.SelectedNote != null)
 						return clinicalTree1.SelectedNote.ProviderId;
+
+				if (UseProvider != null)
+					return UseProvider.ProviderId;
 
 				return "";
 			}
@@ -984,10 +987,10 @@ namespace Rallato.Controls.ClinicalNotes
 				string newText = richEditor1.Text.Substring(m_originalText.Length);
 
 				// The tail cannot be merged when the other copy was signed after this one was
-				// loaded, or when the other copy is unsigned and already longer than 3899
-				// characters. In those cases the tail goes to a new note instead.
+				// loaded, or when the other copy is unsigned and the merged text would be longer
+				// than 3899 characters. In those cases the tail goes to a new note instead.
 				if ((! selectedNote.NoteIsLocked && conflictContainer.NoteIsLocked) ||
-					(! conflictContainer.NoteIsLocked	&& conflictContainer.Note.Length > 3899))
+					(! conflictContainer.NoteIsLocked	&& (conflictContainer.Note + "\r\n\r\n" + newText).Length > 3899))
 				{
 					// machines are in slightly different place with the locks, handle the conflict
 					if (this.CreateNewClinicalNote(newText, out addedNote))
