@@ -42,12 +42,9 @@ namespace Rallato.Controls.ClinicalNotes
 			{
 				if (m_patientProgress != value)
 				{
-					if (value == null)
-					{
-						if (m_patientProgress != null)
-							m_patientProgress.InfoChangedEvent -= new Rallato.POAssist.InfoChanged(PatientProgress_InfoChangedEvent);
-					}
-					else
+					if (m_patientProgress != null)
+						m_patientProgress.InfoChangedEvent -= new Rallato.POAssist.InfoChanged(PatientProgress_InfoChangedEvent);
+					if (value != null)
 						value.InfoChangedEvent += new Rallato.POAssist.InfoChanged(PatientProgress_InfoChangedEvent);
 					m_patientProgress = value;
 
@@ -436,9 +433,8 @@ namespace Rallato.Controls.ClinicalNotes
 					if (Parent.Nodes.Count == 0)
 						ultraTree1.Nodes.Remove(Parent);
 					child.Tag = null;
-					// This re-adds the note as it was stored on the old node (cncChild), not the
-					// incoming cnc.
-					Infragistics.Win.UltraWinTree.UltraTreeNode clinicalNoteNode = AddNode(cncChild);
+					// This re-adds the note as the incoming cnc, so it lands under its new date.
+					Infragistics.Win.UltraWinTree.UltraTreeNode clinicalNoteNode = AddNode(cnc);
 					clinicalNoteNode.Selected = selected;
 					if (clinicalNoteNode.Selected == true)
 					{
