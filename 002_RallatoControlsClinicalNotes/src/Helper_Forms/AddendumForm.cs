@@ -44,8 +44,8 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
 				// 200 characters are held back on top of the existing note. For example, a
 				// 3000-character note leaves 3999 - 3200 = 799 characters for the addendum. Zero
 				// or less means no addendum can be started.
-				int maxAddendumLength = 3999 - (cnc.Note.Length + 200);
-				if(maxAddendumLength <= 0)
+				int maxAddendumLength = cnc == null ? 0 : 3999 - (cnc.Note.Length + 200);
+				if(cnc != null && maxAddendumLength <= 0)
 				{
 					MessageBox.Show("The length of the note is already at the maximum of 4000 characters.\r\nAn addendum cannot be added.  A new Clinical Note will need to be used for the addendum.",
 						"Pelnero Dental Systems",
@@ -57,7 +57,8 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
 					// Without the permission, nothing is shown and the method returns.
 					if(Password.CheckRights(Password.EPermission.ClinicalNoteEditNotes))
 					{
-						AddendumForm form = new AddendumForm();
+						using(AddendumForm form = new AddendumForm())
+						{
 						
 						form.m_patient = patient;
 
@@ -69,6 +70,7 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
 						{
 							form.ApplyAddendum(cnc, patient, providerId);
 						}
+						}
 					}
 				}
 				else
@@ -79,6 +81,10 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
 			catch(Exception e)
 			{
                 System.Console.WriteLine("Error adding addendum: " + e.Message);
+				MessageBox.Show("Error: Unable to apply addendum",
+					"Pelnero Dental Systems",
+					MessageBoxButtons.OK,
+					MessageBoxIcon.Error);
 			}
 		}
 
@@ -115,11 +121,13 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
 
 				header += richEditor1.Text;
 				// The header and addendum are added to the note text before DbUpdate saves it. A
-				// failed save only shows a message.
+				// failed save restores the previous note text and shows a message.
+				string originalNote = cnc.Note;
 				cnc.Note += header;
 
 				if(cnc.DbUpdate(patient).Result != Rallato.POAssist.EDBResult.Ok)
 				{
+					cnc.Note = originalNote;
 					System.Windows.Forms.MessageBox.Show("Error: Unable to apply addendum",
 						"Pelnero Dental Systems, Inc.",
 						System.Windows.Forms.MessageBoxButtons.OK,
@@ -240,9 +248,9 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
 
 		private void closeButton_Click(object sender, System.EventArgs e)
 		{
-			// The same 200 characters are counted again against the addendum's own limit. With
-			// MaxLength 799, 650 trimmed characters give 850, so the warning shows.
-			if(this.richEditor1.Text.Trim().Length +200 > this.richEditor1.MaxLength)
+			// MaxLength already excludes the 200 reserved characters, so the trimmed addendum is
+			// checked against MaxLength alone.
+			if(this.richEditor1.Text.Trim().Length > this.richEditor1.MaxLength)
 			{
 				if(System.Windows.Forms.MessageBox.Show(
 					"The length of the note and addendum exceeds the maximum of 4000 characters.\r\n" +
@@ -279,7 +287,9 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
 					System.Windows.Forms.MessageBoxIcon.Question) == DialogResult.Yes)
 				{
 					// Choosing Yes goes through the OK path, so the length and confirmation
-					// prompts still apply. Declining either one leaves the dialog open.
+					// prompts still apply. Declining either one leaves the dialog open: the
+					// button's Cancel result, set before this handler ran, is taken back.
+					this.DialogResult = System.Windows.Forms.DialogResult.None;
 					this.closeButton_Click(sender, e);
 				}
 				else
