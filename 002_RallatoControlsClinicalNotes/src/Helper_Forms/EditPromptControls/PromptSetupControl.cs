@@ -165,7 +165,8 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms.EditPromptControls
 		}
 
 		/// <summary>
-		/// A null or empty list leaves the sub-panel as it is. Except for list and text panels,
+		/// A null list, or an empty one except for the multi-select box, leaves the sub-panel as
+		/// it is. An empty list unchecks that box. Except for list and text panels,
 		/// only the first value is used.
 		/// </summary>
 		private void ApplyValues(string[] values)
@@ -173,12 +174,12 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms.EditPromptControls
 			//
 			// apply values to any controls that deal with them
 			//
-			if (m_myKid != null && values != null && values.Length > 0)
+			if (m_myKid != null && values != null && (values.Length > 0 || m_myKid is AllowMultipleSelectionControl))
 			{
 				if (m_myKid is AllowMultipleSelectionControl)
 				{
 					// first item must be ~~MulitSel~~
-					if (values[0] == "~~MulitSel~~")
+					if (values.Length > 0 && values[0] == "~~MulitSel~~")
 					{
 						(m_myKid as AllowMultipleSelectionControl).Checked = true;
 					}
@@ -413,9 +414,8 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms.EditPromptControls
 
 		private void controlTypeComboBox_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			// Reselecting the current type does nothing. The saved list is m_control.Values,
-			// meaning what was last set or read through Values; later edits in the box are not
-			// captured.
+			// Reselecting the current type does nothing. The saved list is read back from the
+			// current sub-panel, so edits in the box are captured.
 			if (controlTypeComboBox.SelectedItem != null 
 				&& (controlTypeComboBox.SelectedItem as PromptComboBoxTuple).Type != m_control.Type)
 			{
@@ -424,6 +424,7 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms.EditPromptControls
 					|| m_control.Type == EPromptControlTypes.MultipleSelect
 					|| m_control.Type == EPromptControlTypes.Text)
 				{
+					UpdateValues();
 					m_savedValueList = m_control.Values;
 				}
 
