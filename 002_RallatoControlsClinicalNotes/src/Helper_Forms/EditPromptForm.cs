@@ -59,6 +59,7 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
 				// created one.
 				form.ApplyFormSettings(ref tempPrompt);
 			}
+			form.Dispose();
 			
 			return tempPrompt;
 		}
