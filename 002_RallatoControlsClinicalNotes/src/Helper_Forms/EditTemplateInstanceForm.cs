@@ -54,14 +54,15 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
 		#region Public Methods
 
 		static public CNTemplate Launch(CNTemplate template) {
-			EditTemplateInstanceForm form = new EditTemplateInstanceForm();
-			// This must be set before ShowDialog, because the Load handler passes m_template to
-			// Populate.
-			form.m_template = template;
-			// On OK this returns the template saved by the dialog (newly created when null was
-			// passed). Otherwise it returns the argument unchanged, so a cancelled new template
-			// yields null.
-			return form.ShowDialog() == DialogResult.OK ? form.m_template : template;
+			using (EditTemplateInstanceForm form = new EditTemplateInstanceForm()) {
+				// This must be set before ShowDialog, because the Load handler passes m_template to
+				// Populate.
+				form.m_template = template;
+				// On OK this returns the template saved by the dialog (newly created when null was
+				// passed). Otherwise it returns the argument unchanged, so a cancelled new template
+				// yields null.
+				return form.ShowDialog() == DialogResult.OK ? form.m_template : template;
+			}
 		}
 		#endregion Public Methods
 		#region Private Methods
@@ -128,8 +129,6 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
 					
 					switch (result.Result) {
 						case EDBResult.NoError:
-						// ArgumentError is counted as saved too, so the dialog closes with OK.
-						case EDBResult.ArgumentError:
 							retVal = true;
 							break;
 						case EDBResult.MaxTemplatesExceeded:
@@ -138,6 +137,8 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
 						case EDBResult.TemplateTooLong:
 							MessageBox.Show("The Clinical Note Text has too many characters including new lines and prompts.  New lines and prompts are saved as more characters than are displayed for templates.\rPlease modify the Clinical Note Text to use fewer characters.", PELNERO_DENTAL_SYSTEMS, MessageBoxButtons.OK, MessageBoxIcon.Error);
 							break;
+						// ArgumentError is reported as a failed save, so the dialog stays open.
+						case EDBResult.ArgumentError:
 						default:
 							MessageBox.Show("Unable to save changes to template.", PELNERO_DENTAL_SYSTEMS, MessageBoxButtons.OK, MessageBoxIcon.Error);
 							break;
@@ -145,9 +146,10 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
 				}
 			}
 			catch (Exception ex) {
-				// A thrown exception leaves retVal false, so the dialog stays open and only the
-				// console shows the error.
+				// A thrown exception leaves retVal false, so the dialog stays open and the user is
+				// told the save failed.
 				System.Console.WriteLine("Error creating/updating template" + ex.Message);
+				MessageBox.Show("Unable to save changes to template.", PELNERO_DENTAL_SYSTEMS, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 
 			// This runs after the catch as well, so events resume even when the save throws.
