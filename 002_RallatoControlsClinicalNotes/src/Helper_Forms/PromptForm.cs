@@ -58,6 +58,7 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
 			drResult  = frmPromptForm.ShowDialog();
 
 			result = frmPromptForm.m_returnString;
+			frmPromptForm.Dispose();
 			// Ensure the result is never null
 			if(result == null)
 				result = "";
@@ -156,6 +157,7 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
 			// Measured as wrapped to the group box width. The extra "W" means text that only just
 			// fits a line is counted as wrapping onto another.
 			SizeF textSize=graphicsObject.MeasureString(promptGroupBox.Text + "W", promptGroupBox.Font, promptGroupBox.Width);
+			graphicsObject.Dispose();
 			this.Height = this.Height + textSize.ToSize().Height;
 		}
 
