@@ -43,8 +43,8 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
         /// </summary>
         public static void Launch()
         {
-            EditTemplateForm dialog = new EditTemplateForm();
-            dialog.ShowDialog();
+            using (EditTemplateForm dialog = new EditTemplateForm())
+                dialog.ShowDialog();
         }
 
 		/// <summary>
