@@ -51,6 +51,7 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
 				if(frmDateTime.DatePicker.Value != System.DBNull.Value)
 					dtResult  = (DateTime)frmDateTime.DatePicker.Value;
 			}
+			frmDateTime.Dispose();
 			return dtResult;
 		}
 		#endregion
