@@ -37,11 +37,15 @@ public class SetupCategoryForm : System.Windows.Forms.Form {
 	/// Method to launch the Form
 	/// </summary>
 	public static void Launch() {
-		SetupCategoryForm setup = new SetupCategoryForm();
-		setup.ShowDialog();
+		using(SetupCategoryForm setup = new SetupCategoryForm()) {
+			setup.ShowDialog();
+		}
 	}
 	///<summary>Releases the resources used by the Form.</summary>
 	protected override void Dispose(bool disposing) {
+		if(disposing) {
+			POAssist.RallatoSysCache.ClinicalNoteTemplates.InfoChangedEvent -= new POAssist.InfoChanged(ClinicalNoteTemplates_InfoChangedEvent);
+		}
 		if(disposing && components != null) {
 			components.Dispose();
 		}
@@ -185,8 +189,7 @@ public class SetupCategoryForm : System.Windows.Forms.Form {
 		}
 		this.categoryListBox.Items.Insert(index, category);
 		// Once 255 categories are listed, no more may be created.
-		if(this.categoryListBox.Items.Count >= 255)
-			this.newCategoryButton.Enabled = false;
+		this.newCategoryButton.Enabled = this.categoryListBox.Items.Count < 255;
 	}
 
 	private POAssist.CNSupport.CNCategory SelectedCategory {
@@ -297,6 +300,7 @@ public class SetupCategoryForm : System.Windows.Forms.Form {
 							this.categoryListBox.Items.Remove(obj);
 						}
 					}
+					this.newCategoryButton.Enabled = this.categoryListBox.Items.Count < 255;
 					return;
 			}
 		}
@@ -325,6 +329,7 @@ public class SetupCategoryForm : System.Windows.Forms.Form {
 				SelectedCategory.Description = newName;
 				if(SelectedCategory.DbUpdate().Result != POAssist.EDBResult.Succeeded) {
 					MessageBox.Show("Unable to save the category record", PELNERO_DENTAL_SYSTEMS, MessageBoxButtons.OK, MessageBoxIcon.Error);
+					SelectedCategory.Description = oldName;
 					return;
 				}
 			}
