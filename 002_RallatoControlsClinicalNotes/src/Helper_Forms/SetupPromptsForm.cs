@@ -38,13 +38,14 @@ public class SetupPromptsForm : System.Windows.Forms.Form {
 	/// Returns the selected prompt when the dialog closes with OK, and null otherwise.
 	/// </summary>
 	public static CNPrompt Launch(CNPrompt defaultSelection) {
-		SetupPromptsForm setup = new SetupPromptsForm();
-		CNPrompt result = null;
-		setup.Populate(defaultSelection);
-		if(setup.ShowDialog()==DialogResult.OK) {
-			result=setup.PromptListControl1.SelectedItem;
+		using(SetupPromptsForm setup = new SetupPromptsForm()) {
+			CNPrompt result = null;
+			setup.Populate(defaultSelection);
+			if(setup.ShowDialog()==DialogResult.OK) {
+				result=setup.PromptListControl1.SelectedItem;
+			}
+			return result;
 		}
-		return result;
 	}
 
 	#endregion
