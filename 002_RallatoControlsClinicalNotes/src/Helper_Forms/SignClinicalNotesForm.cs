@@ -67,14 +67,16 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
 			// Without the SignClinicalNotes right, nothing is shown and nothing is saved.
 			if (Rallato.Shared.Legacy.Password.CheckRights(Rallato.Shared.Legacy.Password.EPermission.SignClinicalNotes))
 			{
-				SignClinicalNotesForm sForm = new SignClinicalNotesForm();
-				sForm.Populate(signMe, defaultProviderId);
-				// Cancel or Close leaves the note and signature unchanged.
-				if (sForm.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+				using (SignClinicalNotesForm sForm = new SignClinicalNotesForm())
 				{
-					//Save the signature only if it did not exist already
-					if (!sForm.m_signatureExistsAtCreateTime)
-						sForm.ApplySettings(signMe, patient, defaultProviderId);
+					sForm.Populate(signMe, defaultProviderId);
+					// Cancel or Close leaves the note and signature unchanged.
+					if (sForm.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+					{
+						//Save the signature only if it did not exist already
+						if (!sForm.m_signatureExistsAtCreateTime)
+							sForm.ApplySettings(signMe, patient, defaultProviderId);
+					}
 				}
 			}
 		}
@@ -87,7 +89,7 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
 		{
 			//Set the default provider
 			m_currentUser = RallatoSysCache.Users.FindById(defaultProviderId);
-			this.providerEditBox.Text = m_currentUser.Name_FMLT;
+			this.providerEditBox.Text = (m_currentUser != null) ? m_currentUser.Name_FMLT : String.Empty;
 
 			//Now set the other settings
 			m_signature.SignedDate = DateTime.Now;
