@@ -55,8 +55,8 @@ namespace Rallato.Controls.ClinicalNotes
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
 
-			// The handler is attached here and never detached in Dispose, so the cache holds a
-			// reference to this control for as long as the cache lives.
+			// The handler is attached here and detached in Dispose, so the cache holds a
+			// reference to this control until it is disposed.
 			RallatoSysCache.ClinicalNoteTemplates.InfoChangedEvent += new Rallato.POAssist.InfoChanged(ClinicalNoteTemplates_InfoChangedEvent);
 		}
 
@@ -316,6 +316,7 @@ namespace Rallato.Controls.ClinicalNotes
 		{
 			if( disposing )
 			{
+				RallatoSysCache.ClinicalNoteTemplates.InfoChangedEvent -= new Rallato.POAssist.InfoChanged(ClinicalNoteTemplates_InfoChangedEvent);
 				if(components != null)
 				{
 					components.Dispose();
