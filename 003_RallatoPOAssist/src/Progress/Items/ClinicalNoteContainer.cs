@@ -289,6 +289,7 @@ namespace Rallato.POAssist.Progress.Items
 				}
 
 				// Update the TS field here always
+				DateTime previousModifiedDate = this.ModifiedDate;
 				this.ModifiedDate = System.DateTime.Now; 
 
 				// It is valid operation, so let's do it
@@ -305,6 +306,7 @@ namespace Rallato.POAssist.Progress.Items
 				}
 				else
 				{
+					this.ModifiedDate = previousModifiedDate;
 					results.Result = EDBResult.GenericOperationFailure;
 				}
 			}
