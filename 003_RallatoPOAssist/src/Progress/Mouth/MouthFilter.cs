@@ -136,9 +136,8 @@ namespace Rallato.POAssist.Progress.Mouth
 						toothPosition = MouthFilter.GetToothPosition(eToothNumber);
 
 						// GetToothPosition returns 0 for numbers outside every known range, so the
-						// NotSet check and the count bound guard the index. Position 0 with a set
-						// number would still give index -1.
-						if (eToothNumber != ERallatoToothNumber.NotSet && toothPosition <= m_allTeeth.Count)
+						// NotSet check and both position bounds guard the index.
+						if (eToothNumber != ERallatoToothNumber.NotSet && toothPosition > 0 && toothPosition <= m_allTeeth.Count)
 						{
 							displayTooth = (DisplayTooth)m_allTeeth[toothPosition-1];
 
@@ -908,11 +907,11 @@ namespace Rallato.POAssist.Progress.Mouth
 				updateTeethInfo = false;
 				foreach(object obj in e.ModifiedObjects)
 				{
-					if (obj is ProcedureContainer)
+					if (obj is ProcedureContainer && ((ProcedureContainer)obj).ProcedureCode != null)
 					{
 						ProcedureContainer procedureContainer = (ProcedureContainer)obj;
 
-						// ProcedureCode is dereferenced without a null check here, unlike in
+						// Procedures without a procedure code are skipped, as in
 						// UpdateTeethInfo.
 						switch (procedureContainer.ProcedureCode.TreatmentArea)
 						{
