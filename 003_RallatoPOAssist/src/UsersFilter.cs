@@ -20,12 +20,14 @@ namespace Rallato.POAssist
 		}
 
 		/// <summary>
-		/// Subscribes again. After the constructor, each call adds another handler, so one cache
-		/// change raises FilterModified once per subscription.
+		/// Subscribes again. Any earlier handler of this filter is removed first, so one cache
+		/// change raises FilterModified once.
 		/// </summary>
 		public void UserFilter(EUserFilter userFilter)
 		{
-			m_eFilter = userFilter; 
+			Filter = userFilter; 
+			RallatoSysCache.Users.InfoChangedEvent -= 
+				new InfoChanged(Users_InfoChangedEvent);
 			RallatoSysCache.Users.InfoChangedEvent += 
 				new InfoChanged(Users_InfoChangedEvent);
 		}
