@@ -85,12 +85,11 @@ namespace Rallato.PORep
 				}
 				return m_date.Add(m_time);
 			}
-			// Date keeps the time of day from the value, and Time gets the same time, so the
-			// getter adds the time a second time; 10:30 reads back as 21:00.
+			// Date keeps only the day from the value, and Time gets its time of day.
 			set
 			{
-				Date = value;
-				Time = Date.TimeOfDay;
+				Date = value.Date;
+				Time = value.TimeOfDay;
 			}
 		}
 		[Rallato.Persist.ColumnMapping("ProviderId")]
@@ -229,9 +228,7 @@ namespace Rallato.PORep
 					{
 						earliest = rec.DueDate;
 						recallId = rec.RecallId;
-						// The break stops at the first recall earlier than the first one, so that
-						// recall may not be the earliest of all.
-						break;
+						// Keeps scanning so the earliest recall of all is kept.
 					}
 				}
 				else
@@ -246,10 +243,9 @@ namespace Rallato.PORep
 				}
 
 			}
-			if (firstRecallOnly)
+			if (firstRecallOnly && initialCount > 0)
 			{
-				// Runs with no pending recalls too, looking up recall id 0 and formatting
-				// DateTime.MinValue.
+				// Runs only when at least one recall is pending.
 				RecallTypeRecord recallType = new RecallTypeRecord(recallId, m_patientId);
 				if (initialCount > 1)
 				{
