@@ -143,8 +143,8 @@ namespace Rallato.PORep
             }
             set
             {
-                Date = value;
-                Time = Date.TimeOfDay;
+                Date = value.Date;
+                Time = value.TimeOfDay;
             }
         }
 
@@ -295,8 +295,7 @@ namespace Rallato.PORep
         /// Builds text from the patient's pending recalls, taking each recall type name from
         /// RecallTypeRecord by recall id and patient id. In first-recall-only mode it returns one
         /// name, a space and a short date, and appends "+" when the patient has more than one
-        /// pending recall. With no pending recalls the name is looked up for recall id 0 and shown
-        /// with the date DateTime.MinValue.
+        /// pending recall. With no pending recalls it returns null.
         /// </summary>
         private string LoadContinuingCare(bool firstRecallOnly)
         {
@@ -321,7 +320,6 @@ namespace Rallato.PORep
                     {
                         batDateTime = prr.DueDate;
                         batrecallId = prr.RecallId;
-                        break;
                     }
                     continue;
                 }
@@ -338,7 +336,7 @@ namespace Rallato.PORep
                     s += s1;
                 }
             }
-            if (firstRecallOnly)
+            if (firstRecallOnly && n > 0)
             {
                 RecallTypeRecord rtr = new RecallTypeRecord(batrecallId, m_patientId);
                 // n counts every pending recall, not only the ones the loop examined, so the "+"
