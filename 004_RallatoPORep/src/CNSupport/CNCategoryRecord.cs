@@ -1,6 +1,6 @@
 /*
  * Persists clinical note template categories in DefClinicalTempCat_dat. Id is a plain key column,
- * not a generated one, so Save picks the smallest Id from 1 to 254 that is not already present
+ * not a generated one, so Save gives a record whose Id is 0 the smallest Id from 1 to 254 that is not already present
  * among the records, and then writes through the base class. ToString returns Description for
  * display.
  */
@@ -112,10 +112,10 @@ namespace Rallato.PORep.CNSupport
 		public bool Save(EntityCollection allRecords)
 		{
 			// testId runs from 1 to 254, and the first value missing from allRecords becomes Id;
-			// for example, existing ids 1, 2 and 4 give Id 3. The record's current Id is not
-			// consulted. If 254 is also taken, no free id is left and the method returns false
-			// without saving.
-			for(short testId = 1; testId < 255; testId++)
+			// for example, existing ids 1, 2 and 4 give Id 3. This runs only when the record's
+			// Id is 0; a record that already has an Id keeps it. If 254 is also taken, no free id
+			// is left and the method returns false without saving.
+			for(short testId = 1; Id == 0 && testId < 255; testId++)
 			{
 				bool usedId = false;
 				foreach(CNCategoryRecord testRecord in allRecords)
