@@ -111,6 +111,7 @@ namespace Rallato.PORep.Claims
                 {
                     Dirty = true;
                     m_insId = value;
+                    m_InsCarrierRecord = null;
                 }
             }
         }
