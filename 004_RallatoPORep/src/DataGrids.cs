@@ -5,7 +5,7 @@
  * changed field, but only when the value really changes. The collection sorts by OriginX by
  * default, or by SortingOrdinal through a separate sorter that puts unsorted columns last. It
  * serializes each element under its DataColumnName plus one entry for the key, and its two clone
- * paths copy different fields and never carry subscribers.
+ * paths copy the same fields and never carry subscribers.
  */
 using System;
 using System.Collections.Generic;
@@ -334,9 +334,8 @@ namespace Rallato.PORep
         ///</summary>
         public object Clone()
         {
-            // Uses the eight-argument constructor, then copies HAlign and ESortComparer. Sort
-            // style and SortingOrdinal are not passed, so the copy has the zero sort style and
-            // NOT_SORTED. HAlign is set before any handler exists, so no event fires.
+            // Uses the eight-argument constructor, then copies HAlign, ESortComparer, sort
+            // style and SortingOrdinal. HAlign is set before any handler exists, so no event fires.
             DUGMetaDataElement dugClone = new DUGMetaDataElement
             (
                 m_dataColumnName,
@@ -350,6 +349,8 @@ namespace Rallato.PORep
             );
             dugClone.HAlign = this.HAlign;
             dugClone.ESortComparer = this.m_eSortComparer;
+            dugClone.SortSytle = this.m_eSort;
+            dugClone.SortingOrdinal = this.m_sortPosition;
 
             return dugClone;
         }
@@ -454,7 +455,7 @@ namespace Rallato.PORep
         #region enhanced Clone
 
         /// <summary>
-        /// Clones each element through its Clone method, so the copies lose sort style and
+        /// Clones each element through its Clone method, so the copies keep sort style and
         /// SortingOrdinal as Clone does; the key and element order are kept.
         /// </summary>
         public DUGMetaData DeepClone()
@@ -473,7 +474,7 @@ namespace Rallato.PORep
         /// </summary>
         public DUGMetaData SmartClone()
         {
-            // Unlike DeepClone, this copies every settable property, including SortSytle and
+            // Like DeepClone, this copies every settable property, including SortSytle and
             // SortingOrdinal. It does so through setters on elements that have no subscribers, so
             // nothing is notified.
             DUGMetaData cloned = new DUGMetaData();
