@@ -278,7 +278,7 @@ namespace Rallato.PORep.Misc.Guestimate
 						{
 							guestimateProcedureCollection=claim.m_procedures;
 						}
-						else
+						else if (claim.m_procedures != null)
 						{
 							foreach(GuesProcedureRecord procedureRecord in claim.m_procedures)
 							{
