@@ -77,6 +77,9 @@ namespace Rallato.PORep.Notation
 			bool retval = false;
 			try
 			{
+				// Strokes held for a different patient do not carry over to the new key.
+				if ( m_patientId != patientId )
+					this.NotationStrokes = null;
 				// Setting the key through the property marks the key changed and the record dirty
 				// before the native load runs.
 				this.PatientId = patientId;
