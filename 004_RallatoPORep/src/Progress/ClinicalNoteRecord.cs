@@ -110,7 +110,7 @@ namespace Rallato.PORep.Progress {
         public string Text {
             // TrimStart with an empty array strips leading white space, so "  Tooth 3" reads as
             // "Tooth 3", while the setter stores and compares the untrimmed value.
-            get { return this.m_text.TrimStart(new char[] {}); }
+            get { return this.m_text == null ? null : this.m_text.TrimStart(new char[] {}); }
 
             set {
                 if (this.m_text != value) {
