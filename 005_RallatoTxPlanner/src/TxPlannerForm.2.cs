@@ -109,7 +109,7 @@ namespace Rallato.TxPlanner
 						// A bare "/ID" takes the id from the next argument, as in "/ID 42"; any
 						// other match parses what follows the prefix, as in "/ID42" giving 42. If
 						// parsing throws, patientID stays 0.
-						if(cmdLine.Length == 3 && (i+1) <= args.Length) 
+						if(cmdLine.Length == 3 && (i+1) < args.Length) 
 							patientID = Convert.ToInt32(args[i+1]);
 						else 
 							patientID = Convert.ToInt32(cmdLine.Substring(3));
