@@ -1006,7 +1006,7 @@ namespace Rallato.TxPlanner
 			appearance69.BorderColor = System.Drawing.Color.Black;
 			appearance69.BorderColor3DBase = System.Drawing.Color.Silver;
 			appearance69.FontData.Name = "Trebuchet MS";
-			appearance69.FontData.SizeInPoints = 45F;
+			appearance69.FontData.SizeInPoints = 0F;
 			appearance69.TextHAlignAsString = "Left";
 			labelTool2.SharedProps.AppearancesSmall.AppearanceOnToolbar = appearance69;
 			labelTool2.SharedProps.Caption = "Patient Name";
