@@ -11,7 +11,7 @@ namespace Rallato.PORep.Misc.Guestimate
 	[DefineFilter("GetTxByGuar", "GuarId = ? AND (ChartStatus = 105 OR ChartStatus = 112 OR ChartStatus = 106 OR ChartStatus = 107)", "@GuarId")]
 	[DefineFilter("GetProceduresByClaimId", "ClaimId = ?", "@ClaimId")]
 	[DefineFilter("GetProceduresByCaseId", "PatId = ? AND TxCaseId = ?", "@PatId", "@TxCaseId")]
-	[DefineFilter("GetProceduresByGuarAndDate", "GuarId = ? AND Date = ? AND ChartStatus = " + (short)EChartStatus.PROPOSED, "@GuarId", "@Date")]
+	[DefineFilter("GetProceduresByGuarAndDate", "GuarId = ? AND Date = ? AND ChartStatus = ?", "@GuarId", "@Date", "@ChartStatus")]
 	public class GuesProcedureRecord : Rallato.Persist.Persistent
 	{
 		int m_patId = 0;
@@ -368,7 +368,7 @@ namespace Rallato.PORep.Misc.Guestimate
 				Manager m = new Manager();
 				con = m.CreateConnection();
 			}
-			return con.GetEntities(typeof(GuesProcedureRecord), "GetProceduresByGuarAndDate", GuarId, Date);
+			return con.GetEntities(typeof(GuesProcedureRecord), "GetProceduresByGuarAndDate", GuarId, Date, (short)EChartStatus.PROPOSED);
 		}
 
 		public static EntityCollection GetProceduresByCaseId(Connection con, int PatientId, int TxCaseId)
