@@ -108,6 +108,28 @@ namespace Rallato.Tests
 			Assert.Equal(noNotes + 3, InkLines(PrintedPage()));
 		}
 
+		[Fact]
+		public void AddendumStaysOpenWhenItsSaveIsDeclinedOnCancel()
+		{
+			Form addendum = (Form)Activator.CreateInstance(typeof(AddendumForm), true);
+			bool openAfterCancel = false;
+			Timer timer = new Timer();
+			timer.Tick += delegate(object sender, EventArgs e)
+			{
+				timer.Dispose();
+				Find<RichEditor>(addendum).Text = "Seen again.";
+				// Yes to saving the addendum, then No to appending it.
+				WhenShown(DialogResult.Yes, DialogResult.No);
+				((Button)typeof(AddendumForm).GetField("cancelButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(addendum)).PerformClick();
+				openAfterCancel = addendum.DialogResult == DialogResult.None;
+				addendum.Close();
+			};
+			timer.Start();
+			addendum.ShowDialog();
+			Assert.True(openAfterCancel);
+			Assert.Equal("Seen again.", Find<RichEditor>(addendum).Text);
+		}
+
 		#region Helpers
 		private object Call(string name, params object[] args)
 		{
@@ -173,18 +195,20 @@ namespace Rallato.Tests
 		}
 
 		/// <summary>
-		/// Answers the next message box with the given button.
+		/// Answers the next message boxes, in turn, with the given buttons.
 		/// </summary>
-		private static void WhenShown(DialogResult answer)
+		private static void WhenShown(params DialogResult[] answers)
 		{
 			Timer timer = new Timer();
+			int answered = 0;
 			timer.Tick += delegate(object sender, EventArgs e)
 			{
 				Form box = Shown("MessageBoxForm");
 				if (box != null)
 				{
-					timer.Dispose();
-					FindButton(box, answer).PerformClick();
+					if (++answered == answers.Length)
+						timer.Dispose();
+					FindButton(box, answers[answered - 1]).PerformClick();
 				}
 			};
 			timer.Start();
