@@ -226,8 +226,8 @@ namespace Rallato.PORep
 		#region ICloneable Members
 
 		/// <summary>
-		/// Copies layout and alignment through the constructor and HAlign setter. The sort style,
-		/// sort ordinal and event subscribers are not carried to the copy.
+		/// Copies layout and alignment through the constructor and HAlign setter, then the sort
+		/// style and sort ordinal. Event subscribers are not carried to the copy.
 		/// </summary>
 		public object Clone()
 		{
@@ -235,6 +235,8 @@ namespace Rallato.PORep
 				new DUGMetaDataElement( m_dataColumnName, m_columnAlias,
 				m_eState, m_columnWidth, m_spanX, m_spanY, m_OrgX, m_OrgY );
 			oRet.HAlign = HAlign;
+			oRet.SortSytle = SortSytle;
+			oRet.SortingOrdinal = SortingOrdinal;
 			return oRet;
 		}
 		#endregion
