@@ -1553,6 +1553,7 @@ namespace Rallato.Chart
 					{
 						Rallato.Chart.Print.PrinterSetup printerDlg = new Rallato.Chart.Print.PrinterSetup();
 						printerDlg.ShowDialog();
+						printerDlg.Dispose();
 						break;
 					}
 					#endregion

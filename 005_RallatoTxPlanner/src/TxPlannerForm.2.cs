@@ -478,18 +478,21 @@ namespace Rallato.TxPlanner
 						if(!this.m_selectAllColumnsPressed)
 							this.webBrowser1.RefreshCaseDetail();
 					}
+					ProcedureInfoDlg.Dispose();
 					break;
 				}
 				case "View_Procedure Information_Select Other Fee. . .":
 				{
-					SelectFeeScheduleForm frmSelectFeeSchedule = new SelectFeeScheduleForm();
-					frmSelectFeeSchedule.ShowDialog();
-					// A cancelled fee schedule choice leaves everything unchanged; on OK the
-					// chosen fee id is stored and the detail is refreshed.
-					if(frmSelectFeeSchedule.DialogResult != DialogResult.OK)
-						break;
-					SetOtherFeeScheduleMenuItemData(frmSelectFeeSchedule.SelectedFeeID);
-					this.webBrowser1.RefreshCaseDetail();
+					using (SelectFeeScheduleForm frmSelectFeeSchedule = new SelectFeeScheduleForm())
+					{
+						frmSelectFeeSchedule.ShowDialog();
+						// A cancelled fee schedule choice leaves everything unchanged; on OK the
+						// chosen fee id is stored and the detail is refreshed.
+						if(frmSelectFeeSchedule.DialogResult != DialogResult.OK)
+							break;
+						SetOtherFeeScheduleMenuItemData(frmSelectFeeSchedule.SelectedFeeID);
+						this.webBrowser1.RefreshCaseDetail();
+					}
 					break;
 				}
 				case "View_Procedure Information_Arrange Columns. . .":
