@@ -109,7 +109,7 @@ namespace Rallato.TxPlanner
 						// A bare "/ID" takes the id from the next argument, as in "/ID 42"; any
 						// other match parses what follows the prefix, as in "/ID42" giving 42. If
 						// parsing throws, patientID stays 0.
-						if(cmdLine.Length == 3 && (i+1) <= args.Length) 
+						if(cmdLine.Length == 3 && (i+1) < args.Length) 
 							patientID = Convert.ToInt32(args[i+1]);
 						else 
 							patientID = Convert.ToInt32(cmdLine.Substring(3));
@@ -478,18 +478,21 @@ namespace Rallato.TxPlanner
 						if(!this.m_selectAllColumnsPressed)
 							this.webBrowser1.RefreshCaseDetail();
 					}
+					ProcedureInfoDlg.Dispose();
 					break;
 				}
 				case "View_Procedure Information_Select Other Fee. . .":
 				{
-					SelectFeeScheduleForm frmSelectFeeSchedule = new SelectFeeScheduleForm();
-					frmSelectFeeSchedule.ShowDialog();
-					// A cancelled fee schedule choice leaves everything unchanged; on OK the
-					// chosen fee id is stored and the detail is refreshed.
-					if(frmSelectFeeSchedule.DialogResult != DialogResult.OK)
-						break;
-					SetOtherFeeScheduleMenuItemData(frmSelectFeeSchedule.SelectedFeeID);
-					this.webBrowser1.RefreshCaseDetail();
+					using (SelectFeeScheduleForm frmSelectFeeSchedule = new SelectFeeScheduleForm())
+					{
+						frmSelectFeeSchedule.ShowDialog();
+						// A cancelled fee schedule choice leaves everything unchanged; on OK the
+						// chosen fee id is stored and the detail is refreshed.
+						if(frmSelectFeeSchedule.DialogResult != DialogResult.OK)
+							break;
+						SetOtherFeeScheduleMenuItemData(frmSelectFeeSchedule.SelectedFeeID);
+						this.webBrowser1.RefreshCaseDetail();
+					}
 					break;
 				}
 				case "View_Procedure Information_Arrange Columns. . .":
