@@ -46,8 +46,7 @@ namespace Rallato.Chart
 		private void ultraToolbarsManager_ToolClick(object sender, 
 			Infragistics.Win.UltraWinToolbars.ToolClickEventArgs e)
 		{
-			string MAIN_CHART_FORM_RALLATO_DC_SEL_COMMAND_LINE;
-			string MAIN_CHART_FORM_RALLATO_EDUPLAYBACK_COMMAND_LINE;
+			string commandLine;
 			if (toolhash == null)
 			{
 				toolhash = new HybridDictionary(244);
@@ -462,8 +461,8 @@ namespace Rallato.Chart
 						// Worked example: patient 1234 and a window handle of 5678 give "1234
 						// 5678". Reading Handle creates the window handle if it does not exist
 						// yet.
-						MAIN_CHART_FORM_RALLATO_DC_SEL_COMMAND_LINE = String.Format("{0} {1}", m_selectedPatient.PatientId, Handle);
-						LaunchPelneroFlagExit("Questionaire_Exited", "PatQues.exe", MAIN_CHART_FORM_RALLATO_DC_SEL_COMMAND_LINE);
+						commandLine = String.Format("{0} {1}", m_selectedPatient.PatientId, Handle);
+						LaunchPelneroFlagExit("Questionaire_Exited", "PatQues.exe", commandLine);
 						break;
 					#endregion
 					#region -- public switch to prescriptionator --
@@ -473,22 +472,22 @@ namespace Rallato.Chart
 						// "/1 /H=5678 /P=1234".
 						if (m_selectedPatient.PatientId != 0)
 						{
-							MAIN_CHART_FORM_RALLATO_DC_SEL_COMMAND_LINE =
+							commandLine =
 								string.Format("/1 /H={0} /P={1}", Handle, m_selectedPatient.PatientId);
-							LaunchPelneroFlagExit("Rx_Exited", "RallatoRx.exe", MAIN_CHART_FORM_RALLATO_DC_SEL_COMMAND_LINE);
+							LaunchPelneroFlagExit("Rx_Exited", "RallatoRx.exe", commandLine);
 						}
 						break;
 					#endregion
 					#region -- public View Office Journal --
 					//  View/Access Office Journal
 					case 20:
-						MAIN_CHART_FORM_RALLATO_DC_SEL_COMMAND_LINE = "/K=DTXOJ";
+						commandLine = "/K=DTXOJ";
 						// The patient switch is appended with no space. Patient 1234 gives
 						// "/K=DTXOJ/V=1234", and patient 0 leaves just "/K=DTXOJ".
 						if (m_selectedPatient.PatientId != 0)
-							MAIN_CHART_FORM_RALLATO_DC_SEL_COMMAND_LINE += "/V=" + m_selectedPatient.PatientId.ToString();
+							commandLine += "/V=" + m_selectedPatient.PatientId.ToString();
 						Rallato.Shared.Nondb.RallatoLauncherFuncs.LaunchPelneroApp("Journal.exe",
-							MAIN_CHART_FORM_RALLATO_DC_SEL_COMMAND_LINE);
+							commandLine);
 						break;
 					#endregion
 					#region -- public Switch into patPict --
@@ -496,8 +495,8 @@ namespace Rallato.Chart
 					case 21:
 						// No patient check here, so no patient gives "/ID0". Patient 1234 gives
 						// "/ID1234".
-						MAIN_CHART_FORM_RALLATO_DC_SEL_COMMAND_LINE = "/ID" + m_selectedPatient.PatientId.ToString();
-						LaunchPelneroFlagExit("PatientPicture_Exited", "PatPict.exe", MAIN_CHART_FORM_RALLATO_DC_SEL_COMMAND_LINE);
+						commandLine = "/ID" + m_selectedPatient.PatientId.ToString();
+						LaunchPelneroFlagExit("PatientPicture_Exited", "PatPict.exe", commandLine);
 						break;
 					#endregion
 					#region -- public Patient Alert --
@@ -526,9 +525,9 @@ namespace Rallato.Chart
 					#region -- public DocCenter --
 					case 25:
 						// Patient 1234 gives "/DTXDC /ID1234".
-						MAIN_CHART_FORM_RALLATO_DC_SEL_COMMAND_LINE = "/DTXDC /ID" + m_selectedPatient.PatientId.ToString();
+						commandLine = "/DTXDC /ID" + m_selectedPatient.PatientId.ToString();
 						Rallato.Shared.Nondb.RallatoLauncherFuncs.LaunchPelneroApp("DocCenter.exe",
-							MAIN_CHART_FORM_RALLATO_DC_SEL_COMMAND_LINE);
+							commandLine);
 						break;
 						#endregion
 						#region -- public ImageSwitchEasyIntraoral --
@@ -632,10 +631,10 @@ namespace Rallato.Chart
 							TxCaseHelper.CreateProposedStatus(curTxCase);
 						// Patient 1234, handle 5678 and no current case give "/ID1234
 						// /CHND5678/DATE0 /CASEID-1", with no space before "/DATE0".
-						MAIN_CHART_FORM_RALLATO_DC_SEL_COMMAND_LINE = "/ID" + m_selectedPatient.PatientId.ToString() +
+						commandLine = "/ID" + m_selectedPatient.PatientId.ToString() +
 							" /CHND" + this.Handle.ToString() + "/DATE0 /CASEID" + caseId.ToString();
 						Rallato.Shared.Nondb.RallatoLauncherFuncs.LaunchPelneroApp("Presenter.exe",
-							MAIN_CHART_FORM_RALLATO_DC_SEL_COMMAND_LINE);
+							commandLine);
 					}
 						break;
 					#endregion
@@ -889,23 +888,22 @@ namespace Rallato.Chart
 					#region -- public TreatmentPlanner --
 					case 50:
 						// Patient 1234 and handle 5678 give "/ID1234 /CHND5678/DATE0".
-						MAIN_CHART_FORM_RALLATO_DC_SEL_COMMAND_LINE = "/ID" + m_selectedPatient.PatientId.ToString() +
+						commandLine = "/ID" + m_selectedPatient.PatientId.ToString() +
 							" /CHND" + this.Handle.ToString() + "/DATE0";
 						Rallato.Shared.Nondb.RallatoLauncherFuncs.LaunchPelneroApp("TxPlanner.exe",
-							MAIN_CHART_FORM_RALLATO_DC_SEL_COMMAND_LINE);
+							commandLine);
 						break;
 					#endregion
 					#region -- public Perio --
 					// Launch Perio - Not in New Perio
 					case 51:
-						IntPtr perioHandle;
 						// Perio is launched only when FindPerio returns IntPtr.Zero. The command
 						// line has the same form as in case 50.
-						if ((perioHandle = this.FindPerio(true)) == IntPtr.Zero)
+						if (this.FindPerio(true) == IntPtr.Zero)
 						{
-							MAIN_CHART_FORM_RALLATO_DC_SEL_COMMAND_LINE = "/ID" + m_selectedPatient.PatientId.ToString() +
+							commandLine = "/ID" + m_selectedPatient.PatientId.ToString() +
 								" /CHND" + this.Handle.ToString() + "/DATE0";
-							LaunchPelneroFlagExit("Perio_Exited", "Perio.exe", MAIN_CHART_FORM_RALLATO_DC_SEL_COMMAND_LINE);
+							LaunchPelneroFlagExit("Perio_Exited", "Perio.exe", commandLine);
 						}
 
 						break;
@@ -913,9 +911,7 @@ namespace Rallato.Chart
 					#region -- public PatientEducation --
 					case 52:
 						// Patient education starts with an empty argument string.
-						MAIN_CHART_FORM_RALLATO_EDUPLAYBACK_COMMAND_LINE = "";
-						Rallato.Shared.Nondb.RallatoLauncherFuncs.LaunchPatientEducation("Pated.exe",
-							MAIN_CHART_FORM_RALLATO_EDUPLAYBACK_COMMAND_LINE);
+						Rallato.Shared.Nondb.RallatoLauncherFuncs.LaunchPatientEducation("Pated.exe", "");
 						break;
 					#endregion
 					#region -- public CopyGraphicChart --
@@ -1613,8 +1609,7 @@ namespace Rallato.Chart
 					// Launch Help dialog
 					case 109:
 
-						HelpNavigator hnCONTENTSNAVIGATOR = ((HelpNavigator)(HelpNavigator.TableOfContents));
-						Help.ShowHelp(this, MainHelp, hnCONTENTSNAVIGATOR);
+						Help.ShowHelp(this, MainHelp, HelpNavigator.TableOfContents);
 						break;
 					#endregion
 					#region -- public HelpDentalTerms --
@@ -1623,8 +1618,7 @@ namespace Rallato.Chart
 
 						// Opens the contents page of the dental terms help file rather than the
 						// main help.
-						HelpNavigator hnDentalGLOSSARYHELP = HelpNavigator.TableOfContents;
-						Help.ShowHelp(this, DTXTERMShelp, hnDentalGLOSSARYHELP);
+						Help.ShowHelp(this, DTXTERMShelp, HelpNavigator.TableOfContents);
 
 						break;
 					#endregion

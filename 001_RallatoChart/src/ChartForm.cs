@@ -198,19 +198,19 @@ namespace Rallato.Chart {
             ProgressNotes.ShowReferralStateChanged += new Rallato.Controls.ProgressNotes.ProgressNotes.ShowReferralState(ShowReferralStateEvent);
             ProgressNotes.CheckForTPProcedureChanged += new Rallato.Controls.ProgressNotes.ProgressNotes.CheckForTPProcedure(CheckForTPProcedureEvent);
 
-            string[] modules = {"Pelnero Modules", "Chart Module", "Chart Layouts", "Charting", 
+            string[] toolbarKeys = {"Pelnero Modules", "Chart Module", "Chart Layouts", "Charting", 
                                     "Patient Information", "Image"};
-            string[] toolBarTools = {"ViewModulesToolbarMenuItem", "ViewChartModuleToolbar", "ViewLayoutsToolbarMenuItem", 
+            string[] toolbarMenuItemKeys = {"ViewModulesToolbarMenuItem", "ViewChartModuleToolbar", "ViewLayoutsToolbarMenuItem", 
                                         "ViewChartingToolbarMenuItem", "ViewPatInfoToolbarMenuItem", "ViewImageToolbarMenuItem"};
             Infragistics.Win.UltraWinToolbars.UltraToolbar toolBar;
             Infragistics.Win.UltraWinToolbars.StateButtonTool toolbarMenuItem;
-            // modules and toolBarTools are paired by index, so both arrays must keep the same
-            // length and order. Each toolbar and its menu item point at each other through Tag.
+            // toolbarKeys and toolbarMenuItemKeys are paired by index, so both arrays must keep the
+            // same length and order. Each toolbar and its menu item point at each other through Tag.
             // The item's check state starts from the toolbar's visibility. If a key names a tool
             // that is not a StateButtonTool, the "as" cast gives null and the next use throws.
-            for (int i = 0; i < modules.Length; i++) {
-                toolBar = ToolbarsManager.Toolbars[modules[i]];
-                toolbarMenuItem = this.ToolbarsManager.Tools[toolBarTools[i]] as Infragistics.Win.UltraWinToolbars.StateButtonTool;
+            for (int i = 0; i < toolbarKeys.Length; i++) {
+                toolBar = ToolbarsManager.Toolbars[toolbarKeys[i]];
+                toolbarMenuItem = this.ToolbarsManager.Tools[toolbarMenuItemKeys[i]] as Infragistics.Win.UltraWinToolbars.StateButtonTool;
                 toolBar.Tag = toolbarMenuItem;
                 toolbarMenuItem.SharedProps.Tag = toolBar;
                 toolbarMenuItem.Checked = toolBar.Visible;
@@ -268,10 +268,9 @@ namespace Rallato.Chart {
                 ToolbarsManager.Tools["SendRefByWebMenuItem"].SharedProps.ShowInCustomizer = false;
                 ToolbarsManager.Tools["SendRefByWebMenuItem"].SharedProps.Visible = false;
 
-                float fImageInstallVersion = RallatoImage.Service.ImageVersion;
                 // Scanner acquisition stays hidden for image installs below 4.5. This check runs
                 // only for non-USA practices.
-                if (fImageInstallVersion < 4.5) {
+                if (RallatoImage.Service.ImageVersion < 4.5) {
                     ToolbarsManager.Tools["ImageAquireXrayByScannerMenuItem"].SharedProps.ShowInCustomizer = false;
                     ToolbarsManager.Tools["ImageAquireXrayByScannerMenuItem"].SharedProps.Visible = false;
                 }
