@@ -94,10 +94,10 @@ namespace Rallato.Chart
 				return;
 
 			if (m_chartingEngineMode == EEngineFlavor.PELNERO_ENGINE_2D) {
-				// Editing notations needs the 2D chart to be over 100 pixels in both client width
-				// and height. Otherwise, and for any other engine, the edit item is unchecked and
-				// a message is shown.
-				if (((Rallato.Chart.Engine2D.Rallato2DTeethControl)m_chartingControl).ClientSize.Height > 100 && ((Rallato.Chart.Engine2D.Rallato2DTeethControl)m_chartingControl).ClientSize.Width > 100) {
+				// Editing notations needs the 2D chart to be over the minimum size in both client
+				// width and height. Otherwise, and for any other engine, the edit item is unchecked
+				// and a message is shown.
+				if (((Rallato.Chart.Engine2D.Rallato2DTeethControl)m_chartingControl).ClientSize.Height > MINIMUM_HEIGHT && ((Rallato.Chart.Engine2D.Rallato2DTeethControl)m_chartingControl).ClientSize.Width > MINIMUM_WIDTH) {
 					// Tooth selection and right-click stay off while the notation toolbar is in
 					// use. OpenNotations turns them back on for the view-only modes.
 					m_chartingControl.SelectionEnabled = false;
@@ -207,10 +207,9 @@ namespace Rallato.Chart
 			ShowImageItems(ImageIsInstalled);
 
 			// Add the form handle to the mememory map
-			Rallato.Shared.Nondb.MemoryMap.MMFactory mf = Rallato.Shared.Nondb.MemoryMap.MMFactory.Instance;
 			// Reading Handle creates the window handle if it does not exist yet. The handle is
 			// published under "3dcharthandle".
-			mf.AddObject("3dcharthandle", this.Handle);
+			Rallato.Shared.Nondb.MemoryMap.MMFactory.Instance.AddObject("3dcharthandle", this.Handle);
 
 			// Activate the form so the form always has focus.
 			this.Activate();
@@ -484,32 +483,25 @@ namespace Rallato.Chart
 		}//SetImageRelatedMenuIcons
 
 		private void ClosePatientPicture() {
-			Process[] myProcesses;
 			// GetProcessesByName takes the name without ".exe". Every running PatPict is asked to
 			// close.
-			myProcesses = Process.GetProcessesByName("PatPict");
-			foreach (Process myProcess in myProcesses ){
+			foreach (Process myProcess in Process.GetProcessesByName("PatPict")){
 				myProcess.CloseMainWindow();
 			}
 		}//ClosePatientPicture
 
 		private void UpdatePatientPicture() {
-			Process[] myProcesses;
-			myProcesses = Process.GetProcessesByName("PatPict");
 			// PatPict is refreshed only if it is already running. Relaunching closes the running
 			// copies and starts a new one for the current patient.
-			if (myProcesses.Length != 0) {
-				string sArg = "/ID" + m_selectedPatient.PatientId.ToString();
-				LaunchPelneroFlagExit("PatientPicture_Exited", "PatPict.exe", sArg);
+			if (Process.GetProcessesByName("PatPict").Length != 0) {
+				LaunchPelneroFlagExit("PatientPicture_Exited", "PatPict.exe", "/ID" + m_selectedPatient.PatientId.ToString());
 			}
 		}//UpdatePatientPicture
 
 		private void UpdateClinicalRecord() {
-			Process[] myProcesses;
 			// The clinical record is relaunched for the current patient only when ClStart is
 			// already running.
-			myProcesses = Process.GetProcessesByName("ClStart");
-			if (myProcesses.Length != 0)
+			if (Process.GetProcessesByName("ClStart").Length != 0)
 				Rallato.Shared.Legacy.LegacyFuncs.LaunchClinicalRecord(this.Handle, m_selectedPatient.PatientId);
 		}//UpdateClinicalRecord
 

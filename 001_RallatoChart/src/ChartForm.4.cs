@@ -544,8 +544,6 @@ namespace Rallato.Chart
                 // empty.
                 if (CachedProcCodes.Length > 0 && esubmitStatus != EChartStatus.None)
                 {
-                    short[] curr = m_chartingControl.SelectedToothPositions;
-
                     // cause current note to save to prevent data-loss
                     if ((clinicalNotesControl1 != null) && (clinicalNotesControl1.SelectedNote != null))
                     {
@@ -618,10 +616,9 @@ namespace Rallato.Chart
                                 // therefore worked out from the swapped dentition state. The
                                 // message box is shown once for each tooth that fails, and the
                                 // loop carries on.
-                                bool bSuccess = this.m_selectedPatient.Progress.Dentition.SetDentition(
+                                if (!this.m_selectedPatient.Progress.Dentition.SetDentition(
                                     (short)enumerator.Current,
-                                    EDentitionChangeRequest.Swap);
-                                if (!bSuccess)
+                                    EDentitionChangeRequest.Swap))
                                 {
                                     MessageBox.Show("Unable to change dentition state on one or more teeth.");
                                 }
