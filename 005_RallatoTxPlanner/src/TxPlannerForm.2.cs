@@ -163,18 +163,18 @@ namespace Rallato.TxPlanner
 			{		
 				case "SelectPatient":
 				{
-					bool ShowAppts = false;
+					bool patientChanged = false;
 					// Launch takes the patient by ref, so it can replace m_selectedPatient;
-					// ShowAppts comes back through ref as well.
+					// patientChanged comes back through ref as well.
 					Rallato.Shared.Forms.SelectPatientForm.Launch(
 						this, 
 						ref m_selectedPatient,
-						ref ShowAppts,
+						ref patientChanged,
 						Rallato.Shared.Legacy.Password.GetLoggedUserId(),
 						EPelneroModule.TxPlanner);
 					// The patient picture is updated only when the dialog reported true through
-					// ShowAppts.
-					if(ShowAppts)
+					// patientChanged.
+					if(patientChanged)
 						UpdatePatientPicture();
 					break;
 				}

@@ -142,7 +142,7 @@ namespace Rallato.TxPlanner
 
             // The file names below are joined straight onto this path, so it must end with a
             // separator for the files to be found inside that folder.
-            string patFolderPath = RegFuncs.GetPelneroExePath();
+            string exeFolder = RegFuncs.GetPelneroExePath();
             
             try
             {
@@ -153,18 +153,17 @@ namespace Rallato.TxPlanner
                 //Get the current processId so to be able to know the exact temporary file to delete.
                 //Further, we only try to delete a limited number of temp files as there is no way to 
                 //determine exactly how many temp files may have been generated.
-                Process myProcess = Process.GetCurrentProcess();
                 // The process ID ties the temporary files to this running copy. For process 4120,
                 // the loop targets 4120_txcd0.txp through 4120_txcd20.txp, which is 21 names in
                 // all.
-                string processId = myProcess.Id.ToString();               
+                string processId = Process.GetCurrentProcess().Id.ToString();               
 
                 for (int i=0; i<=20; i++)
                 {
                     // File.Delete does not throw for a file that does not exist, so missing
                     // indices are passed over. Any other exception ends the loop, and the catch
                     // below ignores it.
-                    File.Delete(patFolderPath + processId + "_txcd" + i.ToString() + ".txp");
+                    File.Delete(exeFolder + processId + "_txcd" + i.ToString() + ".txp");
                 }
 
                 
@@ -243,7 +242,7 @@ namespace Rallato.TxPlanner
             ultraToolbarsManager1.Tools["View_View Treatment Plan Case Estimated Totals"].SharedProps.Enabled = patientSelected;
             ultraToolbarsManager1.Tools["View_Procedure Information"].SharedProps.Enabled = patientSelected;
             
-            ((ToolPropsBase)this.ultraToolbarsManager1.Tools["PatientNameToolbarItem"].SharedProps).Caption = "Patient Name";
+            this.ultraToolbarsManager1.Tools["PatientNameToolbarItem"].SharedProps.Caption = "Patient Name";
             ultraToolbarsManager1.Tools["CurrentCase"].SharedProps.Enabled = patientSelected;
             ultraToolbarsManager1.Tools["Patient Case"].SharedProps.Enabled = patientSelected;
             ultraToolbarsManager1.Tools["OtherAppointments"].SharedProps.Enabled = patientSelected;
@@ -256,7 +255,7 @@ namespace Rallato.TxPlanner
             ultraToolbarsManager1.Tools["Clear"].SharedProps.Enabled = patientSelected && m_selectedPatient.HasPrimaryDentalIns;
             if (patientSelected)
             {
-               ((ToolPropsBase)this.ultraToolbarsManager1.Tools["PatientNameToolbarItem"].SharedProps).Caption = m_selectedPatient.Name_LFMP;
+               this.ultraToolbarsManager1.Tools["PatientNameToolbarItem"].SharedProps.Caption = m_selectedPatient.Name_LFMP;
             }
 
             // The title uses Name_LFMP_Chart_PRIVACY, while the toolbar item above shows
@@ -271,15 +270,15 @@ namespace Rallato.TxPlanner
         private void SwitchToModule(string ModuleName)
         {
             //launch the specified module, passing the currently selected patient
-            string exePath = "/ID" + m_selectedPatient.PatientId.ToString();
+            string cmdLine = "/ID" + m_selectedPatient.PatientId.ToString();
 
             // Only apptbook.exe has a fallback: if launching it fails, Appt.exe is tried with the
             // same argument. For any other module, a failed launch just returns.
-            if (!RallatoLauncherFuncs.LaunchPelneroApp(ModuleName, exePath))
+            if (!RallatoLauncherFuncs.LaunchPelneroApp(ModuleName, cmdLine))
             {
                 if (ModuleName == "apptbook.exe")
                 {
-                    RallatoLauncherFuncs.LaunchPelneroApp("Appt.exe", exePath);
+                    RallatoLauncherFuncs.LaunchPelneroApp("Appt.exe", cmdLine);
                 }
             }
         }
@@ -313,13 +312,13 @@ namespace Rallato.TxPlanner
             // large and small image lists are kept at matching indices.
             if (updateInfo.HasMedicalAlerts)
 			{
-				((ToolPropsBase)this.ultraToolbarsManager1.Tools["MedAlertsMenuItem"].SharedProps).AppearancesLarge.Appearance.Image  = this.m_ImagesLarge[0];
-				((ToolPropsBase)this.ultraToolbarsManager1.Tools["MedAlertsMenuItem"].SharedProps).AppearancesSmall.Appearance.Image = this.m_ImagesSmall[0];                    
+				this.ultraToolbarsManager1.Tools["MedAlertsMenuItem"].SharedProps.AppearancesLarge.Appearance.Image  = this.m_ImagesLarge[0];
+				this.ultraToolbarsManager1.Tools["MedAlertsMenuItem"].SharedProps.AppearancesSmall.Appearance.Image = this.m_ImagesSmall[0];                    
 			}
 			else
 			{
-				((ToolPropsBase)this.ultraToolbarsManager1.Tools["MedAlertsMenuItem"].SharedProps).AppearancesLarge.Appearance.Image  = this.m_ImagesLarge[1];
-				((ToolPropsBase)this.ultraToolbarsManager1.Tools["MedAlertsMenuItem"].SharedProps).AppearancesSmall.Appearance.Image = this.m_ImagesSmall[1];
+				this.ultraToolbarsManager1.Tools["MedAlertsMenuItem"].SharedProps.AppearancesLarge.Appearance.Image  = this.m_ImagesLarge[1];
+				this.ultraToolbarsManager1.Tools["MedAlertsMenuItem"].SharedProps.AppearancesSmall.Appearance.Image = this.m_ImagesSmall[1];
 			}
         }
         private void ResetPatientAlertIcons(Patient updateInfo)
@@ -327,13 +326,13 @@ namespace Rallato.TxPlanner
             // Any nonzero PatientAlert value selects image index 2; zero selects index 3.
             if (updateInfo.PatientAlert != 0)
             {
-                ((ToolPropsBase)this.ultraToolbarsManager1.Tools["SwitchToPatAlertsMenuItem"].SharedProps).AppearancesSmall.Appearance.Image = this.m_ImagesSmall[2];
-                ((ToolPropsBase)this.ultraToolbarsManager1.Tools["SwitchToPatAlertsMenuItem"].SharedProps).AppearancesLarge.Appearance.Image = this.m_ImagesLarge[2];
+                this.ultraToolbarsManager1.Tools["SwitchToPatAlertsMenuItem"].SharedProps.AppearancesSmall.Appearance.Image = this.m_ImagesSmall[2];
+                this.ultraToolbarsManager1.Tools["SwitchToPatAlertsMenuItem"].SharedProps.AppearancesLarge.Appearance.Image = this.m_ImagesLarge[2];
             }
             else
             {
-                ((ToolPropsBase)this.ultraToolbarsManager1.Tools["SwitchToPatAlertsMenuItem"].SharedProps).AppearancesSmall.Appearance.Image = this.m_ImagesSmall[3];
-                ((ToolPropsBase)this.ultraToolbarsManager1.Tools["SwitchToPatAlertsMenuItem"].SharedProps).AppearancesLarge.Appearance.Image = this.m_ImagesLarge[3];
+                this.ultraToolbarsManager1.Tools["SwitchToPatAlertsMenuItem"].SharedProps.AppearancesSmall.Appearance.Image = this.m_ImagesSmall[3];
+                this.ultraToolbarsManager1.Tools["SwitchToPatAlertsMenuItem"].SharedProps.AppearancesLarge.Appearance.Image = this.m_ImagesLarge[3];
             }
        }
         private void ResetPatientPictureIcons(Patient updateInfo)
@@ -344,8 +343,8 @@ namespace Rallato.TxPlanner
 
             if(img != null)
 			{
-				((ToolPropsBase)this.ultraToolbarsManager1.Tools["SwitchToPatPictMenuItem"].SharedProps).AppearancesLarge.Appearance.Image = img;
-				((ToolPropsBase)this.ultraToolbarsManager1.Tools["SwitchToPatPictMenuItem"].SharedProps).AppearancesSmall.Appearance.Image = img;
+				this.ultraToolbarsManager1.Tools["SwitchToPatPictMenuItem"].SharedProps.AppearancesLarge.Appearance.Image = img;
+				this.ultraToolbarsManager1.Tools["SwitchToPatPictMenuItem"].SharedProps.AppearancesSmall.Appearance.Image = img;
 			}
 			else
 			{
@@ -360,13 +359,13 @@ namespace Rallato.TxPlanner
             // Image index 9 when prescriptions exist, 10 otherwise.
             if (hasthem)
 			{ 
-				((ToolPropsBase)this.ultraToolbarsManager1.Tools["SwitchToRxMenuItem"].SharedProps).AppearancesSmall.Appearance.Image = this.m_ImagesSmall[9];
-				((ToolPropsBase)this.ultraToolbarsManager1.Tools["SwitchToRxMenuItem"].SharedProps).AppearancesLarge.Appearance.Image = this.m_ImagesLarge[9];
+				this.ultraToolbarsManager1.Tools["SwitchToRxMenuItem"].SharedProps.AppearancesSmall.Appearance.Image = this.m_ImagesSmall[9];
+				this.ultraToolbarsManager1.Tools["SwitchToRxMenuItem"].SharedProps.AppearancesLarge.Appearance.Image = this.m_ImagesLarge[9];
 			}
 			else
 			{
-				((ToolPropsBase)ultraToolbarsManager1.Tools["SwitchToRxMenuItem"].SharedProps).AppearancesSmall.Appearance.Image = this.m_ImagesSmall[10];
-				((ToolPropsBase)ultraToolbarsManager1.Tools["SwitchToRxMenuItem"].SharedProps).AppearancesLarge.Appearance.Image = this.m_ImagesLarge[10];
+				ultraToolbarsManager1.Tools["SwitchToRxMenuItem"].SharedProps.AppearancesSmall.Appearance.Image = this.m_ImagesSmall[10];
+				ultraToolbarsManager1.Tools["SwitchToRxMenuItem"].SharedProps.AppearancesLarge.Appearance.Image = this.m_ImagesLarge[10];
 			}
         }
         private void ResetReferralIcons(bool hasthem)
@@ -374,13 +373,13 @@ namespace Rallato.TxPlanner
             // Image index 5 when referrals exist, 6 otherwise.
             if (hasthem) 
 			{
-				((ToolPropsBase)ultraToolbarsManager1.Tools["SwitchToPatRefsMenuItem"].SharedProps).AppearancesSmall.Appearance.Image = this.m_ImagesSmall[5];
-				((ToolPropsBase)ultraToolbarsManager1.Tools["SwitchToPatRefsMenuItem"].SharedProps).AppearancesLarge.Appearance.Image = this.m_ImagesLarge[5];
+				ultraToolbarsManager1.Tools["SwitchToPatRefsMenuItem"].SharedProps.AppearancesSmall.Appearance.Image = this.m_ImagesSmall[5];
+				ultraToolbarsManager1.Tools["SwitchToPatRefsMenuItem"].SharedProps.AppearancesLarge.Appearance.Image = this.m_ImagesLarge[5];
 			}
 			else
 			{
-				((ToolPropsBase)ultraToolbarsManager1.Tools["SwitchToPatRefsMenuItem"].SharedProps).AppearancesSmall.Appearance.Image = this.m_ImagesSmall[6];
-				((ToolPropsBase)ultraToolbarsManager1.Tools["SwitchToPatRefsMenuItem"].SharedProps).AppearancesLarge.Appearance.Image = this.m_ImagesLarge[6];                  
+				ultraToolbarsManager1.Tools["SwitchToPatRefsMenuItem"].SharedProps.AppearancesSmall.Appearance.Image = this.m_ImagesSmall[6];
+				ultraToolbarsManager1.Tools["SwitchToPatRefsMenuItem"].SharedProps.AppearancesLarge.Appearance.Image = this.m_ImagesLarge[6];                  
 			}
         }
         private void ResetQuestionaireIcons(bool hasthem)
@@ -388,13 +387,13 @@ namespace Rallato.TxPlanner
             // Image index 7 when a questionnaire exists, 8 otherwise.
             if (hasthem) 
 			{
-				((ToolPropsBase)this.ultraToolbarsManager1.Tools["SwitchToPatQuestMenuItem"].SharedProps).AppearancesSmall.Appearance.Image = this.m_ImagesSmall[7];
-				((ToolPropsBase)ultraToolbarsManager1.Tools["SwitchToPatQuestMenuItem"].SharedProps).AppearancesLarge.Appearance.Image = this.m_ImagesLarge[7];
+				this.ultraToolbarsManager1.Tools["SwitchToPatQuestMenuItem"].SharedProps.AppearancesSmall.Appearance.Image = this.m_ImagesSmall[7];
+				ultraToolbarsManager1.Tools["SwitchToPatQuestMenuItem"].SharedProps.AppearancesLarge.Appearance.Image = this.m_ImagesLarge[7];
 			}
 			else 
 			{
-				((ToolPropsBase)this.ultraToolbarsManager1.Tools["SwitchToPatQuestMenuItem"].SharedProps).AppearancesSmall.Appearance.Image = this.m_ImagesSmall[8];
-				((ToolPropsBase)ultraToolbarsManager1.Tools["SwitchToPatQuestMenuItem"].SharedProps).AppearancesLarge.Appearance.Image = this.m_ImagesLarge[8];
+				this.ultraToolbarsManager1.Tools["SwitchToPatQuestMenuItem"].SharedProps.AppearancesSmall.Appearance.Image = this.m_ImagesSmall[8];
+				ultraToolbarsManager1.Tools["SwitchToPatQuestMenuItem"].SharedProps.AppearancesLarge.Appearance.Image = this.m_ImagesLarge[8];
 			}
         }
         private void ResetDocumentCenterIcons(bool hasthem)
@@ -402,13 +401,13 @@ namespace Rallato.TxPlanner
             // Image index 12 when a document center attachment exists, 13 otherwise.
             if(hasthem)
 			{
-				((ToolPropsBase)this.ultraToolbarsManager1.Tools["SwitchToDocCenterMenuItem"].SharedProps).AppearancesSmall.Appearance.Image = this.m_ImagesSmall[12];
-				((ToolPropsBase)this.ultraToolbarsManager1.Tools["SwitchToDocCenterMenuItem"].SharedProps).AppearancesLarge.Appearance.Image = this.m_ImagesLarge[12];
+				this.ultraToolbarsManager1.Tools["SwitchToDocCenterMenuItem"].SharedProps.AppearancesSmall.Appearance.Image = this.m_ImagesSmall[12];
+				this.ultraToolbarsManager1.Tools["SwitchToDocCenterMenuItem"].SharedProps.AppearancesLarge.Appearance.Image = this.m_ImagesLarge[12];
 			}
 			else
 			{
-				((ToolPropsBase)this.ultraToolbarsManager1.Tools["SwitchToDocCenterMenuItem"].SharedProps).AppearancesSmall.Appearance.Image = this.m_ImagesSmall[13];
-				((ToolPropsBase)this.ultraToolbarsManager1.Tools["SwitchToDocCenterMenuItem"].SharedProps).AppearancesLarge.Appearance.Image = this.m_ImagesLarge[13];
+				this.ultraToolbarsManager1.Tools["SwitchToDocCenterMenuItem"].SharedProps.AppearancesSmall.Appearance.Image = this.m_ImagesSmall[13];
+				this.ultraToolbarsManager1.Tools["SwitchToDocCenterMenuItem"].SharedProps.AppearancesLarge.Appearance.Image = this.m_ImagesLarge[13];
 			}
         }
 
@@ -435,9 +434,8 @@ namespace Rallato.TxPlanner
                 // wait for the process to end.
                 if (ExitEvent == "PatientPicture_Exited")
                 {
-                    Process[] ProcessesByName = System.Diagnostics.Process.GetProcessesByName( "PatPict" );
-                    foreach (Process ProcessB	 in ProcessesByName) 
-                        ProcessB.CloseMainWindow();
+                    foreach (Process patPict in System.Diagnostics.Process.GetProcessesByName( "PatPict" )) 
+                        patPict.CloseMainWindow();
                 }
 
 				//start the process
@@ -490,15 +488,12 @@ namespace Rallato.TxPlanner
         private void UpdatePatientPicture()
         {
             //if PatPict.exe is running, update patient picture icon
-            Process[] ProcessesByName = System.Diagnostics.Process.GetProcessesByName( "PatPict" );
-
             // Acts only if PatPict is already running. In that case it is closed and relaunched,
             // through LaunchPelneroFlagExit, for the currently selected patient.
-            if(ProcessesByName.Length != 0)
+            if(System.Diagnostics.Process.GetProcessesByName( "PatPict" ).Length != 0)
             {
                 //start PatPict.exe
-                string exePath = "/ID" + m_selectedPatient.PatientId.ToString();
-                LaunchPelneroFlagExit("PatientPicture_Exited", "PatPict.exe", exePath);
+                LaunchPelneroFlagExit("PatientPicture_Exited", "PatPict.exe", "/ID" + m_selectedPatient.PatientId.ToString());
             }
         }
 

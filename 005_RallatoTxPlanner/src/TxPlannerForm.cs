@@ -174,16 +174,13 @@ namespace Rallato.TxPlanner {
             InitializeComponent();
 
             // Clean up txp files from last time
-            string path = RegFuncs.GetPelneroExePath();
             // Only the top level of the executable folder is searched.
-            DirectoryInfo DI = new DirectoryInfo(path);
-            FileInfo[] FI = DI.GetFiles("*.txp");
-            foreach(FileInfo fileDel in FI) {
+            foreach(FileInfo txpFile in new DirectoryInfo(RegFuncs.GetPelneroExePath()).GetFiles("*.txp")) {
                 // The name comparison is ordinal and case-sensitive, so only a file with exactly
                 // this lowercase name is kept; every other .txp file is deleted.
-                if(fileDel.Name != "txcdt.txp") {
+                if(txpFile.Name != "txcdt.txp") {
                     try {
-                        fileDel.Delete();
+                        txpFile.Delete();
                     }
                     catch(Exception ex) {
                         // A failed delete, such as a file still open elsewhere, shows its message

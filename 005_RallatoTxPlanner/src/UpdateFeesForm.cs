@@ -103,8 +103,8 @@ namespace Rallato.TxPlanner
 
 		private static string ScheduleName(short scheduleId)
 		{
-			FeeScheduleNamesRecord name = new FeeScheduleNamesRecord(scheduleId);
-			return name.FeeScheduleId == scheduleId ? name.Name : "fee schedule " + scheduleId;
+			FeeScheduleNamesRecord schedule = new FeeScheduleNamesRecord(scheduleId);
+			return schedule.FeeScheduleId == scheduleId ? schedule.Name : "fee schedule " + scheduleId;
 		}
 
 		/// <summary>
