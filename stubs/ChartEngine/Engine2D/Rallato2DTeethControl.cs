@@ -113,7 +113,7 @@ namespace Rallato.Chart.Engine2D
 				{
 					foreach (short position in value)
 					{
-						if (position >= 1 && position <= 32 && !selected.Contains(position))
+						if (position >= 1 && position <= MouthFilter.ARCHLOWERBOUND && !selected.Contains(position))
 							selected.Add(position);
 					}
 				}
@@ -214,12 +214,12 @@ namespace Rallato.Chart.Engine2D
 		{
 			ArrayList upper = new ArrayList();
 			ArrayList lower = new ArrayList();
-			for (short position = 1; position <= 16; position++)
+			for (short position = 1; position <= MouthFilter.ARCHUPPERBOUND; position++)
 			{
 				if (IsShown(position))
 					upper.Add(position);
 			}
-			for (short position = 32; position >= 17; position--)
+			for (short position = MouthFilter.ARCHLOWERBOUND; position > MouthFilter.ARCHUPPERBOUND; position--)
 			{
 				if (IsShown(position))
 					lower.Add(position);
@@ -258,8 +258,8 @@ namespace Rallato.Chart.Engine2D
 				case EChartViewFlavor.QuadrantUL: return quadrant == EProcedureQuadrant.UpperLeft;
 				case EChartViewFlavor.QuadrantLL: return quadrant == EProcedureQuadrant.LowerLeft;
 				case EChartViewFlavor.QuadrantLR: return quadrant == EProcedureQuadrant.LowerRight;
-				case EChartViewFlavor.UpperArch: return position <= 16;
-				case EChartViewFlavor.LowerArch: return position > 16;
+				case EChartViewFlavor.UpperArch: return position <= MouthFilter.ARCHUPPERBOUND;
+				case EChartViewFlavor.LowerArch: return position > MouthFilter.ARCHUPPERBOUND;
 				case EChartViewFlavor.RightMouth: return quadrant == EProcedureQuadrant.UpperRight || quadrant == EProcedureQuadrant.LowerRight;
 				case EChartViewFlavor.LeftMouth: return quadrant == EProcedureQuadrant.UpperLeft || quadrant == EProcedureQuadrant.LowerLeft;
 				default: return true;
