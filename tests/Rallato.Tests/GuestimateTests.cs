@@ -137,7 +137,7 @@ namespace Rallato.Tests
 			GuesProcedureRecord procedure = new GuesProcedureRecord();
 			procedure.PatId = patient.PatId;
 			procedure.GuarId = patient.GuarId;
-			procedure.ChartStatus = 105;
+			procedure.ChartStatus = (short)Rallato.PORep.EChartStatus.TreatmentPlanned;
 			procedure.Date = DateTime.Today;
 			procedure.CreateDate = DateTime.Today;
 			procedure.ProcCodeId = codeId;

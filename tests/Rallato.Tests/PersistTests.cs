@@ -92,15 +92,15 @@ namespace Rallato.Tests
 			ReferralActsRecord act = new ReferralActsRecord();
 			act.ReferralId = referral.ReferralId;
 			act.PatientId = m_run;
-			act.Type = (EProviderReferralType)1;
+			act.Type = EProviderReferralType.To;
 			Assert.True(act.Save());
 			ReferralActsRecord orphan = new ReferralActsRecord();
 			orphan.ReferralId = -m_run;
 			orphan.PatientId = m_run;
-			orphan.Type = (EProviderReferralType)1;
+			orphan.Type = EProviderReferralType.To;
 			Assert.True(orphan.Save());
 
-			EntityCollection acts = ReferralActsRecord.LoadAllReferralForPatientByType(null, m_run, (EProviderReferralType)1);
+			EntityCollection acts = ReferralActsRecord.LoadAllReferralForPatientByType(null, m_run, EProviderReferralType.To);
 			Assert.Equal(2, acts.Count);
 			foreach (ReferralActsRecord read in acts)
 				Assert.Equal(read.ReferralId == referral.ReferralId ? "Molar" : null, read.ReferralLastName);
