@@ -235,11 +235,11 @@ namespace Rallato.PORep
 				{
 					var recallType = new RecallTypeRecord(rec.RecallId, rec.PatientId);
 					// Entries are joined with no separator between them.
-					string today = recallType.Name + " " + rec.DueDate.ToShortDateString();
+					string entry = recallType.Name + " " + rec.DueDate.ToShortDateString();
 					if (result == null)
-						result = today;
+						result = entry;
 					else
-						result += today;
+						result += entry;
 				}
 
 			}

@@ -223,8 +223,7 @@ namespace Rallato.PORep
             // Convert.ToInt32 throws OverflowException when the Int64 id lies outside the Int32
             // range, so in that case the native call is never made; LabCase catches this as well
             // as failures of the native call.
-            int nRetVal = GetApptLabCaseStatus(Convert.ToInt32(ApptId), ref szStatusText);
-            return nRetVal;
+            return GetApptLabCaseStatus(Convert.ToInt32(ApptId), ref szStatusText);
         }
 
         /// <summary>
@@ -302,24 +301,24 @@ namespace Rallato.PORep
             string s = null;
             EntityCollection pendRecs = RecallPendingRecord.GetPendingRecallsForPatient(m_patientId);
 
-            DateTime batDateTime = DateTime.MinValue;
-            int batrecallId = 0;
+            DateTime earliestDueDate = DateTime.MinValue;
+            int earliestRecallId = 0;
             int n = pendRecs.Count;
             if (n > 0)
             {
                 // Seeds the chosen recall with the first entry, so the loop only replaces it with
                 // an entry whose due date is earlier.
-                batDateTime = ((RecallPendingRecord)pendRecs[0]).DueDate;
-                batrecallId = ((RecallPendingRecord)pendRecs[0]).RecallId;
+                earliestDueDate = ((RecallPendingRecord)pendRecs[0]).DueDate;
+                earliestRecallId = ((RecallPendingRecord)pendRecs[0]).RecallId;
             }
             foreach (RecallPendingRecord prr in pendRecs)
             {
                 if (firstRecallOnly)
                 {
-                    if (batDateTime > prr.DueDate)
+                    if (earliestDueDate > prr.DueDate)
                     {
-                        batDateTime = prr.DueDate;
-                        batrecallId = prr.RecallId;
+                        earliestDueDate = prr.DueDate;
+                        earliestRecallId = prr.RecallId;
                     }
                     continue;
                 }
@@ -338,16 +337,16 @@ namespace Rallato.PORep
             }
             if (firstRecallOnly && n > 0)
             {
-                RecallTypeRecord rtr = new RecallTypeRecord(batrecallId, m_patientId);
+                RecallTypeRecord rtr = new RecallTypeRecord(earliestRecallId, m_patientId);
                 // n counts every pending recall, not only the ones the loop examined, so the "+"
                 // reports that further recalls exist.
                 if (n > 1)
                 {
-                    s = rtr.Name + " " + batDateTime.ToShortDateString() + "+";
+                    s = rtr.Name + " " + earliestDueDate.ToShortDateString() + "+";
                 }
                 else
                 {
-                    s = rtr.Name + " " + batDateTime.ToShortDateString();
+                    s = rtr.Name + " " + earliestDueDate.ToShortDateString();
                 }
             }
             return s;
@@ -361,8 +360,7 @@ namespace Rallato.PORep
         {
             Manager mgr = new Manager();
             Connection conn = mgr.CreateConnection();
-            EntityCollection collRet = conn.GetEntities(typeof(ApptRecord), "LoadByPatientId", patientId);
-            return collRet;
+            return conn.GetEntities(typeof(ApptRecord), "LoadByPatientId", patientId);
         }
 
         //Msg<report source="action">
@@ -386,8 +384,7 @@ namespace Rallato.PORep
             // the filter can match several rows.
             Manager mgr = new Manager();
             Connection conn = mgr.CreateConnection();
-            EntityCollection collRet = conn.GetEntities(typeof(ApptRecord), "LoadByNewPatAddressID", newPatAddressId);
-            return collRet;
+            return conn.GetEntities(typeof(ApptRecord), "LoadByNewPatAddressID", newPatAddressId);
         }
         #endregion
 

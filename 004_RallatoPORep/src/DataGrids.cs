@@ -483,21 +483,21 @@ namespace Rallato.PORep
             {
                 // Starts from the internal constructor's defaults; each property below overwrites
                 // one of them, and Width replaces the default 30.
-                DUGMetaDataElement smallele = new DUGMetaDataElement();
-                smallele.ColumnAlias = element.ColumnAlias;
-                smallele.ColumnState = element.ColumnState;
-                smallele.DataColumnName = element.DataColumnName;
-                smallele.ESortComparer = element.ESortComparer;
-                smallele.HAlign = element.HAlign;
-                smallele.OriginX = element.OriginX;
-                smallele.OriginY = element.OriginY;
-                smallele.SortingOrdinal = element.SortingOrdinal;
-                smallele.SortSytle = element.SortSytle;
-                smallele.SpanX = element.SpanX;
-                smallele.SpanY = element.SpanY;
-                smallele.Width = element.Width;
+                DUGMetaDataElement copy = new DUGMetaDataElement();
+                copy.ColumnAlias = element.ColumnAlias;
+                copy.ColumnState = element.ColumnState;
+                copy.DataColumnName = element.DataColumnName;
+                copy.ESortComparer = element.ESortComparer;
+                copy.HAlign = element.HAlign;
+                copy.OriginX = element.OriginX;
+                copy.OriginY = element.OriginY;
+                copy.SortingOrdinal = element.SortingOrdinal;
+                copy.SortSytle = element.SortSytle;
+                copy.SpanX = element.SpanX;
+                copy.SpanY = element.SpanY;
+                copy.Width = element.Width;
 
-                cloned.Add(smallele);
+                cloned.Add(copy);
             }
             return cloned;
         }

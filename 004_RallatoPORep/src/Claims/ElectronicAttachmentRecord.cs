@@ -191,7 +191,7 @@ namespace Rallato.PORep.Claims
         /// them to the wrong columns. For example, a source, entity id 42 and one type return only
         /// the rows where all three columns match.
         /// </summary>
-        public static EntityCollection LoadAllForSourceAndIdAndSource(
+        public static EntityCollection LoadAllForSourceAndIdAndType(
             ElectronicAttachmentSource esource, int sourceId, EElectronicAttachmentType type)
         {
             Manager mgr = new Manager();

@@ -172,7 +172,7 @@ namespace Rallato.PORep.Consents
             // The two values go in the order of the placeholders, Name then Version, and Version
             // is boxed as Int32. For example, a form name with Version 2 returns only the rows
             // with that name and version 2.
-            return conn.GetEntities(typeof(ConsentFormRecord), "LoadByNameAndVersion", new object[] { FormName, (Int32)Version });
+            return conn.GetEntities(typeof(ConsentFormRecord), "LoadByNameAndVersion", new object[] { FormName, Version });
         }
 
         //Msg<report source="action">

@@ -74,9 +74,7 @@ namespace Rallato.PORep.Practice
 			// Each call opens a fresh connection through a new Manager; no connection is reused.
 			Rallato.Persist.Core.Manager pMan = new Rallato.Persist.Core.Manager();
 			Rallato.Persist.Core.Connection pConn = pMan.CreateConnection();
-			Rallato.Persist.EntityCollection ec = pConn.GetEntities( typeof(FeeSchedNamesRecord) );
-
-			return ec;
+			return pConn.GetEntities( typeof(FeeSchedNamesRecord) );
 		}
 
 		#endregion

@@ -138,7 +138,7 @@ namespace Rallato.PORep.Progress {
                     new Rallato.Persist.Core.Manager();
                 con = manager.CreateConnection();
             }
-            return (EntityCollection) con.GetEntities(typeof(ClinicalNoteRecord),
+            return con.GetEntities(typeof(ClinicalNoteRecord),
                                                 "LoadByPatient", patientId);
         }
     }

@@ -112,7 +112,7 @@ namespace Rallato.PORep.Progress {
                     new Rallato.Persist.Core.Manager();
                 con = manager.CreateConnection();
             }
-            return (EntityCollection) con.GetEntities(typeof(DentitionRecord),
+            return con.GetEntities(typeof(DentitionRecord),
                                                 "LoadForSpecificPatient", patientId);
         }
     }

@@ -88,7 +88,7 @@ namespace Rallato.PORep.Progress {
             manager = new Rallato.Persist.Core.Manager();
             _con    = manager.CreateConnection();
             
-            return (EntityCollection)_con.GetEntities(typeof(DiagCrossCodeRecord));
+            return _con.GetEntities(typeof(DiagCrossCodeRecord));
         }
 
         /// <summary>
@@ -102,7 +102,7 @@ namespace Rallato.PORep.Progress {
             }
             // The ADACode value binds the filter's single placeholder, so only exact matches
             // return, and several diagnosis links for one procedure code all come back together.
-            return (EntityCollection) con.GetEntities(typeof(DiagCrossCodeRecord),
+            return con.GetEntities(typeof(DiagCrossCodeRecord),
                                                 "LoadForSpecificADACode", ADACode);
         }
     }

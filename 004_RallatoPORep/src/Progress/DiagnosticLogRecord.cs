@@ -198,7 +198,7 @@ namespace Rallato.PORep.Progress {
  			manager = new Rallato.Persist.Core.Manager();
  			_con    = manager.CreateConnection();
 			
- 			return (EntityCollection)_con.GetEntities(typeof(DiagnosticLogRecord));
+ 			return _con.GetEntities(typeof(DiagnosticLogRecord));
  		}     
 	}
 }

@@ -95,7 +95,7 @@ namespace Rallato.PORep.Progress {
                 manager = new Rallato.Persist.Core.Manager();
                 _con    = manager.CreateConnection();
                 
-                return (EntityCollection)_con.GetEntities(typeof(NotesPerioRecord));
+                return _con.GetEntities(typeof(NotesPerioRecord));
             }
         }
 
@@ -330,7 +330,7 @@ namespace Rallato.PORep.Progress {
                 con = manager.CreateConnection();
             }
             // Only the exam rows load here, and each note loads later when MiscNote is read.
-            return (EntityCollection) con.GetEntities(typeof(PerioRecord),
+            return con.GetEntities(typeof(PerioRecord),
                                                 "LoadPerioRecordsForPatient", patientId);
         }
     }

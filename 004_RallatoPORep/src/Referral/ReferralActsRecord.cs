@@ -129,8 +129,7 @@ namespace Rallato.PORep.Referral
 				if( m_referralSpecialty == null )
 				{
 
-                    ReferralSpecialtyRecord rsr = new ReferralSpecialtyRecord(m_referralSpecialtyId);
-					m_referralSpecialty = rsr.Description;
+					m_referralSpecialty = new ReferralSpecialtyRecord(m_referralSpecialtyId).Description;
 				}
 				return m_referralSpecialty; 
 			} 
@@ -208,17 +207,17 @@ namespace Rallato.PORep.Referral
 		public bool UpdateReferralActsRec()
 		{
 			bool bResult = false;
-            ReferralActsRec Referra1 = new ReferralActsRec(m_referralActsId);
+            ReferralActsRec actsRec = new ReferralActsRec(m_referralActsId);
 
-			if( Referra1 != null )
+			if( actsRec != null )
 			{
-				Referra1.ReferralId = m_referralId;
-				Referra1.PatId = m_patientId;
-				Referra1.RefActDate = m_date;
-				Referra1.RefByType = (short)m_byType;
-				Referra1.Type = (short)m_type;
+				actsRec.ReferralId = m_referralId;
+				actsRec.PatId = m_patientId;
+				actsRec.RefActDate = m_date;
+				actsRec.RefByType = (short)m_byType;
+				actsRec.Type = (short)m_type;
 
-                bResult = Referra1.Update();
+                bResult = actsRec.Update();
 			}
 			return bResult;
 		}
@@ -231,17 +230,17 @@ namespace Rallato.PORep.Referral
 		public bool SaveReferralActsRec()
 		{
 			bool bResult = false;
-            ReferralActsRec Referra1 = new ReferralActsRec();
-			if( Referra1 != null )
+            ReferralActsRec actsRec = new ReferralActsRec();
+			if( actsRec != null )
 			{
-				Referra1.ReferralId = m_referralId;
-				Referra1.PatId = m_patientId;
-				Referra1.RefActDate = m_date;
-				Referra1.RefByType = (short)m_byType;
-				Referra1.Type = (short)m_type;
+				actsRec.ReferralId = m_referralId;
+				actsRec.PatId = m_patientId;
+				actsRec.RefActDate = m_date;
+				actsRec.RefByType = (short)m_byType;
+				actsRec.Type = (short)m_type;
 
-                bResult = Referra1.Save();
-				m_referralActsId = Referra1.RefActsId;
+                bResult = actsRec.Save();
+				m_referralActsId = actsRec.RefActsId;
 
 			}
 			return bResult;

@@ -366,40 +366,40 @@ namespace Rallato.PORep.SearchPayment
 					// the property leaves this entry stale.
 					retVals.Add( new DUGMetaDataElement( "Date", "Proc Date",
 						EDefaultColumnState.VisibleCol,
-						70, (int)1, (int)1, (int)0, 0 ) );
+						70, 1, 1, 0, 0 ) );
 
 					retVals.Add( new DUGMetaDataElement( "CreateDate", "Entry Date",
 						EDefaultColumnState.VisibleCol,
-						70, (int)1, (int)1, (int)1, 0 ) );
+						70, 1, 1, 1, 0 ) );
 
 					retVals.Add( new DUGMetaDataElement( "PatientName", "Name",
 						EDefaultColumnState.VisibleCol,
-						130, (int)1, (int)1, (int)2, 0 ) );
+						130, 1, 1, 2, 0 ) );
 
 					retVals.Add( new DUGMetaDataElement( "SubscriberName", "Subscriber",
 						EDefaultColumnState.VisibleCol,
-						130, (int)1, (int)1, (int)3, 0 ) );
+						130, 1, 1, 3, 0 ) );
 
 					retVals.Add( new DUGMetaDataElement( "PaymentDescription", "Description",
 						EDefaultColumnState.VisibleCol,
-						160, (int)1, (int)1, (int)4, 0 ) );
+						160, 1, 1, 4, 0 ) );
 
 					retVals.Add( new DUGMetaDataElement( "InsuranceCarrier", "Insurance Carrier",
 						EDefaultColumnState.VisibleCol,
-						160, (int)1, (int)1, (int)5, 0 ) );
+						160, 1, 1, 5, 0 ) );
 
 					// Bank and check numbers are held as strings, so the StringAsInt comparer
 					// override is chosen for sorting them instead of the default.
-					DUGMetaDataElement BankNumber = new DUGMetaDataElement( "BankNumber", "Bank/Branch",
+					DUGMetaDataElement bankNumber = new DUGMetaDataElement( "BankNumber", "Bank/Branch",
 						EDefaultColumnState.VisibleCol,
-						90, (int)1, (int)1, (int)6, 0 );
-					BankNumber.ESortComparer =
+						90, 1, 1, 6, 0 );
+					bankNumber.ESortComparer =
 						DUGMetaDataElement.ESortCompareColumnOverride.StringAsInt;
-					retVals.Add( BankNumber );
+					retVals.Add( bankNumber );
 
 					DUGMetaDataElement checkNum = new DUGMetaDataElement( "CheckNum", "Check #",
 						EDefaultColumnState.VisibleCol,
-						70, (int)1, (int)1, (int)7, 0 );
+						70, 1, 1, 7, 0 );
 					checkNum.ESortComparer =
 						DUGMetaDataElement.ESortCompareColumnOverride.StringAsInt;
 					retVals.Add( checkNum );
@@ -409,7 +409,7 @@ namespace Rallato.PORep.SearchPayment
 					// "$125.50" rather than a number.
 					DUGMetaDataElement amount = new DUGMetaDataElement( "Amount", "Amount",
 						EDefaultColumnState.VisibleCol,
-						90, (int)1, (int)1, (int)8, 0,
+						90, 1, 1, 8, 0,
 						EColumnHAlign.Right);
 					amount.ESortComparer =
 						DUGMetaDataElement.ESortCompareColumnOverride.StringAsMoney;
@@ -417,7 +417,7 @@ namespace Rallato.PORep.SearchPayment
 
 					retVals.Add( new DUGMetaDataElement( "ProviderId", "Prov",
 						EDefaultColumnState.VisibleCol,
-						40, (int)1, (int)1, (int)9, 0 ) );
+						40, 1, 1, 9, 0 ) );
 
 					retVal = retVals;
 					break;

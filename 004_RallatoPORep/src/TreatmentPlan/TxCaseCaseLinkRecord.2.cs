@@ -674,8 +674,7 @@ namespace Rallato.PORep.TreatmentPlan
 		/// </summary>
 		public bool Save()
 		{
-		    EntityCollection all = LoadAll();
-			return Save( all );
+			return Save( LoadAll() );
 		}
 
 		/// <summary>
@@ -861,8 +860,7 @@ namespace Rallato.PORep.TreatmentPlan
 
 		public bool Save()
 		{
-		    EntityCollection all = LoadAll();
-			return Save( all );
+			return Save( LoadAll() );
 		}
 
 		/// <summary>

@@ -36,7 +36,7 @@ namespace Rallato.PORep.Misc.SelectPatient
 		private string m_preferredName;
 		private EPatientStatus m_status;
 		private int m_addressId;
-		private string m_charNumber;
+		private string m_chartNumber;
 		private DateTime m_birthDate;
 		private string m_ssn;
 		private int m_guarId;
@@ -75,7 +75,7 @@ namespace Rallato.PORep.Misc.SelectPatient
 			m_preferredName = (string)info.GetValue("preferredname", typeof(string));
 			m_status = (EPatientStatus)info.GetValue("status", typeof(EPatientStatus));
 			m_addressId = (int)info.GetValue("addressid", typeof(int));
-			m_charNumber = (string)info.GetValue("chartnumber", typeof(string));
+			m_chartNumber = (string)info.GetValue("chartnumber", typeof(string));
 			m_birthDate = (DateTime)info.GetValue("birthdate", typeof(DateTime));
 			m_ssn = (string)info.GetValue("ssn", typeof(string));
 			m_guarId = (int)info.GetValue("guarid", typeof(int));
@@ -190,8 +190,8 @@ namespace Rallato.PORep.Misc.SelectPatient
 		[ColumnMapping("ChartNum")]
 		public string ChartNumber
 		{
-			get { return m_charNumber; }
-			set{m_charNumber = value;}
+			get { return m_chartNumber; }
+			set{m_chartNumber = value;}
 		}
 
 		[ColumnMapping("BirthDate")]
@@ -338,8 +338,8 @@ namespace Rallato.PORep.Misc.SelectPatient
 			// Otherwise build an ad hoc filter from the fields that were given
 
 			string whereString = "";
-			System.Collections.ArrayList fields = new System.Collections.ArrayList();
-			System.Collections.ArrayList values = new System.Collections.ArrayList();
+			System.Collections.ArrayList paramValues = new System.Collections.ArrayList();
+			System.Collections.ArrayList paramNames = new System.Collections.ArrayList();
 
 			// The clauses are joined with "AND", and the padding spaces around each clause keep
 			// the words apart. The placeholders bind in the order they are added, so each where
@@ -347,8 +347,8 @@ namespace Rallato.PORep.Misc.SelectPatient
 			if(firstName.Length > 0)
 			{
 				whereString += " FirstName LIKE ? ";
-				fields.Add(firstName+"%");
-				values.Add("@FirstName");
+				paramValues.Add(firstName+"%");
+				paramNames.Add("@FirstName");
 			}
 			if(lastName.Length > 0)
 			{
@@ -356,8 +356,8 @@ namespace Rallato.PORep.Misc.SelectPatient
 					whereString += "AND";
 
 				whereString += " LastName LIKE ? ";
-				fields.Add(lastName+"%");
-				values.Add("@LastName");
+				paramValues.Add(lastName+"%");
+				paramNames.Add("@LastName");
 
 			}
 			if(preferredName.Length > 0)
@@ -366,8 +366,8 @@ namespace Rallato.PORep.Misc.SelectPatient
 					whereString += "AND";
 
 				whereString += " PrefName LIKE ? ";
-				fields.Add(preferredName+"%");
-				values.Add("@PrefName");
+				paramValues.Add(preferredName+"%");
+				paramNames.Add("@PrefName");
 			}
 			if(chartNumber.Length > 0)
 			{
@@ -375,8 +375,8 @@ namespace Rallato.PORep.Misc.SelectPatient
 					whereString += "AND";
 
 				whereString += " ChartNum LIKE ? ";
-				fields.Add(chartNumber+"%");
-				values.Add("@ChartNum");
+				paramValues.Add(chartNumber+"%");
+				paramNames.Add("@ChartNum");
 			}
 			if(ssn.Length > 0)
 			{
@@ -384,8 +384,8 @@ namespace Rallato.PORep.Misc.SelectPatient
 					whereString += "AND";
 
 				whereString += " SSN LIKE ? ";
-				fields.Add(ssn+"%");
-				values.Add("@SSN");
+				paramValues.Add(ssn+"%");
+				paramNames.Add("@SSN");
 			}
 			if (birthDate != DateTime.MinValue)
 			{
@@ -393,12 +393,12 @@ namespace Rallato.PORep.Misc.SelectPatient
 					whereString += "AND";
 
 				whereString += " BirthDate = ? ";
-				fields.Add(birthDate);
-				values.Add("@BirthDate");
+				paramValues.Add(birthDate);
+				paramNames.Add("@BirthDate");
 			}
 
 			return conn.GetEntitiesAdHoc(typeof(SelectPatientRecord), whereString, 
-				(string[])values.ToArray(typeof(string)), fields.ToArray());
+				(string[])paramNames.ToArray(typeof(string)), paramValues.ToArray());
 		}
 
 		[DefineFilter("SearchPatientsByPhoneWithOrWithoutAreaCode", 
@@ -643,7 +643,7 @@ namespace Rallato.PORep.Misc.SelectPatient
 			info.AddValue("preferredname", m_preferredName);
 			info.AddValue("status", m_status);
 			info.AddValue("addressid", m_addressId);
-			info.AddValue("chartnumber", m_charNumber);
+			info.AddValue("chartnumber", m_chartNumber);
 			info.AddValue("birthdate", m_birthDate);
 			info.AddValue("ssn", m_ssn);
 			info.AddValue("guarid", m_guarId);
