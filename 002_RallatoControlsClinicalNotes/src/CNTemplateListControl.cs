@@ -18,13 +18,13 @@ namespace Rallato.Controls.ClinicalNotes
     public class CNTemplateListControl : System.Windows.Forms.UserControl, Rallato.Customizer.ICustomizable
     {
         //<val name="Drag indicates if we are currently dragging one of the items in the Explorer Group list, or a Drag group"
-        private System.ComponentModel.CancelEventHandler d;
+        private System.ComponentModel.CancelEventHandler m_selectionDrag;
         //<val name="ActiveItemChanged indicates when the user has selected a new template in the browser"
-        private Infragistics.Win.UltraWinExplorerBar.ActiveItemChangedEventHandler f;
+        private Infragistics.Win.UltraWinExplorerBar.ActiveItemChangedEventHandler m_activeItemChanged;
         //<val name="ActiveGroupChanged indicates when the user has selected a new category level in the browser"
-        private Infragistics.Win.UltraWinExplorerBar.ActiveGroupChangedEventHandler g;
+        private Infragistics.Win.UltraWinExplorerBar.ActiveGroupChangedEventHandler m_activeGroupChanged;
         //<val name="TemplateItemDoubleClicked indicates when the user has double clicked a new template selection."
-        private TemplateItemDoubleClickEvent h;
+        private TemplateItemDoubleClickEvent m_templateItemDoubleClicked;
         private Infragistics.Win.UltraWinExplorerBar.UltraExplorerBar ultraExplorerBar1;
         private System.Windows.Forms.ImageList imageList1;
         private Infragistics.Win.UltraWinToolbars.UltraToolbarsManager ultraToolbarsManager1;
@@ -44,44 +44,44 @@ namespace Rallato.Controls.ClinicalNotes
         {
             add
             {
-                d += value;
+                m_selectionDrag += value;
             }
             remove
             {
-                d -= value;
+                m_selectionDrag -= value;
             }
         }
         public event Infragistics.Win.UltraWinExplorerBar.ActiveItemChangedEventHandler ActiveItemChanged
         {
             add
             {
-                f += value;
+                m_activeItemChanged += value;
             }
             remove
             {
-                f -= value;
+                m_activeItemChanged -= value;
             }
         }
         public event Infragistics.Win.UltraWinExplorerBar.ActiveGroupChangedEventHandler ActiveGroupChanged
         {
             add
             {
-                g += value;
+                m_activeGroupChanged += value;
             }
             remove
             {
-                g -= value;
+                m_activeGroupChanged -= value;
             }
         }
         public event TemplateItemDoubleClickEvent TemplateItemDoubleClicked
         {
             add
             {
-                h += value;
+                m_templateItemDoubleClicked += value;
             }
             remove
             {
-                h -= value;
+                m_templateItemDoubleClicked -= value;
             }
         }
 
@@ -492,21 +492,21 @@ namespace Rallato.Controls.ClinicalNotes
         // New style event methods for the CNTemplateList
         private void ultraExplorerBar1_ActiveItemChanged(object sender, Infragistics.Win.UltraWinExplorerBar.ItemEventArgs e)
         {
-            if (f != null)
-                f(sender, e);
+            if (m_activeItemChanged != null)
+                m_activeItemChanged(sender, e);
         }
         private void ultraExplorerBar1_ActiveGroupChanged(object sender, Infragistics.Win.UltraWinExplorerBar.GroupEventArgs e)
         {
-            if (g != null)
-                g(sender, e);
+            if (m_activeGroupChanged != null)
+                m_activeGroupChanged(sender, e);
         }
         private void ultraExplorerBar1_ItemDoubleClick(object sender, Infragistics.Win.UltraWinExplorerBar.ItemEventArgs e)
         {
-            if (h != null)
+            if (m_templateItemDoubleClicked != null)
             {
                 // Subscribers receive the CNTemplate from the item's Tag, not the explorer bar
                 // item.
-                h(sender, (CNTemplate)e.Item.Tag);
+                m_templateItemDoubleClicked(sender, (CNTemplate)e.Item.Tag);
             }
         }
         public CNTemplate SelectedTemplate
@@ -685,13 +685,13 @@ namespace Rallato.Controls.ClinicalNotes
 
         private void ultraExplorerBar1_ItemDragging(object sender, Infragistics.Win.UltraWinExplorerBar.CancelableItemEventArgs e)
         {
-            if (d != null)
+            if (m_selectionDrag != null)
             {
                 // The explorer bar's cancel flag is copied into a CancelEventArgs and read back. A
                 // SelectionDrag subscriber can veto the drag this way. With no subscriber, the
                 // drag goes ahead.
                 CancelEventArgs cevent = new CancelEventArgs(e.Cancel);
-                d(sender, cevent);
+                m_selectionDrag(sender, cevent);
                 e.Cancel = cevent.Cancel;
             }
         }

@@ -723,12 +723,12 @@ namespace Rallato.Controls.ClinicalNotes
 							// signing.
 							if(theNote.SignatureId==0&&theNote.Note.Length>3899)
 							{
-								DialogResult resulttopBehave = MessageBox.Show(strText, 
+								DialogResult overwriteAnswer = MessageBox.Show(strText, 
 									PELNERO_DENTAL_SYSTEMS, 
 									MessageBoxButtons.YesNoCancel, 
 									MessageBoxIcon.Question, 
 									MessageBoxDefaultButton.Button3);
-								switch(resulttopBehave)
+								switch(overwriteAnswer)
 								{
 									case DialogResult.Yes:
 										// Yes keeps the first 3899 characters, so the signature
@@ -899,7 +899,7 @@ namespace Rallato.Controls.ClinicalNotes
 
 				// Set when collision handling creates a separate note. That note is selected only
 				// after the refresh handler is reattached and events resume.
-				ClinicalNoteContainer newlyAradded = null;
+				ClinicalNoteContainer newlyAddedNote = null;
 
 				// Detached while saving so the tree's refresh after the update does not call back
 				// into SaveNote for the same note.
@@ -920,7 +920,7 @@ namespace Rallato.Controls.ClinicalNotes
 					// A collision is only resolved here when the stored row is a newer version;
 					// every other collision result falls through to the checks below unchanged.
 					if (result.Result == EDBResult.DataCollision && result.AdditionalInformation == EDBAdditionalInformation.NewerVersion)
-						result = this.HandleUpdateWithDataColision(selectedNote, out newlyAradded);
+						result = this.HandleUpdateWithDataColision(selectedNote, out newlyAddedNote);
 
 					if (result.Result == EDBResult.ItemDeleted)
 					{
@@ -960,8 +960,8 @@ namespace Rallato.Controls.ClinicalNotes
 				m_patientProgress.ResumeEvents();
 
 				clinicalTree1.AfterSelectedNoteRefreshedEvent += new AfterSelectedNoteRefreshedHandler(clinicalTree1_AfterSelectedNoteRefreshedEvent);
-				if (newlyAradded != null)
-					clinicalTree1.SelectClinicalNote(newlyAradded);
+				if (newlyAddedNote != null)
+					clinicalTree1.SelectClinicalNote(newlyAddedNote);
 			}
 
 			return returnVal;
@@ -1189,13 +1189,13 @@ namespace Rallato.Controls.ClinicalNotes
 
 			// Fractions of a second are dropped on both sides, so notes match when they agree to
 			// the second.
-			DateTime dtSti = new DateTime(timeStamp.Year,timeStamp.Month,timeStamp.Day,timeStamp.Hour,timeStamp.Minute,timeStamp.Second);
+			DateTime timeStampToSecond = new DateTime(timeStamp.Year,timeStamp.Month,timeStamp.Day,timeStamp.Hour,timeStamp.Minute,timeStamp.Second);
 
 			foreach(ClinicalNoteContainer cnc in clinicalTree1.ClinicalNotes)
 			{
-				DateTime dtPro = new DateTime(cnc.Date.Year, cnc.Date.Month,cnc.Date.Day, cnc.Date.Hour, cnc.Date.Minute, cnc.Date.Second );
+				DateTime noteDateToSecond = new DateTime(cnc.Date.Year, cnc.Date.Month,cnc.Date.Day, cnc.Date.Hour, cnc.Date.Minute, cnc.Date.Second );
 
-				if(dtPro.CompareTo(dtSti)==0)
+				if(noteDateToSecond.CompareTo(timeStampToSecond)==0)
 				{
 					// Provider ids are compared case-insensitively. Only the first matching note
 					// is asked about; the loop stops after it either way.

@@ -103,10 +103,10 @@ namespace Rallato.Controls.ClinicalNotes
                     strReport = String.Format("Clinical Notes for {0}\r\n",  this.m_patientProgress.PatientProgress.Patient.Name_LFMP);
 
                     // Print ANY node.
-                    foreach( Infragistics.Win.UltraWinTree.UltraTreeNode noteNode in this.ultraTree1.Nodes)
+                    foreach( Infragistics.Win.UltraWinTree.UltraTreeNode dateNode in this.ultraTree1.Nodes)
                     {
 
-                        strReport += GetClinicalNoteTextForNode(noteNode) + "\r\n";
+                        strReport += GetClinicalNoteTextForNode(dateNode) + "\r\n";
                     }
                 }
 
@@ -126,9 +126,9 @@ namespace Rallato.Controls.ClinicalNotes
         {
             string retVal = "";
 
-            foreach (Infragistics.Win.UltraWinTree.UltraTreeNode dateNode in rootLevelGuy.Nodes)
+            foreach (Infragistics.Win.UltraWinTree.UltraTreeNode noteNode in rootLevelGuy.Nodes)
             {
-                retVal += String.Format("{0} {1}\r\n{2}\r\n", rootLevelGuy.Text, dateNode.Text, ( dateNode.Tag as ClinicalNoteContainer ).Note);
+                retVal += String.Format("{0} {1}\r\n{2}\r\n", rootLevelGuy.Text, noteNode.Text, ( noteNode.Tag as ClinicalNoteContainer ).Note);
             }
             return retVal;
         }
@@ -374,13 +374,13 @@ namespace Rallato.Controls.ClinicalNotes
 			Infragistics.Win.UltraWinTree.UltraTreeNode ResultNode = null;
 			foreach (Infragistics.Win.UltraWinTree.UltraTreeNode rootLevelGuy in ultraTree1.Nodes)
 			{
-				foreach (Infragistics.Win.UltraWinTree.UltraTreeNode dateNode in rootLevelGuy.Nodes)
+				foreach (Infragistics.Win.UltraWinTree.UltraTreeNode noteNode in rootLevelGuy.Nodes)
 				{
 					// The break leaves only the inner loop, so the outer loop keeps scanning and a
 					// later match would win.
-					if ((dateNode.Tag as ClinicalNoteContainer).Key == keyId)
+					if ((noteNode.Tag as ClinicalNoteContainer).Key == keyId)
 					{
-						ResultNode = dateNode;
+						ResultNode = noteNode;
 						break;
 					}
 				}
@@ -658,12 +658,12 @@ namespace Rallato.Controls.ClinicalNotes
 			{
                 if (e.NewSelections.Count > 0 && e.NewSelections[0].Tag is ClinicalNoteContainer)
 				{
-                    ClinicalNoteContainer protoNote = (ClinicalNoteContainer)e.NewSelections[0].Tag;
-					if (m_lastSelectedNote == null || protoNote.UniqueIdentifier != m_lastSelectedNote.UniqueIdentifier)
+                    ClinicalNoteContainer newlySelectedNote = (ClinicalNoteContainer)e.NewSelections[0].Tag;
+					if (m_lastSelectedNote == null || newlySelectedNote.UniqueIdentifier != m_lastSelectedNote.UniqueIdentifier)
 					{
-                        afterSelectionChangedHandler(sender, protoNote, m_lastSelectedNote);
+                        afterSelectionChangedHandler(sender, newlySelectedNote, m_lastSelectedNote);
 					}
-                    m_lastSelectedNote = protoNote;
+                    m_lastSelectedNote = newlySelectedNote;
 				}
 				else
 				{

@@ -199,24 +199,24 @@ namespace Rallato.Controls.ClinicalNotes
 				if (((selectedItemIndex == iSourceArrayLen - 1) && (!moveUp)))
 					return;
 
-				ArrayList foo = new ArrayList(tempList);
+				ArrayList reorderedPrompts = new ArrayList(tempList);
 				// After the removal, index - 1 or index + 1 is the neighbour's slot in the
 				// shortened list. For example, moving index 2 of 5 down inserts at 3, which puts
 				// the prompt after its old neighbour.
-				foo.Remove(selectedItem);
+				reorderedPrompts.Remove(selectedItem);
 
 				if (moveUp) 
 				{
-					foo.Insert(selectedItemIndex - 1, selectedItem);
+					reorderedPrompts.Insert(selectedItemIndex - 1, selectedItem);
 				} 
 				else 
 				{
-					foo.Insert(selectedItemIndex + 1, selectedItem);
+					reorderedPrompts.Insert(selectedItemIndex + 1, selectedItem);
 				}
 
 				// Populate clears the ListView, which drops the selection, so the prompt is
 				// selected again by Id afterwards.
-				this.Prompts = (CNPrompt[])foo.ToArray(typeof(CNPrompt));
+				this.Prompts = (CNPrompt[])reorderedPrompts.ToArray(typeof(CNPrompt));
 
 				this.SelectedItem = selectedItem;
 

@@ -198,7 +198,7 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
             this.setupCategoryButton.Size = new System.Drawing.Size(136, 23);
             this.setupCategoryButton.TabIndex = 11;
             this.setupCategoryButton.Text = "&Setup Categories...";
-            this.setupCategoryButton.Click += new System.EventHandler(this.ultraButton1_Click);
+            this.setupCategoryButton.Click += new System.EventHandler(this.setupCategoryButton_Click);
             // 
             // EditTemplateForm
             // 
@@ -307,7 +307,7 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
 			MessageBox.Show("Not yet impelemented", PELNERO_DENTAL_SYSTEMS);
 		}
 
-		private void ultraButton1_Click(object sender, System.EventArgs e)
+		private void setupCategoryButton_Click(object sender, System.EventArgs e)
 		{
             SetupCategoryForm.Launch();
 		}

@@ -220,16 +220,16 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
 		/// <summary>
 		/// When true, editing and OK are hidden or disabled, and Cancel becomes a Close button.
 		/// </summary>
-		private void Lock(bool loadMe)
+		private void Lock(bool locked)
 		{
-			providerEditBox.Enabled = !loadMe;
-			providerButton.Enabled = !loadMe;
-			providerButton.Visible = !loadMe;
-			eSignControl1.Enabled = !loadMe;
-			okButton.Enabled = !loadMe;
-			okButton.Visible = !loadMe;
+			providerEditBox.Enabled = !locked;
+			providerButton.Enabled = !locked;
+			providerButton.Visible = !locked;
+			eSignControl1.Enabled = !locked;
+			okButton.Enabled = !locked;
+			okButton.Visible = !locked;
 
-			if (loadMe)
+			if (locked)
 				cancelButton.Text = "Close";
 		}
 

@@ -22,7 +22,7 @@ namespace Rallato.POAssist.CNSupport
         /// Generated template XML longer than this is refused by DbAdd and DbUpdate and never
         /// reaches the record.
         /// </summary>
-        public const int MAX_XLM_LENGTH = 3999;
+        public const int MAX_XML_LENGTH = 3999;
         private CNTemplateRecord                m_clinicalTemplateRecord;
         private string                                  m_rawText = null;
         private CNPromptArray                     m_promptsList = null;
@@ -340,7 +340,7 @@ namespace Rallato.POAssist.CNSupport
                 // go handle the xml monkeying
                 string xmlText = XMLParseMonkey.GenerateXML(this);
                 // Too long XML ends the add with a result code and nothing is saved or cached.
-                if (xmlText.Length > MAX_XLM_LENGTH)
+                if (xmlText.Length > MAX_XML_LENGTH)
                 {
                     result.Result = EDBResult.DataLenghtExceededAllowed;
                 }
@@ -374,7 +374,7 @@ namespace Rallato.POAssist.CNSupport
             if (result.Result == EDBResult.Success)
             {
                 string xmlText = XMLParseMonkey.GenerateXML(this);
-                if (xmlText.Length > MAX_XLM_LENGTH)
+                if (xmlText.Length > MAX_XML_LENGTH)
                 {
                     // Reload throws away the in-memory edits so the object matches the database
                     // again.
@@ -604,11 +604,11 @@ namespace Rallato.POAssist.CNSupport
             {
                 if (parseSource is CNTemplate)
                 {
-                    ParseTemplateXLM((CNTemplate)parseSource);
+                    ParseTemplateXML((CNTemplate)parseSource);
                 }
                 else if (parseSource is CNPrompt)
                 {
-                    ParsePromptXLM((CNPrompt)parseSource);
+                    ParsePromptXML((CNPrompt)parseSource);
                 }
                 else
                 {
@@ -618,11 +618,11 @@ namespace Rallato.POAssist.CNSupport
             catch { Console.WriteLine("Error contents not parsiable"); }
         }
 
-        internal static void ParsePromptXLM(CNPrompt parseSource)
+        internal static void ParsePromptXML(CNPrompt parseSource)
         {
             // Each value read is decoded, turning the _xHHHH_ escapes from GenerateXMLTag back
             // into characters.
-            string xml = parseSource.PromptXLM;
+            string xml = parseSource.PromptXML;
             StringReader reader = new StringReader(xml);
             DataSet ds = new DataSet();
             // DataSet.ReadXml maps each element name to a table and each VALUE attribute to a
@@ -668,7 +668,7 @@ namespace Rallato.POAssist.CNSupport
         /// Rebuilds RawText and appends the prompt list from the stored template XML; existing list
         /// items are kept.
         /// </summary>
-        private static void ParseTemplateXLM(CNTemplate parseSource)
+        private static void ParseTemplateXML(CNTemplate parseSource)
         {
             string xml = parseSource.TemplateXML;
             StringReader reader = new StringReader(xml);

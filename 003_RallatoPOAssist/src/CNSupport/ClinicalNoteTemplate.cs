@@ -127,9 +127,9 @@ namespace Rallato.POAssist.CNSupport
       if(populateWithAllRecords)
       {
         EntityCollection cntp = CNPromptRecord.LoadAll();
-        foreach(CNPromptRecord template in cntp)
+        foreach(CNPromptRecord record in cntp)
         {
-          m_array.Add(new CNPrompt(template));
+          m_array.Add(new CNPrompt(record));
         }
       }
     }
@@ -304,15 +304,15 @@ namespace Rallato.POAssist.CNSupport
     {
       // m_templateCategories is read directly, so Categories must have been read at least once
       // before this call.
-      CNCategoryRecord template = new CNCategoryRecord();
+      CNCategoryRecord record = new CNCategoryRecord();
       
       //set a few default properties and save it
-      template.Position = (short)(m_templateCategories.GetLastCategoryPosition() + 10);
+      record.Position = (short)(m_templateCategories.GetLastCategoryPosition() + 10);
       // Trimmed so that names compare the same way as in CategoryNameExist.
-      template.Description = categoryName.Trim();
-      template.ImageIndex = -1;
+      record.Description = categoryName.Trim();
+      record.ImageIndex = -1;
 
-      CNCategory retVal = new CNCategory(template);
+      CNCategory retVal = new CNCategory(record);
       // DbAdd validates the category limit, saves the record, adds it to the cache and raises the
       // event; any result other than Success gives null.
       if(retVal.DbAdd().Result != EDBResult.Success)
@@ -509,14 +509,14 @@ namespace Rallato.POAssist.CNSupport
     {
       // Collects results from every category; a template is added once for each matching prompt it
       // contains, so duplicates are possible.
-      CNTemplateArray cnt = new CNTemplateArray(false);
-      foreach(CNCategory cntp in this.Categories)
+      CNTemplateArray results = new CNTemplateArray(false);
+      foreach(CNCategory category in this.Categories)
       {
-        foreach(CNTemplate template in cntp.FindTemplatesWithPrompt(prompt))
-          cnt.Add(template);
+        foreach(CNTemplate template in category.FindTemplatesWithPrompt(prompt))
+          results.Add(template);
       }
 
-      return cnt.ToArray();
+      return results.ToArray();
     }
    
 
@@ -1273,7 +1273,7 @@ namespace Rallato.POAssist.CNSupport
       }
     }
 
-    internal string PromptXLM
+    internal string PromptXML
     {
       get
       {

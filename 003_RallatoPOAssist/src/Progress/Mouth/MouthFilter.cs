@@ -178,7 +178,7 @@ namespace Rallato.POAssist.Progress.Mouth
 				PaintInformation paintInformation;
 				DisplayTooth tooth;
 				string[]strArray;
-				string separatorChar, extensionChar, roottipFlag;
+				string separatorChar, occlusalLetters, facialLetters;
 				PaintInformation paintInformationTmp;
 				
 				if (pc.RangeStart != ERallatoToothNumber.NotSet &&
@@ -204,8 +204,8 @@ namespace Rallato.POAssist.Progress.Mouth
 								case EPaintType.ByTextComposite:
 								case EPaintType.ByTextMAverage:
 									separatorChar = ",";
-									extensionChar = "OI";
-									roottipFlag = "BF";
+									occlusalLetters = "OI";
+									facialLetters = "BF";
 
 									// Once a tooth is extracted, later surface paint on it is
 									// ignored; the continue moves on to the next affected tooth.
@@ -232,11 +232,11 @@ namespace Rallato.POAssist.Progress.Mouth
 												paintInformationTmp.Mesial			= (str.IndexOf('M', 0) == -1) ? false : true;
 												// Either 'O' or 'I' counts as occlusal, so "MI"
 												// marks mesial and occlusal.
-												paintInformationTmp.Occulsal		= (str.IndexOfAny(extensionChar.ToCharArray()) == -1) ? false : true;
+												paintInformationTmp.Occulsal		= (str.IndexOfAny(occlusalLetters.ToCharArray()) == -1) ? false : true;
 												paintInformationTmp.Distal			= (str.IndexOf('D',0) == -1) ? false : true;
 												paintInformationTmp.Lingual			= (str.IndexOf('L', 0) == -1) ? false : true;
 												// Either 'B' or 'F' counts as facial.
-												paintInformationTmp.Facial			= (str.IndexOfAny(roottipFlag.ToCharArray()) == -1) ? false : true;
+												paintInformationTmp.Facial			= (str.IndexOfAny(facialLetters.ToCharArray()) == -1) ? false : true;
 												paintInformationTmp.Classfive		= (str.IndexOf('5', 0) == -1) ? false : true;
 
 												paintInformationTmp.SurfaceRestorationFlag = pc.SurfaceRestorationCustomizationFlags;
@@ -431,43 +431,43 @@ namespace Rallato.POAssist.Progress.Mouth
 		/// </summary>
 		public static ERallatoToothNumber RallatoToothNumber(short toothPosition, EDentitionState estate)
 		{
-			ERallatoToothNumber ERallatoToothNumber = ERallatoToothNumber.NotSet;
+			ERallatoToothNumber toothNumber = ERallatoToothNumber.NotSet;
 			switch(estate)
 			{
 				case EDentitionState.Primary:
 					// Only 10 primary teeth per arch, so positions 1-3, 14-19 and 30-32 have no
 					// primary number.
 					if (toothPosition > 3 && toothPosition < 14)
-						ERallatoToothNumber = (ERallatoToothNumber)(toothPosition - 4 + 33);
+						toothNumber = (ERallatoToothNumber)(toothPosition - 4 + 33);
 					else if (toothPosition > 19 && toothPosition < 30)
-						ERallatoToothNumber = (ERallatoToothNumber)(toothPosition - 20 + 43);
+						toothNumber = (ERallatoToothNumber)(toothPosition - 20 + 43);
 					break;
 				case EDentitionState.PrimarySuperNumerary:
 					if (toothPosition > 3 && toothPosition < 14)
-						ERallatoToothNumber = (ERallatoToothNumber)(toothPosition - 4 + 93);
+						toothNumber = (ERallatoToothNumber)(toothPosition - 4 + 93);
 					else if (toothPosition > 19 && toothPosition < 30)
-						ERallatoToothNumber = (ERallatoToothNumber)(toothPosition - 20 + 103);
+						toothNumber = (ERallatoToothNumber)(toothPosition - 20 + 103);
 					break;
 				case EDentitionState.Permanent:
-					ERallatoToothNumber = (ERallatoToothNumber)toothPosition;
+					toothNumber = (ERallatoToothNumber)toothPosition;
 					break;
 				case  EDentitionState.PermamentSuperNumerary:
-					ERallatoToothNumber = (ERallatoToothNumber)(toothPosition - 1 + 61);
+					toothNumber = (ERallatoToothNumber)(toothPosition - 1 + 61);
 					break;
 			}
-			return ERallatoToothNumber;
+			return toothNumber;
 		}
 
-		public static EDentitionState DentitionStateFromRallatoToothNumber(ERallatoToothNumber edtxToothNumber)
+		public static EDentitionState DentitionStateFromRallatoToothNumber(ERallatoToothNumber eToothNumber)
 		{
 			EDentitionState dentitionState = EDentitionState.Undefined;
-			if (edtxToothNumber >= ERallatoToothNumber.Permanent1 && edtxToothNumber <= ERallatoToothNumber.Permanent32)
+			if (eToothNumber >= ERallatoToothNumber.Permanent1 && eToothNumber <= ERallatoToothNumber.Permanent32)
 				dentitionState = EDentitionState.Permanent;
-			else if (edtxToothNumber >= ERallatoToothNumber.Primary1 && edtxToothNumber <= ERallatoToothNumber.Primary20)
+			else if (eToothNumber >= ERallatoToothNumber.Primary1 && eToothNumber <= ERallatoToothNumber.Primary20)
 				dentitionState = EDentitionState.Primary;
-			else if (edtxToothNumber >= ERallatoToothNumber.Permanent1SN && edtxToothNumber <= ERallatoToothNumber.Permanent32SN)
+			else if (eToothNumber >= ERallatoToothNumber.Permanent1SN && eToothNumber <= ERallatoToothNumber.Permanent32SN)
 				dentitionState = EDentitionState.PermamentSuperNumerary;
-			else if (edtxToothNumber >= ERallatoToothNumber.Primary1SN && edtxToothNumber <= ERallatoToothNumber.Primary20SN)
+			else if (eToothNumber >= ERallatoToothNumber.Primary1SN && eToothNumber <= ERallatoToothNumber.Primary20SN)
 				dentitionState = EDentitionState.PrimarySuperNumerary;
 			return dentitionState;
 		}
@@ -477,25 +477,25 @@ namespace Rallato.POAssist.Progress.Mouth
 		/// lower ones to 20-29. For example, Primary11 gives 0 + 10 + 10 = 20. Unknown numbers
 		/// return 0.
 		/// </summary>
-		public static short GetToothPosition(ERallatoToothNumber edtxToothNumber)
+		public static short GetToothPosition(ERallatoToothNumber eToothNumber)
 		{
-			if (edtxToothNumber >= ERallatoToothNumber.Permanent1 && edtxToothNumber <= ERallatoToothNumber.Permanent32)
-				return (short)edtxToothNumber;
-			if (edtxToothNumber >= ERallatoToothNumber.Primary1 && edtxToothNumber <= ERallatoToothNumber.Primary20)
-				return (edtxToothNumber <= ERallatoToothNumber.Primary10) ? (short)(edtxToothNumber - ERallatoToothNumber.Primary1 + 4) : (short)(edtxToothNumber - ERallatoToothNumber.Primary1 + 10);
-			if (edtxToothNumber >= ERallatoToothNumber.Permanent1SN && edtxToothNumber <= ERallatoToothNumber.Permanent32SN)
-				return (short)(edtxToothNumber - ERallatoToothNumber.Permanent1SN + 1);
-			if (edtxToothNumber >= ERallatoToothNumber.Primary1SN && edtxToothNumber <= ERallatoToothNumber.Primary20SN)
-				return (edtxToothNumber <= ERallatoToothNumber.Primary10SN) ? (short)(edtxToothNumber - ERallatoToothNumber.Primary1SN + 4) : (short)(edtxToothNumber - ERallatoToothNumber.Primary1SN + 10);
+			if (eToothNumber >= ERallatoToothNumber.Permanent1 && eToothNumber <= ERallatoToothNumber.Permanent32)
+				return (short)eToothNumber;
+			if (eToothNumber >= ERallatoToothNumber.Primary1 && eToothNumber <= ERallatoToothNumber.Primary20)
+				return (eToothNumber <= ERallatoToothNumber.Primary10) ? (short)(eToothNumber - ERallatoToothNumber.Primary1 + 4) : (short)(eToothNumber - ERallatoToothNumber.Primary1 + 10);
+			if (eToothNumber >= ERallatoToothNumber.Permanent1SN && eToothNumber <= ERallatoToothNumber.Permanent32SN)
+				return (short)(eToothNumber - ERallatoToothNumber.Permanent1SN + 1);
+			if (eToothNumber >= ERallatoToothNumber.Primary1SN && eToothNumber <= ERallatoToothNumber.Primary20SN)
+				return (eToothNumber <= ERallatoToothNumber.Primary10SN) ? (short)(eToothNumber - ERallatoToothNumber.Primary1SN + 4) : (short)(eToothNumber - ERallatoToothNumber.Primary1SN + 10);
 
 			return 0;
 		}
 
-		public static bool IsMolar(ERallatoToothNumber edtxToothNumber)
+		public static bool IsMolar(ERallatoToothNumber eToothNumber)
 		{
 			short toothPosition = 0;
-			EDentitionState edentitionState = DentitionStateFromRallatoToothNumber(edtxToothNumber);
-			toothPosition = GetToothPosition(edtxToothNumber);
+			EDentitionState edentitionState = DentitionStateFromRallatoToothNumber(eToothNumber);
+			toothPosition = GetToothPosition(eToothNumber);
 			if (edentitionState == EDentitionState.Permanent ||
 				edentitionState == EDentitionState.PermamentSuperNumerary)
 			{
@@ -521,11 +521,11 @@ namespace Rallato.POAssist.Progress.Mouth
 			return false;
 		}
 
-		public static bool IsBicuspid(ERallatoToothNumber edtxToothNumber)
+		public static bool IsBicuspid(ERallatoToothNumber eToothNumber)
 		{
 			short toothPosition = 0;
-			EDentitionState edentitionState = DentitionStateFromRallatoToothNumber(edtxToothNumber);
-			toothPosition = GetToothPosition(edtxToothNumber);
+			EDentitionState edentitionState = DentitionStateFromRallatoToothNumber(eToothNumber);
+			toothPosition = GetToothPosition(eToothNumber);
 			if (edentitionState == EDentitionState.Permanent ||
 				edentitionState == EDentitionState.PermamentSuperNumerary)
 			{
@@ -542,10 +542,10 @@ namespace Rallato.POAssist.Progress.Mouth
 			return false;
 		}
 
-		public static bool IsIncisor(ERallatoToothNumber edtxToothNumber)
+		public static bool IsIncisor(ERallatoToothNumber eToothNumber)
 		{
 			short toothPosition = 0;
-			toothPosition = GetToothPosition(edtxToothNumber);
+			toothPosition = GetToothPosition(eToothNumber);
 			// This uses the position only, so the same range applies to primary and permanent
 			// teeth.
 			if (toothPosition >= 6 && toothPosition <= 11 ||
