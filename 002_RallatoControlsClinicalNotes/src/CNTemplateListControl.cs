@@ -326,7 +326,6 @@ namespace Rallato.Controls.ClinicalNotes
 
         private void PopulateGroup(UltraExplorerBarGroup populateMe)
         {
-            int catid = ((CNCategory)populateMe.Tag).Id;
             // Loop through each template, add it to the appropriate group
             foreach (CNTemplate template in ((CNCategory)populateMe.Tag).Templates)
             {
@@ -648,7 +647,7 @@ namespace Rallato.Controls.ClinicalNotes
 						case EPOAEventSpecifics.ItemsInserted:
 							// Inserts and removals are applied one object at a time. Objects that
 							// are neither a category nor a template are skipped.
-							foreach (object obj in (object[])e.ModifiedObjects)
+							foreach (object obj in e.ModifiedObjects)
 							{
 								if (obj is CNCategory)
 									this.AddCategory((CNCategory)obj);
@@ -657,7 +656,7 @@ namespace Rallato.Controls.ClinicalNotes
 							}
 							return;
 						case EPOAEventSpecifics.ItemsRemoved:
-							foreach (object obj in (object[])e.ModifiedObjects)
+							foreach (object obj in e.ModifiedObjects)
 							{
 								if (obj is CNCategory)
 									this.RemoveCategory((CNCategory)obj);

@@ -801,8 +801,7 @@ namespace Rallato.Controls.ClinicalNotes
 
 				// A new note dated on or before the last month-end closeout day is refused without
 				// a message.
-				DateTime lastMonthclose = RallatoSysCache.Practice.LastMonthEndCloseoutDate;
-				if(dcurrent.Date<= lastMonthclose.Date)
+				if(dcurrent.Date<= RallatoSysCache.Practice.LastMonthEndCloseoutDate.Date)
 					return false;
 
 				// Stops when the user declines a duplicate note for the same provider and second.
@@ -1416,8 +1415,7 @@ namespace Rallato.Controls.ClinicalNotes
 
 		private void richEditor1_DragDrop(object sender, System.Windows.Forms.DragEventArgs e)
 		{
-			Rallato.POAssist.CNSupport.CNTemplate ct = (Rallato.POAssist.CNSupport.CNTemplate)e.Data.GetData(typeof(Rallato.POAssist.CNSupport.CNTemplate));
-			AppendTemplate(ct);
+			AppendTemplate((Rallato.POAssist.CNSupport.CNTemplate)e.Data.GetData(typeof(Rallato.POAssist.CNSupport.CNTemplate)));
 		}
 
 		private void ClinicalNotesControl_Closing(object sender, System.ComponentModel.CancelEventArgs e)

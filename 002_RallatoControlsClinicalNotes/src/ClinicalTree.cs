@@ -426,7 +426,6 @@ namespace Rallato.Controls.ClinicalNotes
 				if (((DateTime)(Parent.Tag)) != cnc.Date.Date)
 				{
 					bool selected = child.Selected;
-					ClinicalNoteContainer cncChild = (ClinicalNoteContainer)(child.Tag);
 					// The old date node is dropped once it is empty, so no date remains without
 					// notes. The selection state is carried over to the new node.
 					Parent.Nodes.Remove(child);
@@ -491,8 +490,7 @@ namespace Rallato.Controls.ClinicalNotes
 			ultraTree1.Nodes.Clear();
 			foreach (IProgressItemContainer item in m_patientProgress.ClinicalNotes)
 			{
-				ClinicalNoteContainer cnc = (ClinicalNoteContainer)item;
-				AddNode(cnc);
+				AddNode((ClinicalNoteContainer)item);
 			}
 		}
 		/// <summary>

@@ -62,7 +62,7 @@ namespace Rallato.POAssist
 					case EInfoChangedReason.SpecificDataModified:
 					{
 						eArgs = new POAEventArgs( EInfoChangedReason.SpecificDataModified , m_eventInfo.Specifics );
-						eArgs.ModifiedObjects = (object[])m_modifiedItems.ToArray();
+						eArgs.ModifiedObjects = m_modifiedItems.ToArray();
 						break;
 					}
 				}

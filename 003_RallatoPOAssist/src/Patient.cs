@@ -117,7 +117,7 @@ namespace Rallato.POAssist
 				}
 			}
 
-			return ( Image )bmp;
+			return bmp;
 		}
 	
 		// private utils
@@ -157,7 +157,7 @@ namespace Rallato.POAssist
 			// Any extension matches. When several files match, the first one returned by
 			// Directory.GetFiles is used.
 			string[] sl = Directory.GetFiles( path , strBeginsWith + ".*" );
-			if( sl.Length > 0 ) strFile = (string)sl[0];
+			if( sl.Length > 0 ) strFile = sl[0];
 
 			return strFile;
 		}
@@ -318,10 +318,9 @@ namespace Rallato.POAssist
 			if( m_patient != null)
 			{
                 // create a new patient record and refresh this objects internal representaion of data
-                PatientRecord rec = new PatientRecord(m_patient.PatientId);
                 // A new record replaces the old one, so holders of the previous record keep stale
                 // data.
-                m_patient = rec;
+                m_patient = new PatientRecord(m_patient.PatientId);
 
 				// clear any member objects that may have been created; the family loads again on
 				// next use

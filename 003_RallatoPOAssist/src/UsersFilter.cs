@@ -167,8 +167,7 @@ namespace Rallato.POAssist
 			{
 				//return new users each time; this indirection causes the filter 
 				//to be re-evaluated each time.
-				Provider[] returnData = RallatoSysCache.Users.LoadByFilter(m_eFilter,m_exludeProvidersWithoutPhone);
-				return returnData;
+				return RallatoSysCache.Users.LoadByFilter(m_eFilter,m_exludeProvidersWithoutPhone);
 			}
 		}
 		private void Users_InfoChangedEvent(object changedObject, POAEventArgs e)

@@ -287,7 +287,7 @@ public class SetupCategoryForm : System.Windows.Forms.Form {
 		if(e.Reason == POAssist.EInfoChangedReason.Notification) {
 			switch(e.Specifics) {
 				case POAssist.EPOAEventSpecifics.RECORDWASSAVED:
-					foreach(object obj in (object[]) e.ModifiedObjects) {
+					foreach(object obj in e.ModifiedObjects) {
 						if(obj is POAssist.CNSupport.CNCategory) {
 							AddItem((POAssist.CNSupport.CNCategory) obj);
 							SelectedCategory = (POAssist.CNSupport.CNCategory) obj;
@@ -295,7 +295,7 @@ public class SetupCategoryForm : System.Windows.Forms.Form {
 					}
 					return;
 				case POAssist.EPOAEventSpecifics.RECORDWASDELETED:
-					foreach(object obj in (object[]) e.ModifiedObjects) {
+					foreach(object obj in e.ModifiedObjects) {
 						if(obj is POAssist.CNSupport.CNCategory) {
 							this.categoryListBox.Items.Remove(obj);
 						}

@@ -77,9 +77,7 @@ namespace Rallato.POAssist.POACollection
 
 			foreach (PatientRecord record in records)
 			{
-				Patient po = new Patient(record);
-
-				m_familyArray.Add(po);
+				m_familyArray.Add(new Patient(record));
 			}
 		}
 		#endregion

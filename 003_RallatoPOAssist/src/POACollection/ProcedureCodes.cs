@@ -314,7 +314,7 @@ namespace Rallato.POAssist.POACollection
 				m_currentPosition = startingPostion;
 				m_backwardPosition = 0;
 				m_forwardPosition = sortedCollection.Count -1;
-				m_key = (object)testKey;
+				m_key = testKey;
 				m_sortedCollection = sortedCollection;
 				m_previousTooLowPosition = System.Int32.MinValue;
 				m_previousTooHighPosition = System.Int32.MaxValue;
@@ -340,8 +340,7 @@ namespace Rallato.POAssist.POACollection
 					}
 					m_backwardPosition = m_currentPosition;
 					// Example: current 4, forward 9 gives (9-4+1)/2+4 = 7.
-					int newPosition = ((m_forwardPosition - m_currentPosition +1 ) / 2) + m_currentPosition;
-					m_currentPosition = newPosition;
+					m_currentPosition = ((m_forwardPosition - m_currentPosition +1 ) / 2) + m_currentPosition;
 					//One more check
 					if (m_previousTooLowPosition == m_currentPosition) //only one item left
 					{
@@ -358,8 +357,7 @@ namespace Rallato.POAssist.POACollection
 					}
 					m_forwardPosition = m_currentPosition;
 					// Example: current 7, backward 4 gives 7-(7-4+1)/2 = 5.
-					int newPosition = m_currentPosition - ((m_currentPosition - m_backwardPosition+1)/2);
-					m_currentPosition = newPosition;
+					m_currentPosition = m_currentPosition - ((m_currentPosition - m_backwardPosition+1)/2);
 					//One more check
 					if (m_previousTooHighPosition == m_currentPosition) //only one item left
 					{

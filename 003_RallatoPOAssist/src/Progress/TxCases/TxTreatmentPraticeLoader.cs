@@ -88,8 +88,7 @@ namespace Rallato.POAssist.Progress.TxCases
                 }
 
                 // we got to the end, we really load this patient
-                Patient patient = new Patient(record.PatientId);
-                txPatientList.Add(patient);
+                txPatientList.Add(new Patient(record.PatientId));
             }
 
             return txPatientList;
