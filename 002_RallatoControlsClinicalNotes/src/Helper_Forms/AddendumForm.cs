@@ -44,7 +44,7 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
 				// 200 characters are held back on top of the existing note. For example, a
 				// 3000-character note leaves 3999 - 3200 = 799 characters for the addendum. Zero
 				// or less means no addendum can be started.
-				int maxAddendumLength = cnc == null ? 0 : 3999 - (cnc.Note.Length + 200);
+				int maxAddendumLength = cnc == null ? 0 : ClinicalNoteContainer.MAX_NOTE_LENGTH - (cnc.Note.Length + 200);
 				if(cnc != null && maxAddendumLength <= 0)
 				{
 					MessageBox.Show("The length of the note is already at the maximum of 4000 characters.\r\nAn addendum cannot be added.  A new Clinical Note will need to be used for the addendum.",

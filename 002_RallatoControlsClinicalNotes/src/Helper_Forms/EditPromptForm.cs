@@ -43,9 +43,9 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
 		{
 			// The 5000 cap applies only to creating a prompt. Editing an existing prompt is still
 			// allowed. At the cap, null is returned.
-			if((tempPrompt == null) && Rallato.POAssist.RallatoSysCache.ClinicalNoteTemplates.Prompts.Length >= 5000)
+			if((tempPrompt == null) && Rallato.POAssist.RallatoSysCache.ClinicalNoteTemplates.Prompts.Length >= Rallato.POAssist.CNSupport.CNPrompt.MAX_ALLOWED_PROMPTS)
 			{
-				System.Windows.Forms.MessageBox.Show( "Only " +  5000.ToString() + " prompts may be entered, no new prompts may be created until existing ones are deleted",
+				System.Windows.Forms.MessageBox.Show( "Only " +  Rallato.POAssist.CNSupport.CNPrompt.MAX_ALLOWED_PROMPTS.ToString() + " prompts may be entered, no new prompts may be created until existing ones are deleted",
 					PELNERO_DENTAL_SYSTEMS);
 				return tempPrompt;
 			}

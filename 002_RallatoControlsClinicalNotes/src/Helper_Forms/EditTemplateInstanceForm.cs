@@ -118,7 +118,7 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
 						// A template moved to another category goes after that category's last
 						// one, leaving a gap of 10, e.g. last position 40 gives 50. New templates
 						// keep the position given at creation.
-						m_template.Position = (short) (category.GetLastTemplatePosition() + 10);
+						m_template.Position = (short) (category.GetLastTemplatePosition() + CNTemplateArray.PLACEMENTSPACER);
 					}
 					m_template.CategoryId	= category.Id;
 					// Call the rawtext first and then do update stream for regenerateRawtext to work correctly

@@ -189,7 +189,7 @@ public class SetupCategoryForm : System.Windows.Forms.Form {
 		}
 		this.categoryListBox.Items.Insert(index, category);
 		// Once 255 categories are listed, no more may be created.
-		this.newCategoryButton.Enabled = this.categoryListBox.Items.Count < 255;
+		this.newCategoryButton.Enabled = this.categoryListBox.Items.Count < POAssist.CNSupport.CNCategory.MAX_ALLOWED_CATEGORIES;
 	}
 
 	private POAssist.CNSupport.CNCategory SelectedCategory {
@@ -300,7 +300,7 @@ public class SetupCategoryForm : System.Windows.Forms.Form {
 							this.categoryListBox.Items.Remove(obj);
 						}
 					}
-					this.newCategoryButton.Enabled = this.categoryListBox.Items.Count < 255;
+					this.newCategoryButton.Enabled = this.categoryListBox.Items.Count < POAssist.CNSupport.CNCategory.MAX_ALLOWED_CATEGORIES;
 					return;
 			}
 		}

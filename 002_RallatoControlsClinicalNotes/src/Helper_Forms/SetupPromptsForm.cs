@@ -55,7 +55,7 @@ public class SetupPromptsForm : System.Windows.Forms.Form {
 		this.PromptListControl1.Prompts = POAssist.RallatoSysCache.ClinicalNoteTemplates.Prompts;
 		this.PromptListControl1.ListingAllPrompts = true;
 		// Once there are 5000 prompts, no new prompt may be created.
-		if(POAssist.RallatoSysCache.ClinicalNoteTemplates.Prompts.Length >= 5000)
+		if(POAssist.RallatoSysCache.ClinicalNoteTemplates.Prompts.Length >= POAssist.CNSupport.CNPrompt.MAX_ALLOWED_PROMPTS)
 			this.newButton.Enabled = false;
 		// The default is selected only after the full prompt list is loaded.
 		this.PromptListControl1.SelectedItem = defaultSelection;

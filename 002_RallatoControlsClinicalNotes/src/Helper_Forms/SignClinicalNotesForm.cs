@@ -201,8 +201,8 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
 							m_signature.SignedDate.ToLongDateString());
 				}
 				//Truncate the note to the maximum length allowed.
-				if (signMe.Note.Length > 3999)
-					signMe.Note = signMe.Note.Substring(0, 3999);
+				if (signMe.Note.Length > Rallato.POAssist.Progress.Items.ClinicalNoteContainer.MAX_NOTE_LENGTH)
+					signMe.Note = signMe.Note.Substring(0, Rallato.POAssist.Progress.Items.ClinicalNoteContainer.MAX_NOTE_LENGTH);
 
 				// This runs only after the signature saved with non-empty data. Otherwise the note
 				// is left untouched and no message is shown.

@@ -539,9 +539,9 @@ namespace Rallato.POAssist.CNSupport
       record.CategoryId = categoryId;
 
       if(category != null)
-        record.Position = (short)(category.GetLastTemplatePosition() + 10);
+        record.Position = (short)(category.GetLastTemplatePosition() + CNTemplateArray.PLACEMENTSPACER);
       else
-        record.Position = 10;
+        record.Position = CNTemplateArray.PLACEMENTSPACER;
 
       template = new CNTemplate(record);
       // DbAdd on the template decides success; any result other than Success gives null.
@@ -1023,7 +1023,7 @@ namespace Rallato.POAssist.CNSupport
         {
           // After the last template a +10 step is used, matching the spacing used by
           // CreateNewTemplate.
-          moveMe.Position = (short)(insertAfter.Position + 10);
+          moveMe.Position = (short)(insertAfter.Position + CNTemplateArray.PLACEMENTSPACER);
           bRetVal = (moveMe.DbUpdate().Result == EDBResult.Success);
         }
         else
