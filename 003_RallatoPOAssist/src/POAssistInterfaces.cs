@@ -71,7 +71,7 @@ namespace Rallato.POAssist
 	/// This is a temporary internal solution just because enumeration
 	/// constants have only garbage Equals and == operator implementations
 	/// For (infrequently used) boxing cases into a object class var this is
-	/// a deceivingly "OK" solution. Fix for Bug #1169, Build 56
+	/// a deceivingly "OK" solution.
 	/// </remarks>
 	public enum EInfoChangedReason
 	{

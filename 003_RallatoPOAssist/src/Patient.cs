@@ -1000,7 +1000,6 @@ namespace Rallato.POAssist
 		}
 
 		#region backwards compatibility for CS
-		// fix for #1- 18, remnant - 15664
 		/// <summary>
 		/// Use this property to get a string containing the patient's full name followed by the title
 		/// </summary>
