@@ -189,7 +189,7 @@ public class SetupCategoryForm : System.Windows.Forms.Form {
 		}
 		this.categoryListBox.Items.Insert(index, category);
 		// Once 255 categories are listed, no more may be created.
-		this.newCategoryButton.Enabled = this.categoryListBox.Items.Count < 255;
+		this.newCategoryButton.Enabled = this.categoryListBox.Items.Count < POAssist.CNSupport.CNCategory.MAX_ALLOWED_CATEGORIES;
 	}
 
 	private POAssist.CNSupport.CNCategory SelectedCategory {
@@ -287,7 +287,7 @@ public class SetupCategoryForm : System.Windows.Forms.Form {
 		if(e.Reason == POAssist.EInfoChangedReason.Notification) {
 			switch(e.Specifics) {
 				case POAssist.EPOAEventSpecifics.RECORDWASSAVED:
-					foreach(object obj in (object[]) e.ModifiedObjects) {
+					foreach(object obj in e.ModifiedObjects) {
 						if(obj is POAssist.CNSupport.CNCategory) {
 							AddItem((POAssist.CNSupport.CNCategory) obj);
 							SelectedCategory = (POAssist.CNSupport.CNCategory) obj;
@@ -295,12 +295,12 @@ public class SetupCategoryForm : System.Windows.Forms.Form {
 					}
 					return;
 				case POAssist.EPOAEventSpecifics.RECORDWASDELETED:
-					foreach(object obj in (object[]) e.ModifiedObjects) {
+					foreach(object obj in e.ModifiedObjects) {
 						if(obj is POAssist.CNSupport.CNCategory) {
 							this.categoryListBox.Items.Remove(obj);
 						}
 					}
-					this.newCategoryButton.Enabled = this.categoryListBox.Items.Count < 255;
+					this.newCategoryButton.Enabled = this.categoryListBox.Items.Count < POAssist.CNSupport.CNCategory.MAX_ALLOWED_CATEGORIES;
 					return;
 			}
 		}

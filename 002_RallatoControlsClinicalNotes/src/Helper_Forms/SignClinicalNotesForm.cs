@@ -201,8 +201,8 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
 							m_signature.SignedDate.ToLongDateString());
 				}
 				//Truncate the note to the maximum length allowed.
-				if (signMe.Note.Length > 3999)
-					signMe.Note = signMe.Note.Substring(0, 3999);
+				if (signMe.Note.Length > Rallato.POAssist.Progress.Items.ClinicalNoteContainer.MAX_NOTE_LENGTH)
+					signMe.Note = signMe.Note.Substring(0, Rallato.POAssist.Progress.Items.ClinicalNoteContainer.MAX_NOTE_LENGTH);
 
 				// This runs only after the signature saved with non-empty data. Otherwise the note
 				// is left untouched and no message is shown.
@@ -220,16 +220,16 @@ namespace Rallato.Controls.ClinicalNotes.Helper_Forms
 		/// <summary>
 		/// When true, editing and OK are hidden or disabled, and Cancel becomes a Close button.
 		/// </summary>
-		private void Lock(bool loadMe)
+		private void Lock(bool locked)
 		{
-			providerEditBox.Enabled = !loadMe;
-			providerButton.Enabled = !loadMe;
-			providerButton.Visible = !loadMe;
-			eSignControl1.Enabled = !loadMe;
-			okButton.Enabled = !loadMe;
-			okButton.Visible = !loadMe;
+			providerEditBox.Enabled = !locked;
+			providerButton.Enabled = !locked;
+			providerButton.Visible = !locked;
+			eSignControl1.Enabled = !locked;
+			okButton.Enabled = !locked;
+			okButton.Visible = !locked;
 
-			if (loadMe)
+			if (locked)
 				cancelButton.Text = "Close";
 		}
 
