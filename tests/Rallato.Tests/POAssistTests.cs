@@ -2,19 +2,25 @@
  * The POAssist business objects (003) over the sample rows of db/sample.sql: patients 1 (Anna,
  * guarantor of Ben 2) and 3 (Carl, guarantor of Dora 4), procedure codes 1-6, Anna's procedures
  * (existing 2019-05-10, completed 2023-03-01 and 2024-02-15, and the three planned ones of
- * case 1), template 1 with prompt 1. The mouth test makes its own patient.
+ * case 1), template 1 with prompt 1. The mouth test makes its own patient; one test renames two
+ * tables for a moment to stand for a database that fails.
  * One class, so the tests that write rows run one after another.
  */
 using System;
 using System.Collections;
+using MySqlConnector;
 using Rallato.POAssist;
 using Rallato.POAssist.CNSupport;
+using Rallato.POAssist.Finance;
 using Rallato.POAssist.Progress;
 using Rallato.POAssist.Progress.Items;
 using Rallato.POAssist.Progress.Mouth;
 using Rallato.PORep;
 using Rallato.PORep.FamilyFile;
+using Rallato.PORep.Finance;
+using Rallato.PORep.Practice;
 using Rallato.PORep.Progress;
+using Rallato.Shared.Nondb;
 using Xunit;
 
 namespace Rallato.Tests
@@ -98,10 +104,17 @@ namespace Rallato.Tests
 			procedure.ProcCodeId = 5;
 			procedure.RangeStart = ERallatoToothNumber.Permanent30;
 			Assert.True(procedure.Save());
+			procedure.ProcedureId = 0;
+			procedure.RangeStart = ERallatoToothNumber.Permanent29;
+			procedure.Invalidated = true;
+			Assert.True(procedure.Save());
 
-			MouthFilter mouth = new ProgressFilter(new Patient(record.PatientId).Progress.Items).MouthFilter;
+			ProgressFilter filter = new ProgressFilter(new Patient(record.PatientId).Progress.Items);
+			filter.ViewInvalidCondition = EViewInvalidCondition.ViewWithExistingWork;
+			MouthFilter mouth = filter.MouthFilter;
 			Assert.True(mouth.ToothIsExtracted(30));
 			Assert.False(mouth.ToothIsExtracted(29));
+			Assert.False(((DisplayTooth)mouth.AllTeeth[28]).Hidden);
 			Assert.False(mouth.ToothIsExtracted(32));
 		}
 
@@ -147,6 +160,75 @@ namespace Rallato.Tests
 				}
 			}
 			Assert.Fail("template not read back");
+		}
+
+		[Fact]
+		public void TemplatePromptsAndTextFollowTheStoredXmlWhateverIsReadFirst()
+		{
+			RallatoSysCache.ClinicalNoteTemplates.Refresh();
+			CNTemplate exam = Array.Find(RallatoSysCache.ClinicalNoteTemplates.Templates, t => t.Id == 1);
+			Assert.True(exam.ContiansPrompt(RallatoSysCache.ClinicalNoteTemplates.GetPromptById(1)));
+			Assert.Equal(EDBResult.Success, exam.Reload().Result);
+			Assert.Equal("Periodic exam, see tooth ~Tooth~.", exam.DisplayText);
+			Assert.Single(exam.Prompts);
+
+			exam.Reload();
+			exam.RegenerateRawText("Recall exam, see tooth ~Tooth~.");
+			Assert.Equal("Recall exam, see tooth ~Tooth~.", exam.DisplayText);
+
+			CNTemplate plain = RallatoSysCache.ClinicalNoteTemplates.CreateNewTemplate("Plain", 1);
+			plain.RegenerateRawText("No prompts here.");
+			Assert.Equal(EDBResult.Success, plain.DbUpdate().Result);
+			Assert.Equal("No prompts here.", plain.DisplayText);
+			Assert.Equal(EDBResult.Success, plain.DbDelete().Result);
+
+			RallatoSysCache.ClinicalNoteTemplates.Refresh();
+			CNCategory category = RallatoSysCache.ClinicalNoteTemplates.CreateNewCategory("Hygiene");
+			Assert.Equal(EDBResult.Success, category.DbDelete().Result);
+		}
+
+		[Fact]
+		public void AWriteOrLoadFailingWhileItsTableIsAwayIsNotTakenForDone()
+		{
+			int templates = RallatoSysCache.ClinicalNoteTemplates.Templates.Length;
+			Sql("RENAME TABLE CNTemplate_dat TO CNTemplate_away, RscPrac_dat TO RscPrac_away");
+			try
+			{
+				Assert.Null(RallatoSysCache.ClinicalNoteTemplates.CreateNewTemplate("Unsaved", 1));
+				Assert.Throws<MySqlException>(() => new PracticeRecord());
+			}
+			finally
+			{
+				Sql("RENAME TABLE CNTemplate_away TO CNTemplate_dat, RscPrac_away TO RscPrac_dat");
+			}
+			Assert.Equal(templates, RallatoSysCache.ClinicalNoteTemplates.Templates.Length);
+			Assert.Equal("Sample Dental Practice", new PracticeRecord().Title);
+		}
+
+		[Fact]
+		public void BalanceForwardTakesOnlyThePatientsOwnOpeningBalance()
+		{
+			decimal before = new PatientBalanceForward(2, 1).GetPatBalanceForwardByDate(DateTime.Today);
+			foreach (int patId in new int[] { 1, 2 })
+			{
+				BalInitRecord opening = new BalInitRecord();
+				opening.PatId = patId;
+				opening.GuarId = 1;
+				opening.Date = DateTime.Today.AddDays(-1);
+				opening.TotalAmount = patId * 40;
+				Assert.True(opening.Save());
+			}
+			Assert.Equal(before + 80, new PatientBalanceForward(2, 1).GetPatBalanceForwardByDate(DateTime.Today));
+			Sql("DELETE FROM BalInit_dat");
+		}
+
+		private static void Sql(string sql)
+		{
+			using (MySqlConnection db = new MySqlConnection(RegFuncs.GetAppSettingsString("Database", "ConnectionString", "")))
+			{
+				db.Open();
+				new MySqlCommand(sql, db).ExecuteNonQuery();
+			}
 		}
 
 		private static int[] Ids(Patient[] patients)

@@ -46,9 +46,9 @@ namespace Rallato.POAssist.CNSupport
                 // A null list means the XML has not been parsed yet; parsing fills the list
                 // through AppendPromptToPrompList.
                 if (m_promptsList == null) XMLParseMonkey.Parse(this);
-                // If parsing failed or the XML holds no prompts, callers get an empty array, never
-                // null.
-                if (null == m_promptsList) return new CNPrompt[0];
+                // If parsing failed or the XML holds no prompts, the list starts empty, so it is
+                // not parsed again over a newer RawText.
+                if (null == m_promptsList) m_promptsList = new CNPromptArray(false);
                 return m_promptsList.ToArray();
             }
             set
@@ -132,9 +132,8 @@ namespace Rallato.POAssist.CNSupport
         /// <returns>true/false</returns>
         public bool ContiansPrompt(CNPrompt findMe)
         {
-            // The list is only created on first parse, set or append; before that this call meets
-            // a null list.
-            return m_promptsList.Contains(findMe);
+            // Prompts parses the XML first when the list was never built.
+            return Array.IndexOf(Prompts, findMe) >= 0;
         }
 
         /// <summary>
@@ -200,10 +199,11 @@ namespace Rallato.POAssist.CNSupport
         /// <param name="displayText">the display text to scan for Prompt Values</param>
         public void RegenerateRawText(string displayText)
         {
-            // Prompts is read after RawText is set, so a first parse here would overwrite RawText
-            // with the stored text.
+            // Prompts is read before RawText is set, so a first parse cannot overwrite the new
+            // text with the stored one.
+            CNPrompt[] prompts = this.Prompts;
             RawText = displayText;
-            foreach (CNPrompt p in this.Prompts)
+            foreach (CNPrompt p in prompts)
             {
                 // Two prompts sharing a description would both map to the id of whichever comes
                 // first.
@@ -363,6 +363,10 @@ namespace Rallato.POAssist.CNSupport
                         }
                         RallatoSysCache.ClinicalNoteTemplates.OnInfoChanged(args);
                     }
+                    else
+                    {
+                        result.Result = EDBResult.GenericOperationFailure;
+                    }
                 }
             }
             return result;
@@ -455,11 +459,12 @@ namespace Rallato.POAssist.CNSupport
             {
                 try
                 {
-                    // A successful load resets the raw text so the reloaded XML is parsed again
-                    // when it is next read.
+                    // A successful load resets the raw text and the prompt list so the reloaded
+                    // XML is parsed again when either is next read.
                     if (m_clinicalTemplateRecord.Load(m_clinicalTemplateRecord.Key))
                     {
                         m_rawText = null;
+                        m_promptsList = null;
                         POAEventArgs args = new POAEventArgs(EInfoChangedReason.SpecificDataModified, EPOAEventSpecifics.ExistingItemModified);
                         args.ModifiedObjects = new object[1] { this };
                         RallatoSysCache.ClinicalNoteTemplates.OnInfoChanged(args);

@@ -302,8 +302,9 @@ namespace Rallato.POAssist.CNSupport
     /// null, indicating the operation cannot complete</returns>
     public CNCategory CreateNewCategory(string categoryName)
     {
-      // m_templateCategories is read directly, so Categories must have been read at least once
-      // before this call.
+      // m_templateCategories is read directly, so it is loaded here as Categories would load it.
+      if(m_templateCategories == null)
+        m_templateCategories = new CNCategoryArray(Templates);
       CNCategoryRecord record = new CNCategoryRecord();
       
       //set a few default properties and save it

@@ -21,10 +21,16 @@ namespace Rallato.PORep.Practice
 			if ( ! m_alreadyLoading )
 			{
 				m_alreadyLoading = true;
-				// The practice details live in a single row whose key is the literal "-PR-".
-				base.Load( "-PR-" ); // Load the practice record
-				// Not reset if Load throws, which would leave every later instance unloaded.
-				m_alreadyLoading = false;
+				try
+				{
+					// The practice details live in a single row whose key is the literal "-PR-".
+					base.Load( "-PR-" ); // Load the practice record
+				}
+				finally
+				{
+					// Reset even if Load throws, so later instances load again.
+					m_alreadyLoading = false;
+				}
 			}
 		}
 
