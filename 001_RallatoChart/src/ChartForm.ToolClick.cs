@@ -1208,6 +1208,7 @@ namespace Rallato.Chart
 						POAssist.Provider[] viewProviders = null;
 						Rallato.Shared.Forms.SelectProviderForm.EProvSelectResult result = 
 							Rallato.Shared.Forms.SelectProviderForm.Launch(m_progressFilter.ViewProviders, ref viewProviders, uf);
+						uf.Dispose();
 						// None clears the provider filter. Success applies the chosen providers.
 						// Any other result leaves the filter unchanged and resyncs the menu items
 						// to it.

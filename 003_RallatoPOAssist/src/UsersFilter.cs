@@ -1,6 +1,6 @@
 namespace Rallato.POAssist
 {
-	public class UsersFilter
+	public class UsersFilter : System.IDisposable
 	{
 		/// <summary>
 		/// Default shows primary and secondary providers.
@@ -11,7 +11,7 @@ namespace Rallato.POAssist
 		#region Constructor 
 		/// <summary>
 		/// Subscribes to the shared Users cache, which then holds a reference to this filter for as
-		/// long as the handler stays attached.
+		/// long as the handler stays attached, that is until Dispose.
 		/// </summary>
 		public UsersFilter()
 		{
@@ -29,6 +29,15 @@ namespace Rallato.POAssist
 			RallatoSysCache.Users.InfoChangedEvent -= 
 				new InfoChanged(Users_InfoChangedEvent);
 			RallatoSysCache.Users.InfoChangedEvent += 
+				new InfoChanged(Users_InfoChangedEvent);
+		}
+
+		/// <summary>
+		/// Unsubscribes from the shared Users cache, which then no longer holds this filter.
+		/// </summary>
+		public void Dispose()
+		{
+			RallatoSysCache.Users.InfoChangedEvent -= 
 				new InfoChanged(Users_InfoChangedEvent);
 		}
 		#endregion

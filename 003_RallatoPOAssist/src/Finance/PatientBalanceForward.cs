@@ -55,9 +55,9 @@ namespace Rallato.POAssist.Finance
 
 			conn = entityManager.CreateConnection();
 
-			// Opening balances, adjustments and payments are fetched by guarantor id, so they
-			// cover the whole family. Adjustments and payments are narrowed to this patient later.
-			m_InitBalanceCollection = BalInitRecord.LoadByPatIdEx(conn, m_guarId);
+			// Opening balances are this patient's own. Adjustments and payments are fetched by
+			// guarantor id, so they cover the whole family, and are narrowed to this patient later.
+			m_InitBalanceCollection = BalInitRecord.LoadByPatIdEx(conn, m_patId);
 			// Only procedures in the PSeal chart status count toward the total.
 			m_completedProceduresCollection = ProcedureRecord.LoadByChartStatusForPatient(conn, m_patId, EChartStatus.PSeal);
 			m_adjustmentCollection = AdjustmentRecord.LoadByPatIdEx(conn, m_guarId);

@@ -252,14 +252,12 @@ namespace Rallato.POAssist.POACollection
 		}
 
 		/// <summary>
-		/// True only when a list is held.
+		/// False: the list holds the rows themselves, not lists of rows.
 		/// </summary>
 		public bool ContainsListCollection
 		{
 			get
 			{
-				if (m_list != null)
-					return true;
 				return false;
 			}
 		}

@@ -57,6 +57,7 @@ namespace Rallato.Shared.Forms
 		{
 			UsersFilter filter = new UsersFilter();
 			SelectProviderForm frm = new SelectProviderForm(filter.FilteredData, false);
+			filter.Dispose();
 			if (provider != null)
 				frm.Check(new Provider[] {provider});
 			EProvSelectResult result = EProvSelectResult.Cancel;

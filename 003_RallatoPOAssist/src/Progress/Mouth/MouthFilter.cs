@@ -101,7 +101,7 @@ namespace Rallato.POAssist.Progress.Mouth
 
 		/// <summary>
 		/// Rebuilds every tooth's paint from scratch. Hidden teeth are set first from any removal
-		/// procedure, then the paint procedures are applied in SortByDate order, so later
+		/// procedure in effect, then the paint procedures are applied in SortByDate order, so later
 		/// procedures can override earlier ones.
 		/// </summary>
 		public void UpdateTeethInfo()
@@ -153,8 +153,10 @@ namespace Rallato.POAssist.Progress.Mouth
 								continue;
 							}
 
-							// hide tooth if applicable
-							if (procedureContainer.ProcedureCode.RemoveTooth != ERemoveTooth.NotRemoved)
+							// hide tooth if applicable: as in the paint pass, a planned removal, or one
+							// invalidated by ToDate, leaves the tooth shown
+							if (procedureContainer.ProcedureCode.RemoveTooth != ERemoveTooth.NotRemoved && !procedureContainer.IsTreatementPlanned
+								&& (!procedureContainer.IsInvalidated || (toDate != DateTime.MaxValue && procedureContainer.TpDate >= toDate)))
 							{
 								displayTooth.SetHidden(true);
 							}
